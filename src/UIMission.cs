@@ -1,0 +1,83 @@
+using UnityEngine; 
+
+/// <summary>
+/// Mission list panel with up to four entries taken from GameData's achievement arrays.
+/// </summary>
+public class UIMission : MonoBehaviour
+{
+	private const int MAX_MISSION = 4;
+	
+	public static UIMission Instance = null;
+
+	public GameObject parent;
+	
+	public UILabel txtDesc;
+
+	public UIMissionItem[] itemMission = new UIMissionItem[4];
+	public GameObject[] MissionClear = new GameObject[4];
+	public GameObject[] MissionActive = new GameObject[4];
+	public UILabel[] txtTitle = new UILabel[4];
+	public UILabel[] txtInfo = new UILabel[4];
+	
+	
+	// open Panel
+	public static void view(bool isflag)
+	{
+		if (isflag) {
+
+			if (Instance == null) {
+				GameObject temp = (GameObject)Instantiate(Resources.Load("Prefabs/MissionList"));
+				Instance = temp.transform.Find("script").GetComponent<UIMission>();
+				Instance.parent = temp;
+			}
+		}	
+		else {
+			if (Instance != null)
+				Destroy (Instance.parent);
+		}
+	}
+
+	void Start ()
+	{
+		if(txtDesc != null)
+			txtDesc.text = Data.data_list[40].GetMessage();
+		
+		InitScreen();
+	}
+
+	void Update ()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape)  && UIPopup_GCM.Instance == null)
+		{
+			OnPressBack();
+		}	
+	}
+	
+	/// <summary>
+	/// Returning from this panel gives the Escape key back to the main menu.
+	/// </summary>
+	void OnPressBack()
+	{
+		view(false);
+		UIMainmenu.Instance.useBackbtn = true;
+	}
+	
+	void InitScreen()
+	{
+		int i = 0;
+		for(i = 0; i < MAX_MISSION; i++)
+		{
+			if(itemMission[i] != null)	// 있는지 확인해서
+			{
+				bool isClear = false;
+				// A negative achievement ID marks the slot as cleared.
+				if(GameData.Instance.AchievementID[i] >= 0){
+					isClear = false;
+				}else{
+					isClear = true;
+				}
+				itemMission[i].SetMission(GameData.Instance.AchievementID[i], GameData.Instance.AchievementCond[i], isClear);
+			}
+		}
+	}
+}
