@@ -23,6 +23,7 @@ public class Constant
     public const int PINK_DIA_NUM = 100;
     public const int LEASE_MAX = 10;
     public const int CHAR_STATE_MAX = 150;
+    public enum SpareVariable { MAX = 1 }
 
     //charData
     public static MInt[,] Char_ProtoState = new MInt[,] {
@@ -129,6 +130,8 @@ public class Constant
 	public static string[] IAB_CODE	=new string[]{"ministarball01","ministarball02","ministarball03","ministarball04","ministarball05"};
 	public static float[] IAB_PRICE = new float[]{0.99f,4.99f,9.99f,29.99f,49.99f};
 	public static float[] IAB_PRICE_KO = new float[]{1100.0f,5500.0f,11000.0f,33000.0f,55000.0f};
+	public enum L_CASHSHOP_TYPE { GOLD = 0, STARBALL = 1 }	// UICashShop page: 0 star balls for money, 1 jems for star balls
+	public enum L_DEFAULT { STARBALL = 0 }	// UICashShop item code: none chosen
 
 	public static string NAVER_CONSUMER_KEY	= string.Empty;
 

@@ -793,9 +793,9 @@ public class Game02Player : MonoBehaviour {
 		
         SetDirection(Dir);
 
-		// Jump height grows by 5 for every full 10 of the character's MAXJUMP stat, e.g. a stat of
+		// Jump height grows by 5 for every full 10 of the character's CHAR_JUMP stat, e.g. a stat of
 		// 37 adds 15.
-		Height += (GameData.Instance.CharState[GameData.Instance.MY_CharIdex, (int)GameData.CharIdex.MAXJUMP]/10)*5;
+		Height += (GameData.Instance.CharState[GameData.Instance.MY_CharIdex, Constant.CHAR_JUMP]/10)*5;
         speedGauge = SPEED_GAUGE_NORMAL;
         easyGauge = false;
 

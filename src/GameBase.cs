@@ -63,13 +63,13 @@ public class GameBase : MonoBehaviour
 		ComboNowScore = Mathf.Max(ComboNowScore, 0);
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Constant.GAME_MODE.GAME01 :
+		case Constant.GAME_01 :
 			Game01UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
 			break;
-		case Constant.GAME_MODE.GAME02 :
+		case Constant.GAME_02 :
 			Game02UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
 			break;
-		case Constant.GAME_MODE.GAME03 :
+		case Constant.GAME_03 :
 			Game03UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
 			break;
 		}
@@ -124,13 +124,13 @@ public class GameBase : MonoBehaviour
 
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Constant.GAME_MODE.GAME01 :
+		case Constant.GAME_01 :
 			Game01UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
 			break;
-		case Constant.GAME_MODE.GAME02 :
+		case Constant.GAME_02 :
 			Game02UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
 			break;
-		case Constant.GAME_MODE.GAME03 :
+		case Constant.GAME_03 :
 			Game03UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
 			break;
 		}

@@ -17,11 +17,11 @@ public class GameData : MonoBehaviour {
 	public MInt MY_Diamond = 0;
 	public MInt MY_Coin = 0;
 
-	public bool[] GameOpen = new bool[(int)Game.MAX];
+	public bool[] GameOpen = new bool[Constant.MAIN_GAME_NUM];
 	public bool[] GameHellOpen = new bool[10];
 	public bool[] GameHellCheck = new bool[10];
-	public int[] GameBestScore = new int[(int)Game.MAX];
-	public int[] GameHp = new int[(int)Hero.MAX];
+	public int[] GameBestScore = new int[Constant.MAIN_GAME_NUM];
+	public int[] GameHp = new int[Constant.CHAR_NUM];
 
 	public int GameMaxHpMinus;
 	public int GameMaxHpCount;
@@ -31,29 +31,30 @@ public class GameData : MonoBehaviour {
 	public int RecommendCount;
 	public long RecommendDate;
 	public bool FirstPopupCheck;
-	public bool[] isPlayGame = new bool[(int)Constant.GameCount.MAX];
+	public bool[] isPlayGame = new bool[Constant.MAIN_GAME_NUM];
 
 	public float FileMakeTime;
 
-	public bool[] CharOpen = new bool[(int)Hero.MAX];
-	public int[] CharChange = new int[(int)Hero.MAX];
+	public bool[] CharOpen = new bool[Constant.CHAR_NUM];
+	public int[] CharChange = new int[Constant.CHAR_NUM];
     public int CoinUseCount;
     public int DIA_GambleCount;
 
-	public int[,] CharState = new int[(int)Hero.MAX, (int)Hero_State.MAX];
-	public int[,] CharStateMAX = new int[(int)Hero.MAX, (int)Hero_State.MAX];
-	public int[,] CharStateCount = new int[(int)Hero.MAX, (int)Hero_State.MAX];
+	public int[,] CharState = new int[Constant.CHAR_NUM, (int)Hero_State.MAX];
+	public int[,] CharStateMAX = new int[Constant.CHAR_NUM, (int)Hero_State.MAX];
+	public int[,] CharStateCount = new int[Constant.CHAR_NUM, (int)Hero_State.MAX];
 
 	public int[,] Item_Count = new int[(int)Item_Kind.MAX, (int)Item.MAX];
 
-	public int[] Research_Diamond = new int[(int)Hero.MAX];
-	public int[] Research_NowLevel = new int[(int)Hero.MAX];
-	public int[] Research_MaxLevel = new int[(int)Hero.MAX];
+	public int[] Research_Diamond = new int[Constant.CHAR_NUM];
+	public int[] Research_NowLevel = new int[Constant.CHAR_NUM];
+	public int[] Research_MaxLevel = new int[Constant.CHAR_NUM];
 
 	public int[] SpareVariable = new int[(int)Constant.SpareVariable.MAX];
 
 	public int SoundBGM = 1;
 	public int SoundEFF = 1;
+	public enum L_ENABLE { ON = 1 }
 
 	public int OptionTilt;
 
@@ -107,7 +108,7 @@ public class GameData : MonoBehaviour {
 		// mini-games.
 		DontDestroyOnLoad( this.gameObject);
 
-		for (int i = 0; i < (int)Hero.MAX; i++)
+		for (int i = 0; i < Constant.CHAR_NUM; i++)
 		{
 			for (int j = 0; j < (int)Hero_State.MAX; j++)
 			{
@@ -237,21 +238,21 @@ public class GameData : MonoBehaviour {
 
 				List<object> card_s = dict["COPEN"] as List<object>;
 				int i;
-				for (i = 0; i < (int)Hero.MAX; i++)
+				for (i = 0; i < Constant.CHAR_NUM; i++)
 				{
 					// Any stored value other than "False" reads as open.
 					CharOpen[i] = ((card_s[i].ToString() == "False")?false:true) ;
 				}
 
 				List<object> cl_s = dict["CLV"] as List<object>;
-				for (i = 0; i < (int)Hero.MAX; i++)
+				for (i = 0; i < Constant.CHAR_NUM; i++)
 				{
 					CharChange[i] = int.Parse(cl_s[i].ToString());
 				}
 
 				List<object> list = dict["CSTATE"] as List<object>;
 				int j;
-				for (i = 0; i < (int)Hero.MAX; i++)
+				for (i = 0; i < Constant.CHAR_NUM; i++)
 				{
 					for (j = 0; j < (int)Hero_State.MAX; j++)
 					{
@@ -640,7 +641,7 @@ public class GameData : MonoBehaviour {
 			
 			SaveRecommendWithoutRecommendCnt();
 			
-			string str = System.String.Format(Data.data_list[(int)Word.POPUP54].GetMessage(), Constant.NaverReward);
+			string str = System.String.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.NaverReward);
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str);
 		}
@@ -694,7 +695,7 @@ public class GameData : MonoBehaviour {
 			
 			SaveResource();
 			
-			string strss = System.String.Format(Data.data_list[(int)Word.POPUP54].GetMessage(), Constant.Recommend_Reward);
+			string strss = System.String.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.Recommend_Reward);
 			EtceteraAndroid.showToast(strss, false);
 		}
 	}
@@ -774,7 +775,7 @@ public class GameData : MonoBehaviour {
 		{
 			Instance.MY_Diamond = Mathf.Min(Instance.MY_Diamond + Constant.Review_Reward, 99999999);
 			SaveResource();
-			string strss = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.Review_Reward);
+			string strss = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.Review_Reward);
 			EtceteraAndroid.showToast(strss, false);
 		}
 	}
@@ -797,12 +798,12 @@ public class GameData : MonoBehaviour {
 	public bool isOpenChar()
 	{
 		int cnt = 0;
-		for(int i=0;i<(int)Hero.MAX;i++)
+		for(int i=0;i<Constant.CHAR_NUM;i++)
 		{
 			if(CharOpen[i])
 				++cnt;
 		}
-		if(cnt >= (int)Hero.MAX)
+		if(cnt >= Constant.CHAR_NUM)
 			return true;
 		
 		return false;
@@ -810,7 +811,7 @@ public class GameData : MonoBehaviour {
 	
 	public int isOpenCharForJem()
 	{
-		for(int i=1;i<(int)Hero.MAX;i++)
+		for(int i=1;i<Constant.CHAR_NUM;i++)
 		{
 			// Returns the first locked hero the coins can buy, skipping hero 0. A result of 0
 			// means none, since hero 0 is always open.
@@ -825,13 +826,13 @@ public class GameData : MonoBehaviour {
 	//햄스터 강화 가능여부 항목에서 다이아몬드로 강화하는 것이 가능한지 체크
 	public bool isUpgradeCharForDia()
 	{
-		for(int i=0;i<(int)Hero.MAX;i++)
+		for(int i=0;i<Constant.CHAR_NUM;i++)
 		{
 			if(CharOpen[i])
 			{
 				// Upgrade cost is level times 600 and must be strictly below the diamonds. At
 				// level 2, more than 1200 diamonds are needed.
-				if(CharChange[i] + 1 < Constant.CONST_CHAR_LEV) //최대 강화 단계가 아닌 경우 (0~9)
+				if(CharChange[i] + 1 < Constant.MAX_CHAR_LEVEL) //최대 강화 단계가 아닌 경우 (0~9)
 					if(CharChange[i] * 600 < MY_Diamond)
 						return true;
 			}		
@@ -1056,7 +1057,7 @@ public class GameData : MonoBehaviour {
 
 			SaveResource();
 
-			string str1 = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.RewardSMS[0]);
+			string str1 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[0]);
 
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str1);
@@ -1066,7 +1067,7 @@ public class GameData : MonoBehaviour {
 			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[1], 99999999); 
 			SaveResource();
 			
-			string str2 = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.RewardSMS[1]);
+			string str2 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[1]);
 
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str2);
@@ -1076,7 +1077,7 @@ public class GameData : MonoBehaviour {
 
 			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[2], 99999999); 
 			SaveResource();
-			string str3 = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.RewardSMS[2]);
+			string str3 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[2]);
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str3);
 			break;
@@ -1084,7 +1085,7 @@ public class GameData : MonoBehaviour {
 		case 50: 
 			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[3], 99999999); 
 			SaveResource();
-			string str4 = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.RewardSMS[3]);
+			string str4 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[3]);
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str4);
 			break;
@@ -1093,7 +1094,7 @@ public class GameData : MonoBehaviour {
 			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[0], 99999999); 
 			SaveResource();
 			
-			string str5 = System.String.Format(Data.data_list[(int)Word.POPUP60].GetMessage(), Constant.RewardSMS[0]);
+			string str5 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[0]);
 			
 			UIPopup.view(true);
 			UIPopup.Instance.setMessage(str5);

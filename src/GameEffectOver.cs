@@ -55,11 +55,11 @@ public class GameEffectOver : MonoBehaviour {
 
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case  Define.GAME_STATE_GAME_1 :			Game01Main.instance.GameReadyCheck = true;
+		case  Constant.GAME_01 :			Game01Main.instance.GameReadyCheck = true;
 			break;
-		case  Define.GAME_STATE_GAME_2 : 			Game02Main.Instance.SetGameOver(true);
+		case  Constant.GAME_02 : 			Game02Main.Instance.SetGameOver(true);
 			break;
-		case  Define.GAME_STATE_GAME_3 :			Game03Main.Instance.GameReadyCheck = true;
+		case  Constant.GAME_03 :			Game03Main.Instance.GameReadyCheck = true;
 			break;
 		}
 	}

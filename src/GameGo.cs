@@ -61,13 +61,13 @@ public class GameGo : MonoBehaviour {
 		// 각각에 맞는 게임상태로 바꾼다.
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Define.GAME_STATE_GAME_1 :
+		case Constant.GAME_01 :
 			Game01Main.instance.GameReadyCheck = true;
 			break;
-		case Define.GAME_STATE_GAME_2 :
+		case Constant.GAME_02 :
 			Game02Main.Instance.GameReadyCheck = true;
 			break;
-		case Define.GAME_STATE_GAME_3 :
+		case Constant.GAME_03 :
 			Game03Main.Instance.GameReadyCheck = true;
 			break;
 		}

@@ -49,13 +49,13 @@ public class GamePauseMenu : MonoBehaviour {
 		// 각각에 맞는 게임상태로 바꾼다.
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Define.GAME_STATE_GAME_1 :
+		case Constant.GAME_01 :
 			Game01Main.instance.Restart();
 			break;
-		case Define.GAME_STATE_GAME_2 :
+		case Constant.GAME_02 :
 			Game02Main.Instance.Restart();
 			break;
-		case Define.GAME_STATE_GAME_3 :
+		case Constant.GAME_03 :
 			Game03Main.Instance.Restart();
 			break;
 		}
@@ -74,13 +74,13 @@ public class GamePauseMenu : MonoBehaviour {
 		// 각각에 맞는 게임상태로 바꾼다.
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Define.GAME_STATE_GAME_1 :
+		case Constant.GAME_01 :
 			Game01UIControl.Instance.SetResume();
 			break;
-		case Define.GAME_STATE_GAME_2 :
+		case Constant.GAME_02 :
 			Game02UIControl.Instance.SetResume();
 			break;
-		case Define.GAME_STATE_GAME_3 :
+		case Constant.GAME_03 :
 			Game03UIControl.Instance.SetResume();
 			break;
 		}

@@ -46,13 +46,13 @@ public class GameResult : MonoBehaviour {
 	void Start () {
 		GameOver.view(false);
 		
-		// 0, 1 or 2 for games 1 to 3, e.g. GAME_STATE_GAME_2 gives 1; it indexes GameBestScore,
+		// 0, 1 or 2 for games 1 to 3, e.g. GAME_02 gives 1; it indexes GameBestScore,
 		// HeroName and the adventure mission.
-		int		GameIndex = MHMain.Instance.GAME_STATE - Define.GAME_STATE_GAME_1;
+		int		GameIndex = MHMain.Instance.GAME_STATE - Constant.GAME_01;
 		int		bestScore = GameData.Instance.GameBestScore[GameIndex];
 		
 		// The best score is only raised, and the top marker shown, when the language is Korean.
-		if( MHMain.Instance.defalutLanguage == Constant.LANGUAGE_KOR ) {
+		if( MHMain.Instance.defalutLanguage == (int)Language.LANG_KO ) {
 			if( bestScore < MHMain.Instance.GameNowScore ) {
 				sprTop.SetActiveRecursively(true);
 				GameData.Instance.GameBestScore[GameIndex] = (int)MHMain.Instance.GameNowScore;
@@ -95,7 +95,7 @@ public class GameResult : MonoBehaviour {
 		}
 
 		// The mission id is offset by GameIndex, so each game has its own adventure mission.
-		GameData.Instance.CheckMissionClear(Mission.CLASSIC_ADVENTURE + GameIndex, MHMain.Instance.GameNowScore);
+		GameData.Instance.CheckMissionClear(Mission.Aqua_Master + GameIndex, MHMain.Instance.GameNowScore);
 		
 		int burn = 0, ball = 0;
 		// For any other index burn and ball stay 0.
@@ -133,8 +133,8 @@ public class GameResult : MonoBehaviour {
 		bool temp = false;
 		// The effect is shown once if any adventure mission is completed but not yet marked in
 		// AchievementList.
-		for(int i=0; i<Define.MISSION_GAME_SUM; i++) {
-			if(GameData.Instance.AchievementID[i]>=(int)Mission.CLASSIC_ADVENTURE
+		for(int i=0; i<Constant.MAX_ACHIEVEMENT_LIST; i++) {
+			if(GameData.Instance.AchievementID[i]>=(int)Mission.Aqua_Master
 				&& GameData.Instance.AchievementList[i]==false
 				&& GameData.Instance.AchievementSuccess[i]==true) {
 				temp = true;
@@ -145,7 +145,7 @@ public class GameResult : MonoBehaviour {
 		}
 		
 		// Only entry 0 is tested for the mission popup.
-		if(GameData.Instance.AchievementID[0]<(int)Mission.CLASSIC_ADVENTURE
+		if(GameData.Instance.AchievementID[0]<(int)Mission.Aqua_Master
 			&& GameData.Instance.AchievementList[0]==false
 			&& GameData.Instance.AchievementSuccess[0]==true) {
 			UIPopup_Mission.view(true);
@@ -207,9 +207,9 @@ public class GameResult : MonoBehaviour {
 		
 		// UIGame01Item ~ 3 을 보여준다.
 		switch( MHMain.Instance.GAME_STATE ) {
-			case Define.GAME_STATE_GAME_1 : UIGame01Item.view(true); break;
-			case Define.GAME_STATE_GAME_2 : UIGame02Item.view(true); break;
-			case Define.GAME_STATE_GAME_3 : UIGame03Item.view(true); break;
+			case Constant.GAME_01 : UIGame01Item.view(true); break;
+			case Constant.GAME_02 : UIGame02Item.view(true); break;
+			case Constant.GAME_03 : UIGame03Item.view(true); break;
 		}
 
 	}
@@ -280,7 +280,7 @@ public class GameResult : MonoBehaviour {
 		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
 		
 		// UI update
-		if(GameData.Instance.AchievementID[0]<(int)Mission.CLASSIC_ADVENTURE
+		if(GameData.Instance.AchievementID[0]<(int)Mission.Aqua_Master
 			&& GameData.Instance.AchievementList[0]==false
 			&& GameData.Instance.AchievementSuccess[0]==true) {
 			UIPopup_Mission.view(true);
@@ -307,7 +307,7 @@ public class GameResult : MonoBehaviour {
 		{
 			string[] HeroName = {"AQUA HERO", "JUMP HERO", "PUSH HERO"};
 			// HeroName has three entries, so GameIndex must be 0 to 2.
-			int GameIndex = MHMain.Instance.GAME_STATE - Define.GAME_STATE_GAME_1;
+			int GameIndex = MHMain.Instance.GAME_STATE - Constant.GAME_01;
 			
 			string title = "<티치히어로>탑스코어 갱신!!";
 			string desc = string.Format("{0}에서 {1} SCORE 를 기록했습니다", HeroName[GameIndex], MHMain.Instance.GameNowScore);

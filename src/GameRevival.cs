@@ -53,9 +53,9 @@ public class GameRevival : MonoBehaviour {
 	private void	StartRevival() {
 		switch( MHMain.Instance.GAME_STATE )
 		{
-		case Define.GAME_STATE_GAME_1 : Game01Main.instance.GameRevival_01();		break;
-		case Define.GAME_STATE_GAME_2 : Game02Main.Instance.GameRevival_02();		break;
-		case Define.GAME_STATE_GAME_3 : Game03Main.Instance.GameRevival_03();		break;
+		case Constant.GAME_01 : Game01Main.instance.GameRevival_01();		break;
+		case Constant.GAME_02 : Game02Main.Instance.GameRevival_02();		break;
+		case Constant.GAME_03 : Game03Main.Instance.GameRevival_03();		break;
 		}
 	}
 	#endregion Private Function

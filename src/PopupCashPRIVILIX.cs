@@ -48,7 +48,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
         string msg = string.Format(Data.data_list[5].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
         string strAdd = string.Format(strAddMsg, Constant.IAB_PRICE[purchase_item_idx] );
 
-		if (MHMain.Instance.defalutLanguage == (int)GameData.L_SYSTEM.KOR)
+		if (MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)
         {
             msgInfo = msg + "\n" + strAdd ;
         }

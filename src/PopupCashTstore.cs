@@ -60,7 +60,7 @@ public class PopupCashTstore : MonoBehaviour
         string msg = string.Format(Data.data_list[5].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
 		string strAdd = string.Format(strAddMsg, Constant.IAB_PRICE[purchase_item_idx] );
 
-		if (MHMain.Instance.defalutLanguage == (int)GameData.L_SYSTEM.KOR)
+		if (MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)
 		{
 			msgInfo = msg + "\n" + strAdd ;
 		}

@@ -15,11 +15,11 @@ public class PopupData {
     {
         type = a;
 		switch( MHMain.Instance.defalutLanguage ) {
-			case (int) GameData.L_SYSTEM.KOR:
+			case (int) Language.LANG_KO:
 				msg 	=		message1;
 			break;
 
-			case (int) GameData.L_SYSTEM.USA:
+			case (int) Language.LANG_EN:
 			default :
 				msg 	=		message2;
 			break;

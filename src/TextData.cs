@@ -12,11 +12,11 @@ public class TextData {
     public TextData(string message1,string message2)
     {
 		switch( MHMain.Instance.defalutLanguage ) {
-			case (int) GameData.L_SYSTEM.KOR:
+			case (int) Language.LANG_KO:
 				msg 	=		message1;
 			break;
 			
-			case (int) GameData.L_SYSTEM.USA:
+			case (int) Language.LANG_EN:
 			default :
 				msg 	=		message2;
 			break;
@@ -30,11 +30,11 @@ public class TextData {
         if(message.Length>=2){
             switch (MHMain.Instance.defalutLanguage)
             {
-                case (int)GameData.L_SYSTEM.KOR:
+                case (int)Language.LANG_KO:
                     msg = message[0];
                     break;
 
-                case (int)GameData.L_SYSTEM.USA:
+                case (int)Language.LANG_EN:
                 default:
                     msg = message[1];
                     break;

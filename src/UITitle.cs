@@ -18,7 +18,7 @@ public class UITitle : MonoBehaviour {
 			audio.Play ();
 		}
 
-        if (mm != null && mm.defalutLanguage == (int)GameData.L_SYSTEM.KOR)
+        if (mm != null && mm.defalutLanguage == (int)Language.LANG_KO)
         {
             sprTitleKr.active = true;
         }

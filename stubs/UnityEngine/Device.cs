@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static int GetInt(string key) { string v; return Values().TryGetValue(key, out v) && int.TryParse(v, out int n) ? n : 0; }
 		public static string GetString(string key) { string v; return Values().TryGetValue(key, out v) ? v : ""; }
 		public static void SetInt(string key, int value) { Values()[key] = value.ToString(); }
-		public static void SetString(string key, string value) { Values()[key] = value; }
+		public static void SetString(string key, string value) { Values()[key] = value ?? ""; }
 		public static void DeleteKey(string key) { Values().Remove(key); }
 		public static void Save()
 		{

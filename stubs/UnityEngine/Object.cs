@@ -225,8 +225,5 @@ namespace UnityEngine
 
 		public void Translate(float x, float y, float z) { position = position + new Vector3(x, y, z); }
 		public Vector3 TransformDirection(Vector3 direction) { return direction; }
-
-		// The object's path from its root, as the console shows it.
-		public string path { get { return parentTransform == null ? name : parentTransform.path + "/" + name; } }
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class solvilorAndroidPush
+public class SolvilorGCM : MonoBehaviour
 {
 	private static AndroidJavaObject _activity;
 	private static AndroidJavaClass utilClass;

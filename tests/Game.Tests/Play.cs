@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// Drives the engine stand-in as the start does: a data folder of its own, level Title, frames of 1/30 s, and
+// what the program printed.
+public static class Play
+{
+	public const float Frame = 1f / 30f;
+	static StringWriter output;
+
+	// A new start of the program; with a data folder given, the one a previous start saved into.
+	public static string Start(string dataDir = null)
+	{
+		dataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Engine.Reset();
+		output = new StringWriter();
+		Console.SetOut(output);
+		Application.LoadLevel("Title");
+		Run(2 * Frame);
+		return dataDir;
+	}
+
+	public static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds - Frame / 2; t += Frame)
+			Engine.Frame(Frame);
+		Assert.Empty(Engine.errors);
+	}
+
+	// A button press: the message goes to the object, then one frame runs.
+	public static void Press(string target, string method, object argument = null)
+	{
+		GameObject go = Engine.Find(target);
+		Assert.NotNull(go);
+		go.SendMessage(method, argument);
+		Run(Frame);
+	}
+
+	public static void Key(KeyCode key)
+	{
+		Engine.PressKey(key);
+		Run(Frame);
+	}
+
+	// What was printed since the last call.
+	public static string Printed()
+	{
+		string text = output.ToString();
+		output.GetStringBuilder().Clear();
+		return text;
+	}
+
+	static class Assert
+	{
+		public static void Empty(System.Collections.ICollection c) { Xunit.Assert.Empty(c); }
+		public static void NotNull(object o) { Xunit.Assert.NotNull(o); }
+	}
+}
