@@ -1,6 +1,7 @@
 // The start: does what the engine's player does for a phone, and no more. It loads the first level, then reads typed
 // lines from standard input, each followed by one frame (see README.md).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -60,12 +61,21 @@ static class Program
 			go.SendMessage(words[1], words.Length > 2 ? words[2] : null);
 	}
 
+	// "name[n]" picks the n-th active object of that name where several share it (from 0; -1 the newest).
 	static GameObject Target(string name)
 	{
-		GameObject go = Engine.Find(name);
+		int open = name.LastIndexOf('[');
+		GameObject go = open > 0 && name.EndsWith("]") ? Nth(name.Substring(0, open), int.Parse(name.Substring(open + 1, name.Length - open - 2))) : Engine.Find(name);
 		if (go == null)
 			Console.WriteLine("no active object or script named " + name);
 		return go;
+	}
+
+	static GameObject Nth(string name, int n)
+	{
+		List<GameObject> found = new List<GameObject>(Engine.liveObjects).FindAll(g => g.active && g.name == name);
+		n = n < 0 ? found.Count + n : n;
+		return n >= 0 && n < found.Count ? found[n] : null;
 	}
 
 	static float Number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
