@@ -154,6 +154,19 @@ namespace UnityEngine
 		static void Read()
 		{
 			entries = new Dictionary<string, List<GameObject>>();
+			try
+			{
+				ReadEntries();
+			}
+			catch
+			{
+				entries = null;
+				throw;
+			}
+		}
+
+		static void ReadEntries()
+		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "assets.txt");
 			List<KeyValuePair<Component, string[]>> fields = new List<KeyValuePair<Component, string[]>>();
 			List<GameObject> roots = null;

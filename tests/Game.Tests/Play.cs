@@ -26,7 +26,7 @@ public static class Play
 	{
 		for (float t = 0; t < seconds - Frame / 2; t += Frame)
 			Engine.Frame(Frame);
-		Assert.Empty(Engine.errors);
+		Xunit.Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 
 	// A button press: the message goes to the object, then one frame runs.
@@ -54,7 +54,6 @@ public static class Play
 
 	static class Assert
 	{
-		public static void Empty(System.Collections.ICollection c) { Xunit.Assert.Empty(c); }
 		public static void NotNull(object o) { Xunit.Assert.NotNull(o); }
 	}
 }
