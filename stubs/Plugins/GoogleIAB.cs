@@ -2,8 +2,11 @@
 // GoogleSkuInfo, Prime31.Utils), written for this project. No store is behind it: every purchase
 // fails, every consume fails and the inventory is empty. Only a test's own call to
 // GoogleIAB.answerNextPurchasePaid() makes the next purchase (and then one consume of it) succeed.
+// GoogleIABManager is also the plugin's object that receives the device's answers: put on the listener
+// prefab, it keeps that object across level loads, since the answers come in whatever level is loaded.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class GoogleIAB
 {
@@ -59,8 +62,13 @@ public static class GoogleIAB
 	}
 }
 
-public static class GoogleIABManager
+public class GoogleIABManager : MonoBehaviour
 {
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
 #pragma warning disable 0067	// events the scripts listen to that no answer here raises
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
