@@ -10,6 +10,11 @@ public class SolvilorGCM : MonoBehaviour
 
 	private static bool DEBUG = true;
 	
+	// The device's messages find this object by name in every level.
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
 
 	public static void Init(GcmDelegate _delegate,GcmDelegate _delegateMetaData,bool debug) 
 	{

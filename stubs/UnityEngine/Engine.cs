@@ -85,11 +85,13 @@ namespace UnityEngine
 			Input.pressed.Clear();
 		}
 
-		// Clears every object and all engine state, as a new start of the program would.
+		// Ends every object (its scripts are told, as when the program ends) and clears all engine state, so that
+		// what follows is a new start of the program.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
-				DestroyNow(go, false);
+				if (go.transform.parent == null)
+					DestroyNow(go, true);
 			objects.Clear();
 			routines.Clear();
 			timers.Clear();

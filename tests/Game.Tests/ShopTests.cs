@@ -1,25 +1,14 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class ShopTests
 {
-	// A new start of the program has no listener of an earlier one: the engine's reset tells no script it goes, so the
-	// Google listeners of earlier tests are taken off the plugin's events here.
-	static string Start(string dir = null)
-	{
-		foreach (FieldInfo f in typeof(GoogleIABManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
-			if (typeof(Delegate).IsAssignableFrom(f.FieldType))
-				f.SetValue(null, null);
-		return Play.Start(dir);
-	}
-
 	// The shop opened from the main menu of a new start holding these star balls (the free charge screen that a
 	// Korean menu shows once is not the shop's).
 	static string OpenShop(int starBalls, string dir = null)
 	{
-		dir = Start(dir);
+		dir = Play.Start(dir);
 		MHMain.Instance.isShowFreeCharge = true;
 		Play.Press("UITitle", "OnTouchScreen");
 		Play.Run(Play.Frame);
@@ -52,7 +41,7 @@ public class ShopTests
 		Play.Press("UIPopup", "OnPressOk");
 		Assert.NotNull(UIPopup_Mission.Instance);
 
-		Start(dir);
+		Play.Start(dir);
 		Assert.Equal(30, (int)GameData.Instance.MY_Coin);
 		Assert.Equal(11000, (int)GameData.Instance.MY_Diamond);
 	}
@@ -123,7 +112,7 @@ public class ShopTests
 		Assert.Null(Popup_Cash.isSavedBillCheck());
 		Assert.Null(Popup_Cash.instance);
 
-		Start(dir);
+		Play.Start(dir);
 		Assert.Equal(550, (int)GameData.Instance.MY_Coin);
 	}
 
@@ -132,7 +121,7 @@ public class ShopTests
 	[Fact]
 	public void ABillLeftUnfinishedIsFoundAtStartAndSettledInsteadOfTheNextPurchase()
 	{
-		string dir = Start();
+		string dir = Play.Start();
 		PlayerPrefs.SetString("ministarball03", "{\"Result\":\"1\",\"SignedData\":\"{}\",\"Signature\":\"\",\"Pname\":\"ministarball03\",\"payload\":\"\"}");
 		PlayerPrefs.Save();
 		Popup_Cash.isSavedBill = false;
@@ -151,7 +140,7 @@ public class ShopTests
 	[Fact]
 	public void NoAdIsEverReadySoNoneIsShown()
 	{
-		Start();
+		Play.Start();
 		Play.Press("MHMain", "LoadAdMob");
 		Play.Run(1f);
 		Play.Press("MHMain", "ShowAdMob");
