@@ -44,6 +44,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.WriteLine("open url: " + url); }
 		public static void Quit()
 		{
+			PlayerPrefs.Save();
 			Console.WriteLine("quit");
 			Engine.quitRequested = true;
 		}
