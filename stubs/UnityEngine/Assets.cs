@@ -44,6 +44,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.WriteLine("open url: " + url); }
 		public static void Quit()
 		{
+			PlayerPrefs.Save();
 			Console.WriteLine("quit");
 			Engine.quitRequested = true;
 		}
@@ -154,6 +155,19 @@ namespace UnityEngine
 		static void Read()
 		{
 			entries = new Dictionary<string, List<GameObject>>();
+			try
+			{
+				ReadEntries();
+			}
+			catch
+			{
+				entries = null;
+				throw;
+			}
+		}
+
+		static void ReadEntries()
+		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", "assets.txt");
 			List<KeyValuePair<Component, string[]>> fields = new List<KeyValuePair<Component, string[]>>();
 			List<GameObject> roots = null;
