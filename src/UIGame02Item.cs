@@ -220,9 +220,8 @@ public class UIGame02Item : MonoBehaviour {
 	}
 	
 	private bool SelectGameItem(int idx){
-		// The check compares the full gem balance with one item's cost and ignores gems already
-		// pending, so several selections can add up to more than the balance.
-		if(GameData.Instance.MY_Diamond >= Constant.GAME_ITEM_COST[idx%3] ) {
+		// The gems already pending for other items count against the balance.
+		if(GameData.Instance.MY_Diamond - nUseDia >= Constant.GAME_ITEM_COST[idx%3] ) {
 			nUseDia += Constant.GAME_ITEM_COST[idx%3];
 			
 			return true;
