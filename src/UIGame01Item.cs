@@ -238,9 +238,8 @@ DebugMsg.Log("OnPressShop");
 
 	bool SelectGameItem(int idx)
 	{
-        // Compares against the full balance, not the balance minus earlier reservations, so
-        // several items can together reserve more than is owned.
-        if (GameData.Instance.MY_Diamond >= Constant.GAME_ITEM_COST[idx % 3])
+        // The gems already reserved for other items count against the balance.
+        if (GameData.Instance.MY_Diamond - nUseDia >= Constant.GAME_ITEM_COST[idx % 3])
 		{
 			nUseDia += ((int)Constant.GAME_ITEM_COST[idx % 3]);
             return true;

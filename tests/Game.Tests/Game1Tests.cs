@@ -136,12 +136,16 @@ public class Game1Tests
 		Assert.False(MHMain.Instance.useItemState[0]);
 		Play.Press("UIPopup", "OnPressNo");
 
-		GameData.Instance.MY_Diamond = 700;
+		GameData.Instance.MY_Diamond = 1300;
 		Play.Press("UIGame01Item", "OnPressItem1");
 		Assert.True(MHMain.Instance.useItemState[0]);
-		Assert.Contains("label Game01_ItemSelect(Clone)/Script/txtDia: 100", Play.Printed());
+		Assert.Contains("label Game01_ItemSelect(Clone)/Script/txtDia: 700", Play.Printed());
+		// The gems held back for the first item are not there for the second.
+		Play.Press("UIGame01Item", "OnPressItem2");
+		Assert.False(MHMain.Instance.useItemState[1]);
+		Play.Press("UIPopup", "OnPressNo");
 		Play.Press("UIGame01Item", "OnPressStart");
-		Assert.Equal(100, (int)GameData.Instance.MY_Diamond);
+		Assert.Equal(700, (int)GameData.Instance.MY_Diamond);
 
 		Play.Press("UIGame01Item", "OnPressTilt");
 		Assert.Equal(1, GameData.Instance.OptionTilt);
