@@ -252,9 +252,8 @@ public class UIGame03Item : MonoBehaviour
 		
 	private bool SelectGameItem( int idx ) 
 	{
-		// Checks the cost against the full balance, not the balance minus pending spend, so
-		// several items can together cost more than the player holds.
-		if( (int)GameData.Instance.MY_Diamond >= (int)Constant.GAME_ITEM_COST[ idx % 3] )
+		// The gems already held back for other items count against the balance.
+		if( (int)GameData.Instance.MY_Diamond - nUseDia >= (int)Constant.GAME_ITEM_COST[ idx % 3] )
 		{
 			nUseDia += (int)Constant.GAME_ITEM_COST[ idx % 3];				
 			return true;
