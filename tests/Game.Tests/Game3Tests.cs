@@ -122,8 +122,8 @@ public class Game3Tests
 	}
 
 	// Bad 5, good 10, great 20 and a combo from the second great in a row (20 x combo); a good ends the combo.
-	// Only the first landing on a block counts, none without a jump. A great pushes the giant down; a burning block
-	// adds to the gauge and is used up.
+	// Only the first landing on a block counts, none without a jump. A landing raises dust until its effect ends; a
+	// great pushes the giant down; a burning block adds to the gauge and is used up.
 	[Fact]
 	public void LandingsScoreByWhereTheHeroComesDown()
 	{
@@ -136,6 +136,9 @@ public class Game3Tests
 		Play.Run(Play.Frame);
 		Assert.Equal("20", Score);
 		Assert.Equal(0, Game03Judge.instance.spriteResult.animIndex);
+		Assert.False(first.effectDust.IsHidden());
+		first.effectDust.SendMessage("EndEffect");
+		Assert.True(first.effectDust.IsHidden());
 		Land(first, "Wow");
 		Assert.Equal("20", Score);
 
