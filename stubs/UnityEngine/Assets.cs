@@ -2,10 +2,9 @@
 // list Resources/assets.txt, Instantiate, Resources and Application.
 //
 // The list: a line "prefab <path>" or "level <name>" starts an entry; the indented lines below it are its objects,
-// one a line, nested by indentation. An object line is "<name>[#tag][!]" ('!': starts inactive), then the component
-// types on it, each followed by the fields it sets: "field=value", where the value is a path to another object of
-// the tree ("." its root, "a/b" below the root, "/a/b" from the level's top), "@<prefab path>", "-" (starts empty),
-// "[n]" (n empty slots), "[v,w]" (an array), or a number, word or "text".
+// one a line, nested by indentation. An object line is "<name>[#tag]", then the component types on it, each followed
+// by the fields it sets: "field=value", where the value is a path to another object of the tree ("." its root, "a/b"
+// below the root), "[n]" (n empty slots, filled at run time), "[v,w]" (an array), or a number.
 // Public fields of type GameObject or of an engine, UI or sprite component type that the list leaves unset get a
 // blank placeholder child object named after the field; the game's own script types never do.
 using System;
@@ -218,10 +217,8 @@ namespace UnityEngine
 
 		static GameObject ParseObject(string body, List<KeyValuePair<Component, string[]>> fields)
 		{
-			string[] tokens = Split(body);
+			string[] tokens = body.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 			string name = tokens[0];
-			bool inactive = name.EndsWith("!");
-			name = name.TrimEnd('!');
 			string tag = "Untagged";
 			int hash = name.IndexOf('#');
 			if (hash > 0)
@@ -231,7 +228,6 @@ namespace UnityEngine
 			}
 			GameObject go = new GameObject(name, false);
 			go.tag = tag;
-			go.activeSelf = !inactive;
 			Component last = null;
 			for (int i = 1; i < tokens.Length; i++)
 			{
@@ -247,29 +243,6 @@ namespace UnityEngine
 					fields.Add(new KeyValuePair<Component, string[]>(last ?? go.transform, new[] { tokens[i].Substring(0, eq), tokens[i].Substring(eq + 1) }));
 			}
 			return go;
-		}
-
-		static string[] Split(string body)
-		{
-			List<string> tokens = new List<string>();
-			string current = "";
-			bool quoted = false;
-			foreach (char ch in body)
-			{
-				if (ch == '"')
-					quoted = !quoted;
-				if (ch == ' ' && !quoted)
-				{
-					if (current.Length > 0)
-						tokens.Add(current);
-					current = "";
-				}
-				else
-					current += ch;
-			}
-			if (current.Length > 0)
-				tokens.Add(current);
-			return tokens.ToArray();
 		}
 
 		static void SetField(Component c, string field, string text)
@@ -288,15 +261,13 @@ namespace UnityEngine
 
 		static object Value(Component c, Type type, string text)
 		{
-			if (text == "-")
-				return null;
 			if (type.IsArray)
 			{
 				string inner = text.Substring(1, text.Length - 2);
 				int slots;
 				if (int.TryParse(inner, out slots))
 					return Array.CreateInstance(type.GetElementType(), slots);
-				string[] parts = inner.Length == 0 ? new string[0] : inner.Split(',');
+				string[] parts = inner.Split(',');
 				Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
 				for (int i = 0; i < parts.Length; i++)
 					array.SetValue(Value(c, type.GetElementType(), parts[i]), i);
@@ -304,7 +275,7 @@ namespace UnityEngine
 			}
 			if (typeof(Object).IsAssignableFrom(type))
 			{
-				GameObject target = text.StartsWith("@") ? Template("prefab " + text.Substring(1)) : Resolve(c.transform, text);
+				GameObject target = Resolve(c.transform, text);
 				if (target == null)
 					throw new ArgumentException("assets.txt: no object " + text + " for " + c.gameObject.name);
 				Object value = type == typeof(GameObject) ? target : (Object)target.GetComponent(type);
@@ -312,38 +283,14 @@ namespace UnityEngine
 					throw new ArgumentException("assets.txt: no " + type.Name + " on " + text + " for " + c.gameObject.name);
 				return value;
 			}
-			if (type == typeof(string))
-				return text.Trim('"');
-			if (type.IsEnum)
-				return Enum.Parse(type, text);
-			if (type == typeof(Vector3))
-			{
-				string[] v = text.Split(',');
-				return new Vector3(Float(v[0]), Float(v[1]), Float(v[2]));
-			}
 			return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
 		}
-
-		static float Float(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
 		static GameObject Resolve(Transform from, string path)
 		{
 			Transform root = from.root;
 			if (path == ".")
 				return root.gameObject;
-			if (path.StartsWith("/"))
-			{
-				string[] parts = path.Substring(1).Split(new[] { '/' }, 2);
-				foreach (List<GameObject> list in entries.Values)
-				{
-					if (!list.Contains(root.gameObject))
-						continue;
-					GameObject top = list.Find(g => g.name == parts[0]);
-					Transform found = top == null ? null : parts.Length == 1 ? top.transform : top.transform.Find(parts[1]);
-					return found == null ? null : found.gameObject;
-				}
-				return null;
-			}
 			Transform t = root.Find(path);
 			return t == null ? null : t.gameObject;
 		}

@@ -278,12 +278,8 @@ namespace UnityEngine
 			if (go == null)
 			{
 				Component c = (Component)o;
-				if (tell && c is MonoBehaviour && ((MonoBehaviour)c).awoken)
-				{
-					if (c.gameObject.active)
-						Call((MonoBehaviour)c, "OnDisable", null);
-					Call((MonoBehaviour)c, "OnDestroy", null);
-				}
+				if (tell && c is MonoBehaviour)
+					End((MonoBehaviour)c);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 				return;
@@ -291,21 +287,23 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray())
 				DestroyNow(child.gameObject, tell);
 			if (tell && go.live)
-			{
 				foreach (MonoBehaviour b in go.Behaviours())
-				{
-					if (!b.awoken)
-						continue;
-					if (go.active)
-						Call(b, "OnDisable", null);
-					Call(b, "OnDestroy", null);
-				}
-			}
+					End(b);
 			foreach (Component c in go.components)
 				c.destroyed = true;
 			go.destroyed = true;
 			go.transform.parent = null;
 			objects.Remove(go);
+		}
+
+		// A script that has woken is told it goes.
+		static void End(MonoBehaviour b)
+		{
+			if (!b.awoken)
+				return;
+			if (b.gameObject.active)
+				Call(b, "OnDisable", null);
+			Call(b, "OnDestroy", null);
 		}
 
 		internal static Object FindObjectOfType(Type type)

@@ -85,13 +85,8 @@ namespace UnityEngine
 	public class Animation : Component
 	{
 		public bool isPlaying { get; private set; }
-		public string clip;
 		public bool Play() { return isPlaying = true; }
-		public bool Play(string name)
-		{
-			clip = name;
-			return isPlaying = true;
-		}
+		public bool Play(string name) { return isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
 
