@@ -41,8 +41,7 @@ public class Game1Tests
 	[Fact]
 	public void ARoundWithOneCatchEndsOnTheResultWithThatScoreSavedAsBest()
 	{
-		Environment.SetEnvironmentVariable("GAME_LANGUAGE", "Korean");
-		try
+		Play.InKorean(() =>
 		{
 			string dir = Play.Start();
 			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is another job
@@ -59,11 +58,7 @@ public class Game1Tests
 
 			Play.Start(dir);
 			Assert.Equal(10, GameData.Instance.GameBestScore[0]);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-		}
+		});
 	}
 
 	// Each fish adds 2 to the gauge; at 100 burning mode clears the fish, only gems come and each one caught counts

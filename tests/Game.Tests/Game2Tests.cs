@@ -55,8 +55,7 @@ public class Game2Tests
 	[Fact]
 	public void ARoundWithOneScoringJumpEndsOnTheResultWithThatScoreSavedAsBest()
 	{
-		Environment.SetEnvironmentVariable("GAME_LANGUAGE", "Korean");
-		try
+		Play.InKorean(() =>
 		{
 			string dir = Play.Start();
 			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is another job
@@ -79,11 +78,7 @@ public class Game2Tests
 
 			Play.Start(dir);
 			Assert.Equal(score, GameData.Instance.GameBestScore[1]);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-		}
+		});
 	}
 
 	// Items cost gems; one is refused (popup 0) when the gems left after those chosen are short; the shown balance

@@ -22,6 +22,20 @@ public static class Play
 		return dataDir;
 	}
 
+	// Runs the body with the system language Korean.
+	public static void InKorean(Action body)
+	{
+		Environment.SetEnvironmentVariable("GAME_LANGUAGE", "Korean");
+		try
+		{
+			body();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
+		}
+	}
+
 	public static void Run(float seconds)
 	{
 		for (float t = 0; t < seconds - Frame / 2; t += Frame)

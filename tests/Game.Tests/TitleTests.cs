@@ -27,17 +27,12 @@ public class TitleTests
 	[Fact]
 	public void KoreanSystemShowsKoreanTitle()
 	{
-		Environment.SetEnvironmentVariable("GAME_LANGUAGE", "Korean");
-		try
+		Play.InKorean(() =>
 		{
 			Play.Start();
 			Assert.Equal(1, MHMain.Instance.defalutLanguage);
 			Assert.True(Engine.Find("Title").GetComponent<UITitle>().sprTitleKr.active);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("GAME_LANGUAGE", null);
-		}
+		});
 	}
 
 	[Fact]
