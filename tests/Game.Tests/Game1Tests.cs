@@ -4,18 +4,12 @@ using Xunit;
 
 public class Game1Tests
 {
-	// From the main menu through the item select to level Game01, past ready and go.
+	// From the title through the main menu and the item select to level Game01, past ready and go.
 	internal static void StartRound()
 	{
 		Play.Press("UITitle", "OnTouchScreen");
 		Play.Run(1);
-		Play.Press("UIMainmenu", "OnPressGame01");
-		Play.Press("UIGame01Item", "OnPressStart");
-		Play.Press("UIGame01Item", "OnPressHelpScreen");
-		Play.Run(0.5f);
-		Play.Press("GameReady", "OnAnimationEnd");
-		Play.Press("GameGo", "OnAnimationEnd");
-		Play.Run(0.5f);
+		Play.StartRound(1);
 	}
 
 	// The hero touches the first active object of that name or script, as the physics engine would report it.

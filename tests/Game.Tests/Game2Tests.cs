@@ -15,20 +15,6 @@ public class Game2Tests
 		GameData.Instance.MY_Diamond = gems;
 	}
 
-	// From the main menu through the item select to level Game02, past ready and go.
-	static void StartRound(params string[] items)
-	{
-		Play.Press("UIMainmenu", "OnPressGame02");
-		foreach (string item in items)
-			Play.Press("UIGame02Item", item);
-		Play.Press("UIGame02Item", "OnPressStart");
-		Play.Press("UIGame02Item", "OnPressHelpScreen");
-		Play.Run(1);
-		Play.Press("GameReady", "OnAnimationEnd");
-		Play.Press("GameGo", "OnAnimationEnd");
-		Play.Run(0.5f);
-	}
-
 	// Holds the screen for the given frames and lets go: the charge grows 3 a frame while held.
 	static void Jump(int frames)
 	{
@@ -60,7 +46,7 @@ public class Game2Tests
 			string dir = Play.Start();
 			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is another job
 			ToMenu(0);
-			StartRound();
+			Play.StartRound(2);
 			Assert.Equal("Game02", Application.loadedLevelName);
 			Jump(33);
 			Play.Run(2.5f);
@@ -124,7 +110,7 @@ public class Game2Tests
 	{
 		Play.Start();
 		ToMenu(0);
-		StartRound();
+		Play.StartRound(2);
 		int[] frames = { 9, 21, 33, 33, 34 };
 		int[] judged = { 2, 1, 0, 0, 0 };
 		float[] gauge = { 0, 2, 6, 10, 14 };
@@ -176,7 +162,7 @@ public class Game2Tests
 	{
 		Play.Start();
 		ToMenu(1800);
-		StartRound("OnPressItem3");
+		Play.StartRound(2, () => Play.Press("UIGame02Item", "OnPressItem3"));
 		Assert.Equal(1, Hero.Hp);
 		Jump(33);
 		Spawn(2);
@@ -213,7 +199,7 @@ public class Game2Tests
 	{
 		Play.Start();
 		ToMenu(0);
-		StartRound();
+		Play.StartRound(2);
 		Play.Key(KeyCode.Escape);
 		Assert.NotNull(GamePauseMenu.instance);
 		Assert.False(Main.Operations_Run);

@@ -13,16 +13,8 @@ public class Game3Tests
 		Play.Start();
 		Play.Press("UITitle", "OnTouchScreen");
 		Play.Run(Play.Frame);
-		Play.Press("UIMainmenu", "OnPressGame03");
-		if (onItemSelect != null)
-			onItemSelect();
-		Play.Press("UIGame03Item", "OnPressStart");
-		Play.Press("UIGame03Item", "OnPressHelpScreen");
-		Play.Run(Play.Frame);
+		Play.StartRound(3, onItemSelect);
 		Assert.Equal("Game03", Application.loadedLevelName);
-		Play.Press("GameReady", "OnAnimationEnd");
-		Play.Press("GameGo", "OnAnimationEnd");
-		Play.Run(0.2f);
 		Assert.True(Main.Operations_Run);
 	}
 

@@ -58,6 +58,21 @@ public static class Play
 		Run(Frame);
 	}
 
+	// From the main menu through game n's item select (onItemSelect presses there) to its level, past ready and go.
+	public static void StartRound(int game, Action onItemSelect = null)
+	{
+		string itemSelect = "UIGame0" + game + "Item";
+		Press("UIMainmenu", "OnPressGame0" + game);
+		if (onItemSelect != null)
+			onItemSelect();
+		Press(itemSelect, "OnPressStart");
+		Press(itemSelect, "OnPressHelpScreen");
+		Run(0.5f);
+		Press("GameReady", "OnAnimationEnd");
+		Press("GameGo", "OnAnimationEnd");
+		Run(0.5f);
+	}
+
 	// What was printed since the last call.
 	public static string Printed()
 	{
