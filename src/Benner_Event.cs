@@ -73,6 +73,7 @@ public class Benner_Event : MonoBehaviour
 		
 		if (Screen.width > 800) {
 			rect.x = rect.x / 2;
+			rect.y = rect.y / 2;
 			rect.width = rect.width / 2;
 			rect.height = rect.height / 2;
 		}

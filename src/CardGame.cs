@@ -297,6 +297,7 @@ public class CardGame : MonoBehaviour {
 	public void OnSelectCard1()
 	{
 		DebugMsg.Log ("OnSelectCard1");
+		if(selectedCardIndex != -1) return;	// one pick a round
 		selectedCardIndex = 0;
 		check[0].SetActiveRecursively(true);
 		showCard();
@@ -304,6 +305,7 @@ public class CardGame : MonoBehaviour {
 	public void OnSelectCard2()
 	{
 		DebugMsg.Log ("OnSelectCard2");
+		if(selectedCardIndex != -1) return;	// one pick a round
 		selectedCardIndex = 1;
 		check[1].SetActiveRecursively(true);
 		showCard();
@@ -311,6 +313,7 @@ public class CardGame : MonoBehaviour {
 	public void OnSelectCard3()
 	{
 		DebugMsg.Log ("OnSelectCard3");
+		if(selectedCardIndex != -1) return;	// one pick a round
 		selectedCardIndex = 2;
 		check[2].SetActiveRecursively(true);
 		showCard();

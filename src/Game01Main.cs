@@ -473,6 +473,7 @@ public class Game01Main : GameBase
 				if( ( player.AniCount_1 += 1) >= 12000)
 				{
 					player.AniCount_1 = 12000;
+					Game_Count_0 += 1;		// ticks spent at the cap
 				}
 			}
 			else if( BurnCheck == true )
@@ -990,7 +991,8 @@ public class Game01Main : GameBase
 				if( player.AniCount_1 <= 2000 )
 				{
 					// Distance grows by exactly 1 per tick, so each multiple of the interval
-					// spawns one sea urchin. The interval shrinks from 80 to 45 as distance grows.
+					// spawns one sea urchin. The interval shrinks from 80 to 45 as distance grows;
+					// at the 12000 cap the ticks spent there are counted instead.
 					if( player.AniCount_1 % 80 == 0 )
 					{
 						G01_MakeObject_0(7);
@@ -1018,7 +1020,7 @@ public class Game01Main : GameBase
 						G01_MakeObject_0(7);
 					}
 				}
-				else if( player.AniCount_1 <= 12000 )
+				else if( player.AniCount_1 < 12000 )
 				{
 					if( player.AniCount_1 % 50 == 0 )
 					{
@@ -1027,7 +1029,7 @@ public class Game01Main : GameBase
 				}
 				else
 				{
-					if( player.AniCount_1 % 45 == 0 )
+					if( Game_Count_0 % 45 == 0 )
 					{
 						G01_MakeObject_0(7);
 					}
@@ -1207,11 +1209,10 @@ public class Game01Main : GameBase
 		G01_MakeObjectCount_3 = 0;
 		
 		// Revival starts the 20-tick hold and the 30-tick grace period. Operations_Run stays false
-		// until the hold ends in Game01Process, although Resume below sets it true first.
+		// (cleared after Resume below) until the hold ends in Game01Process.
 		RevivalCount_0 = 1;
 		RevivalCount_1 = 30;
 		
-		Operations_Run = false;
 		
         i = 0;
 		for( ; i < 5 ; i ++ )
@@ -1239,6 +1240,7 @@ public class Game01Main : GameBase
 		ResetItem();
 		
 		Resume();
+		Operations_Run = false;
 		if (Constant.debug_mode) {
 			Playtime.running = true;
 		}

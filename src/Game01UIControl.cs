@@ -76,10 +76,8 @@ public class Game01UIControl : MonoBehaviour
                 {
 							// Maps tilt y above the dead zone to about 0 to 1 with the sign
 							// flipped. For example, with y = -0.55 and a minimum of 0.1 the value
-							// is 0.5, so the hero faces right. A negative y below the minimum
-							// still gives a nonzero value, because the offset is subtracted
-							// without regard to sign.
-							value = -(data.y - tiltXAxisMinimum) / (1.0f - tiltXAxisMinimum);
+							// is 0.5, so the hero faces right.
+							value = -(data.y - Mathf.Sign(data.y) * tiltXAxisMinimum) / (1.0f - tiltXAxisMinimum);
                 }
                 if (value != 0.0f)
                 {

@@ -416,7 +416,7 @@ public class Game02Main : GameBase {
 				}	
 				else if (player_AniCount_1 >= 12000 && G4_EnemyMakeCount[2] > 1500 ) {
 					G4_EnemyMakeCount[2] = 0;
-					G02_MakeObject_0(0);
+					G02_MakeObject_0(1);
 				}
                 // Burn items spawn once the distance counter passes burningItemCount * 100, e.g. 5
                 // gives one item per 500 units of distance.

@@ -371,7 +371,7 @@ public class Game03Player : MonoBehaviour
 				else 
 				{
 					moveDirection.y = 0;
-					gravity += gravity*40.0f;
+					gravity = Defalut_Gravity*41.0f;
 					
 					downStep = true;
 				}

@@ -545,7 +545,8 @@ public class GameData : MonoBehaviour {
 						{
 							AchievementID[i] = AchievementID[j];
 							AchievementSuccess[i] = AchievementSuccess[j];
-							AchievementList[i] = AchievementSuccess[j];
+							AchievementList[i] = AchievementList[j];
+							AchievementCond[i] = AchievementCond[j];
 
 							AchievementID[j] = -1;
 							AchievementSuccess[j] = false;
@@ -916,18 +917,18 @@ public class GameData : MonoBehaviour {
 					{
 						System.DateTime	curDate = System.DateTime.Now;
 						InviteDate = curDate.ToString();
-						InviteList.Clear ();
+						strInvite = "";
 					}
 					else
 					{
-						// The invite list is kept for 7 days after InviteDate; after that it is
-						// emptied. InviteDate itself is not moved forward here.
+						// The invite list is kept for 7 days after InviteDate; after that the saved
+						// list is dropped. InviteDate itself is not moved forward here.
 						System.DateTime saveDate = System.DateTime.Parse(InviteDate).AddDays(7);
 						System.DateTime curDate = System.DateTime.Now;
 						//마지막 저장시간보다 7일 지나면 초기화 시켜준다
 						if (saveDate < curDate)
 						{
-							InviteList.Clear();
+							strInvite = "";
 						}
 					}
 					
@@ -976,6 +977,7 @@ public class GameData : MonoBehaviour {
 			//마지막 저장시간보다 7일 지나면 초기화 시켜준다
 			if (saveDate < curDate)
 			{
+				InviteDate = curDate.ToString();
 				InviteList.Clear();
 			}
 		}
@@ -1017,6 +1019,7 @@ public class GameData : MonoBehaviour {
 			//마지막 저장시간보다 7일 지나면 초기화 시켜준다
 			if (saveDate < curDate)
 			{
+				InviteDate = curDate.ToString();
 				InviteList.Clear();
 			}
 		}

@@ -203,7 +203,7 @@ public class GoogleIABEventListener : MonoBehaviour
 	IEnumerator send_www(string UDID, string json){
 		string url = "http://touch-hero.example/game/action.php";
 		
-		string postData = "a="+UDID+"&b="+json2MD5(json);
+		string postData = "a="+UDID+"&b="+System.Uri.EscapeDataString(json2MD5(json));
 		
 		WWW www = new WWW(url,System.Text.Encoding.Default.GetBytes(postData));
 		

@@ -255,7 +255,7 @@ public class MHMain : MonoBehaviour
 	IEnumerator send_www(string UDID, string json) {
 
 		string url = "http://touch-hero.example/game/install.php";
-		string postData = "a=" + UDID + "&b=" + json2MD5(json);
+		string postData = "a=" + UDID + "&b=" + System.Uri.EscapeDataString(json2MD5(json));
 		WWW www;
 
 		www = new WWW(url, System.Text.Encoding.Default.GetBytes(postData));
@@ -339,7 +339,7 @@ public class MHMain : MonoBehaviour
 	IEnumerator send_Action(string UDID, string json) {
 
 		string url = "http://touch-hero.example/game/action.php";
-		string postData = "a=" + UDID + "&b=" + json2MD5(json);
+		string postData = "a=" + UDID + "&b=" + System.Uri.EscapeDataString(json2MD5(json));
 		WWW www;
 
 		www = new WWW(url, System.Text.Encoding.Default.GetBytes(postData));

@@ -103,12 +103,10 @@ public class UIHeroStatus : MonoBehaviour
 		// The upgrade is allowed only below level 10, which is CharChange 9.
 		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 < 10 ){
 			if( (int)GameData.Instance.MY_Diamond >= nCost ){
-				// Called before CharChange is raised, so the effect sees the old level. Its
-				// max-level branch is reached only if the level is already 10, which the check
-				// above rules out.
-				showUpgradeEffect();
 				GameData.Instance.MY_Diamond-=nCost;
 				GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]++;	
+				// Called after CharChange is raised, so reaching level 10 shows the evolution.
+				showUpgradeEffect();
 				// Stats are not recalculated here; CommitUpgrad does that.
 				RefreshScreen();			
 			}else{

@@ -42,8 +42,7 @@ public class UIInvite : MonoBehaviour {
 			if (deserializedObj != null)
             {
                 // A contact is kept only if its Name is non-empty and its Number starts with 010
-                // or 011. An entry that has a Name but no Number key passes on the name check
-                // alone.
+                // or 011.
                 foreach (Dictionary<string, System.Object> contactItem in deserializedObj)
                 {
 					string strAddrName = null, strAddrNum = null;
@@ -52,7 +51,7 @@ public class UIInvite : MonoBehaviour {
                     if(contactItem.ContainsKey("Name"))
 					{
 						strAddrName = contactItem["Name"].ToString();
-						if (strAddrName.Length > 0) { bValidData = true; } else { bValidData = false; }
+						if (strAddrName.Length > 0 && contactItem.ContainsKey("Number")) { bValidData = true; } else { bValidData = false; }
 					}
                     if(bValidData && contactItem.ContainsKey("Number"))
 					{

@@ -103,7 +103,7 @@ public class UIInviteItem : MonoBehaviour {
 	
     public void GetDataFromSMS(string msg)
 	{
-		UIInvite.Instance.bSending = false;
+		if (UIInvite.Instance != null) UIInvite.Instance.bSending = false;
 		
 		EtceteraAndroid.hideProgressDialog();
 

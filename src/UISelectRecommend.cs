@@ -88,7 +88,7 @@ public class UISelectRecommend : MonoBehaviour {
 			GameData.Instance.SaveResource();
 			nType = 1;
 		}
-		else if(rand < (100-rewardPercent)/2) {
+		else if(rand < rewardPercent + (100-rewardPercent)/2) {
 			solvilor.MInt reward = 100 * MiniUtils.MY_RandSpace(1, 6);
 			strResultMsg = string.Format(Data.data_list[60].GetMessage(), reward);
 			GameData.Instance.MY_Diamond += reward;
@@ -125,7 +125,7 @@ public class UISelectRecommend : MonoBehaviour {
 			if (strArr123.Length > 0) {
 				for (int i = 0; i < strArr123.Length; i++) {
 					if (strArr123[i].IndexOf("to") != -1) {
-						DebugMsg.Log("FB_CBsendMessage:" + strArr123[i + 1]);
+						if (i + 1 < strArr123.Length) DebugMsg.Log("FB_CBsendMessage:" + strArr123[i + 1]);
 						iInvite++;
 					}
 				}

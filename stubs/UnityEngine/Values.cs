@@ -59,6 +59,7 @@ namespace UnityEngine
 		public static float Min(float a, float b) { return Math.Min(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 	}
 
 	// The same numbers after every start, so a run can be repeated.

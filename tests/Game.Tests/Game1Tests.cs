@@ -149,5 +149,24 @@ public class Game1Tests
 		Play.Run(0.5f);
 		Assert.Equal(0, Game01Main.instance.player.Dir);
 		Assert.True(hero.position.x < x);
+		// Just past the dead zone the other way is too little to turn, as on this side.
+		Engine.SetAcceleration(new Vector3(0, -0.15f, 0));
+		Play.Run(0.5f);
+		Assert.Equal(0, Game01Main.instance.player.Dir);
+	}
+
+	// At the distance's cap of 12000 the sea urchins keep coming one at a time, not one every tick.
+	[Fact]
+	public void AtTheDistanceCapSeaUrchinsComeOneAtATime()
+	{
+		Play.Start();
+		StartRound();
+		Game01Main.instance.player.AniCount_1 = 12000;
+		Play.Run(6);
+		int urchins = 0;
+		foreach (Game01Enemy enemy in Game01Main.instance.enemy)
+			if (enemy != null && enemy.Kind == 7)
+				urchins++;
+		Assert.InRange(urchins, 1, 2);
 	}
 }

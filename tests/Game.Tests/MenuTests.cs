@@ -173,5 +173,12 @@ public class MenuTests
 		for (int i = 1; i < 4; i++)
 			Assert.InRange(data.AchievementID[i], 7, 21);
 		Assert.Equal(3, data.AchievementClearCount);
+
+		// Compacting moves a mission into the empty slot before it with its own target.
+		data.AchievementID[1] = -1;
+		data.AchievementCond[1] = 0;
+		int id = data.AchievementID[2], cond = data.AchievementCond[2];
+		data.SortMission();
+		Assert.Equal(new[] { id, cond }, new[] { data.AchievementID[1], data.AchievementCond[1] });
 	}
 }

@@ -29,6 +29,8 @@ public class ResultTests
 		Assert.NotEqual(0, card);
 		int balance = Paid(card, 30);
 		Assert.Equal(balance, (int)GameData.Instance.MY_Diamond);
+		Play.Press("CardGame", "OnSelectCard1");	// one pick a round
+		Assert.Equal(balance, (int)GameData.Instance.MY_Diamond);
 		Play.Press("CardGame", "OnFinishedCardAnimation");
 		Assert.Contains("label Result(Clone)/script/txtMyDia: " + balance, Play.Printed());
 

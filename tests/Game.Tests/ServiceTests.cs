@@ -34,6 +34,7 @@ public class ServiceTests
 		for (int i = 1; i <= 11; i++)
 			contacts.Add("{\"Name\":\"Friend " + i + "\",\"Number\":\"010-0000-" + i.ToString("0000") + "\"}");
 		contacts.Insert(3, "{\"Name\":\"Office\",\"Number\":\"02-123-4567\"}");
+		contacts.Insert(5, "{\"Name\":\"No number\"}");
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, "[" + string.Join(",", contacts) + "]");
 		Environment.SetEnvironmentVariable("GAME_CONTACTS", file);
@@ -71,6 +72,23 @@ public class ServiceTests
 			Play.Press("Row0", "OnPressSendSms");
 			Assert.True(UIPopup.Instance == null);
 			Assert.Equal(1, GameData.Instance.getTotalInvite());
+
+			// A week after the first invite the sent numbers are forgotten, and a new week's are kept.
+			string saved = Path.Combine(dir, "minihd04");
+			File.WriteAllText(saved, File.ReadAllText(saved).Replace(GameData.Instance.InviteDate, DateTime.Now.AddDays(-8).ToString()));
+			Play.Start(dir);
+			ToMenu();
+			Play.Press("UIMainmenu", "OnPressFreeCharge");
+			Play.Press("UIFreeCharge", "OnPressSMS");
+			foreach (string row in new[] { "Row0", "Row1" })
+			{
+				Play.Press(row, "OnPressSendSms");
+				Play.Press("UIPopup", "OnPressYes");
+				Play.Run(Play.Frame);
+				Play.Press("UIPopup", "OnPressOk");
+			}
+			Assert.True(GameData.Instance.CheckInvite("010-0000-0001"));
+			Assert.Equal(3, GameData.Instance.getTotalInvite());
 		}
 		finally
 		{
@@ -128,6 +146,11 @@ public class ServiceTests
 		Assert.Contains("message: " + reward, Play.Printed());
 		Play.Press("UIPopup", "OnPressOk");
 		Assert.False(UISelectRecommend.Instance.objCard.active);
+
+		// Under the daily limit a send may also pay 100 to 500 gems.
+		for (int i = 0; i < 20 && GameData.Instance.MY_Diamond == 0; i++)
+			UISelectRecommend.Instance.CBSendFacebookMessage("request=5&to%5B0%5D=11&to%5B1%5D=22");
+		Assert.InRange((int)GameData.Instance.MY_Diamond, 100, 500);
 	}
 
 	[Fact]
@@ -196,8 +219,9 @@ public class ServiceTests
 		Assert.True(UIPopup_GCM.Instance == null);
 	}
 
-	// A server of our own on this machine that answers the config request with the given text.
-	static HttpListener Serve(string config, out string url)
+	// A server of our own on this machine that answers the config request with the given text (and keeps the
+	// bodies posted to it in posts).
+	static HttpListener Serve(string config, out string url, List<string> posts = null)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
@@ -214,6 +238,9 @@ public class ServiceTests
 				while (true)
 				{
 					HttpListenerContext context = listener.GetContext();
+					if (posts != null)
+						lock (posts)
+							posts.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
 					byte[] body = Encoding.UTF8.GetBytes(context.Request.Url.AbsolutePath == "/config/init.php" ? config : "");
 					context.Response.OutputStream.Write(body, 0, body.Length);
 					context.Response.Close();
@@ -222,6 +249,45 @@ public class ServiceTests
 			catch (Exception) { }	// stopped
 		});
 		return listener;
+	}
+
+	// The install, action and bill logs reach the server whole: their form field b is the base64 of the JSON sent.
+	[Fact]
+	public void LogsReachTheServerWhole()
+	{
+		List<string> posts = new List<string>();
+		string server;
+		HttpListener listener = Serve("", out server, posts);
+		Environment.SetEnvironmentVariable("GAME_BASE_URL", server);
+		try
+		{
+			Play.Start();
+			Play.Run(Play.Frame);
+			Play.Press("SolvilorGCM", "MessageFromGCMClass", "~~~~~~");
+			MHMain.Instance.sendBillLog("~~~~~~");
+			Play.Press("GoogleIABEventListener", "sendBillLog", "~~~~~~");
+			for (int i = 0; i < 500 && posts.Count < 4; i++)
+			{
+				Thread.Sleep(10);
+				Play.Run(Play.Frame);
+			}
+			lock (posts)
+			{
+				List<string> logs = posts.FindAll(post => post.StartsWith("a="));
+				Assert.Equal(3, logs.Count);
+				foreach (string post in logs)
+				{
+					string b = System.Web.HttpUtility.ParseQueryString(post)["b"];
+					Assert.Contains("~~~~~~", Encoding.UTF8.GetString(Convert.FromBase64String(b)));
+				}
+			}
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_BASE_URL", null);
+			listener.Stop();
+			Constant.SERVERCONFIG = null;
+		}
 	}
 
 	static void StartWithConfig(string dir)
