@@ -38,7 +38,7 @@ public class Game1Tests
 		Play.InKorean(() =>
 		{
 			string dir = Play.Start();
-			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is another job
+			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is not this test's
 			StartRound();
 			Play.Printed();
 			Touch("Game01Enemy");

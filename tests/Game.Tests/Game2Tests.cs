@@ -44,7 +44,7 @@ public class Game2Tests
 		Play.InKorean(() =>
 		{
 			string dir = Play.Start();
-			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is another job
+			MHMain.Instance.isShowFreeCharge = true;	// the free charge panel that Korean opens once is not this test's
 			ToMenu(0);
 			Play.StartRound(2);
 			Assert.Equal("Game02", Application.loadedLevelName);

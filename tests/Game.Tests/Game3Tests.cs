@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Game 3 (job 10): item select from the main menu, level Game03, landings on the blocks, the giant, the round's end.
+// Game 3: item select from the main menu, level Game03, landings on the blocks, the giant, the round's end.
 public class Game3Tests
 {
 	static Game03Main Main { get { return Game03Main.Instance; } }

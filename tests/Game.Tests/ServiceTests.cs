@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
-// Invites, free charge, recommend, review, push, server config and Naver login (jobs 12 to 18).
+// Invites, free charge, recommend, review, push, server config and Naver login.
 public class ServiceTests
 {
 	const string MD5_OF_100 = "f899139df5e1059396431415e770c6dd", MD5_OF_3 = "eccbc87e4b5ce2fe28308fd9f2a7baf3";
