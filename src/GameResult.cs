@@ -339,7 +339,7 @@ public class GameResult : MonoBehaviour {
 				GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + (int)Constant.RewardPosting, 99999999);
 				GameData.Instance.SaveResource();
 				
-				string message = string.Format(Data.data_list[60].GetMessage(), Constant.RewardPosting);
+				string message = string.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardPosting);
 				UIPopup.view(true);
 				UIPopup.Instance.setMessage(message);
 				

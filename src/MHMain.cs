@@ -104,8 +104,8 @@ public class MHMain : MonoBehaviour
         StartCoroutine(getServiceConfig());
 
         // CS 메세지
-        Constant.CS_TITLE = Data.data_list[56].GetMessage();
-        Constant.CS_MESSAGE = Data.data_list[70].GetMessage();
+        Constant.CS_TITLE = Data.data_list[MessageData.TXT_CS_EMAIL_TITLE].GetMessage();
+        Constant.CS_MESSAGE = Data.data_list[MessageData.TXT_CS_EMAIL_CONTENTS].GetMessage();
 
         // FB
         if (FindObjectOfType(typeof(FacebookController)) == null)
@@ -189,7 +189,7 @@ public class MHMain : MonoBehaviour
 				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + item, 99999999);
 				GameData.Instance.SaveResource();
 				
-				string msg1 = string.Format(Data.data_list[54].GetMessage(), item);
+				string msg1 = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), item);
 			
 				UIPopup_GCM.view(true);
 				UIPopup_GCM.Instance.setMessage(msg1);
@@ -225,7 +225,7 @@ public class MHMain : MonoBehaviour
 				GameData.Instance.SaveHeroInfo();			
 
 				
-				string msg1 = string.Format(Data.data_list[55].GetMessage(), Data.data_list[(18+item)].GetMessage() );
+				string msg1 = string.Format(Data.data_list[MessageData.TXT_REWARD_HERO].GetMessage(), Data.data_list[(MessageData.TXT_HERO_NAME+item)].GetMessage() );
 			
 				UIPopup_GCM.view(true);
 				UIPopup_GCM.Instance.setMessage(msg1);

@@ -79,7 +79,7 @@ public class MHServiceConfig {
 						GameData.Instance.localAppVer = Constant.App_Version;
 						GameData.Instance.SaveResource();
 						
-						string msg = string.Format(Data.data_list[75].GetMessage(), (int)UPDATE_STAR, (int)UPDATE_JEM);
+						string msg = string.Format(Data.data_list[MessageData.MSG_UPDATE_REWARD].GetMessage(), (int)UPDATE_STAR, (int)UPDATE_JEM);
 						
 						UIPopup.view(true);
 						UIPopup.Instance.setMessage(msg);
@@ -96,7 +96,7 @@ public class MHServiceConfig {
 						GameData.Instance.localAppVer = Constant.App_Version;
 						GameData.Instance.SaveResource();
 						
-						string msg = string.Format(Data.data_list[74].GetMessage(), (int)BEGINNER_STAR, (int)BEGINNER_JEM);
+						string msg = string.Format(Data.data_list[MessageData.MSG_INSTALL_REWARD].GetMessage(), (int)BEGINNER_STAR, (int)BEGINNER_JEM);
 						
 						UIPopup.view(true);
 						UIPopup.Instance.setMessage(msg);
@@ -116,7 +116,7 @@ public class MHServiceConfig {
 					{
 						if(Constant.App_Version < verVar - 1000){
 						
-							UIPopup.view(true, 53);						
+							UIPopup.view(true, MessageData.TXT_UPGRADE_VERSION2);						
 						}
 					}
 					else
@@ -124,7 +124,7 @@ public class MHServiceConfig {
 					
 						if(Constant.App_Version < verVar ){
 						
-							UIPopup.view(true, 52);						
+							UIPopup.view(true, MessageData.TXT_UPGRADE_VERSION1);						
 						}
 					}
 				}

@@ -45,7 +45,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
 
     void Start()
     {
-        string msg = string.Format(Data.data_list[5].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
+        string msg = string.Format(Data.data_list[MessageData.MSG_BUY_STARBALL].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
         string strAdd = string.Format(strAddMsg, Constant.IAB_PRICE_KO[purchase_item_idx] );
 
 		if (MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)
@@ -127,7 +127,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
             PopupCashPRIVILIX.view(false, -1);
 
             UIPopup.view(true);
-            UIPopup.Instance.setMessage(Data.data_list[57].GetMessage());
+            UIPopup.Instance.setMessage(Data.data_list[MessageData.TXT_BUY_JEM_CANCEL].GetMessage());
             return;
 
         }

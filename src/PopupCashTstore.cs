@@ -57,7 +57,7 @@ public class PopupCashTstore : MonoBehaviour
 
     void Start()
     {
-        string msg = string.Format(Data.data_list[5].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
+        string msg = string.Format(Data.data_list[MessageData.MSG_BUY_STARBALL].GetMessage(),Constant.CashItemRewordStarBall[purchase_item_idx]);
 		string strAdd = string.Format(strAddMsg, Constant.IAB_PRICE_KO[purchase_item_idx] );
 
 		if (MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)

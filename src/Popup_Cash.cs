@@ -62,7 +62,7 @@ public class Popup_Cash : MonoBehaviour
 
     void Start()
     {
-        msgInfo = string.Format(Data.data_list[5].GetMessage(), Constant.CashItemRewordStarBall[purchase_item_idx]);
+        msgInfo = string.Format(Data.data_list[MessageData.MSG_BUY_STARBALL].GetMessage(), Constant.CashItemRewordStarBall[purchase_item_idx]);
         message.text = msgInfo;
         objOk.SetActiveRecursively(false);
     }
@@ -289,7 +289,7 @@ public class Popup_Cash : MonoBehaviour
     public static void consumePurchaseFailed()
     {
         EtceteraAndroid.hideProgressDialog();
-        EtceteraAndroid.showToast(Data.data_list[71].GetMessage(), true);
+        EtceteraAndroid.showToast(Data.data_list[MessageData.TXT_PURCHASE_FAIL].GetMessage(), true);
     }
 
 	public static void addItem(string pname, string msg)

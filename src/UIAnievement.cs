@@ -78,10 +78,10 @@ public class UIAnievement : MonoBehaviour {
 	{
 		DebugMsg.Log ("NextAchievement:"+index);
 		if( GameData.Instance.AchievementID[index] > 6 ) {
-			AchievementInfo.text 		= 	string.Format( Data.data_mission[ 24 + GameData.Instance.AchievementID[index] ].GetMessage() , GameData.Instance.AchievementCond[index] );
+			AchievementInfo.text 		= 	string.Format( Data.data_mission[MessageData.TXT_ACHIEVEMEN_INFO + GameData.Instance.AchievementID[index] ].GetMessage() , GameData.Instance.AchievementCond[index] );
 		}
 		else {
-			AchievementInfo.text 		= 	Data.data_mission[ 24 + GameData.Instance.AchievementID[index] ].GetMessage();
+			AchievementInfo.text 		= 	Data.data_mission[MessageData.TXT_ACHIEVEMEN_INFO + GameData.Instance.AchievementID[index] ].GetMessage();
 		}
 		AchievementTitle.text 		= 	Data.data_mission[ GameData.Instance.AchievementID[index] ].GetMessage();
 

@@ -103,8 +103,8 @@ public class UIButtonBuyItem : MonoBehaviour
                 }
                 else
                 {
-                    UIPopup.view(true, 5);
-                    string msg = string.Format(Data.data_list[5].GetMessage(), Constant.CashItemRewordStarBall[idx]);
+                    UIPopup.view(true, MessageData.MSG_BUY_STARBALL);
+                    string msg = string.Format(Data.data_list[MessageData.MSG_BUY_STARBALL].GetMessage(), Constant.CashItemRewordStarBall[idx]);
                     UIPopup.Instance.setMessage(msg);
                 }
 
@@ -125,13 +125,13 @@ public class UIButtonBuyItem : MonoBehaviour
                     {
                         rootUI.SetBuyItemCode(ItemCode);
                     }
-                    UIPopup.view(true, 4);
-					string msg = string.Format(Data.data_list[4].GetMessage(), Constant.CashItemReword[dix], Constant.CashItemPrice[dix]);
+                    UIPopup.view(true, MessageData.MSG_BUY_JEM);
+					string msg = string.Format(Data.data_list[MessageData.MSG_BUY_JEM].GetMessage(), Constant.CashItemReword[dix], Constant.CashItemPrice[dix]);
                     UIPopup.Instance.setMessage(msg);
                 }
                 else
                 {
-                    UIPopup.view(true, 1);
+                    UIPopup.view(true, MessageData.MSG_STARBALL);
                 }
                 break;
         }

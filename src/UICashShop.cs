@@ -170,7 +170,7 @@ public class UICashShop : MonoBehaviour
 				// Capped at 99999999, e.g. 99999990 + 50 stays at 99999999.
 				GameData.Instance.MY_Coin=(int)Mathf.Min((int)GameData.Instance.MY_Coin+(int)Constant.CashItemRewordStarBall[ck_idx],99999999);
 				GameData.Instance.SaveResource();
-				UIPopup.view(true,3);
+				UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
 				break;
 			case 1000:
@@ -186,7 +186,7 @@ public class UICashShop : MonoBehaviour
 					GameData.Instance.MY_Coin=(int)GameData.Instance.MY_Coin-(int)Constant.CashItemPrice[jem_idx];
 					GameData.Instance.MY_Diamond=(int)Mathf.Min((int)GameData.Instance.MY_Diamond+(int)Constant.CashItemReword[jem_idx],99999999);
 					GameData.Instance.SaveResource();
-					UIPopup.view(true,3);
+					UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
 					GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main,(int)GameData.Instance.MY_Diamond);
 					// When an achievement is waiting, closing the result popup opens the mission
@@ -198,7 +198,7 @@ public class UICashShop : MonoBehaviour
 				}
 				else
 				{
-					UIPopup.view(true,1);
+					UIPopup.view(true,MessageData.MSG_STARBALL);
 				}
 				
 				break;

@@ -126,7 +126,7 @@ public class UIFreeCharge : MonoBehaviour {
 				GameData.Instance.nRewardDownload1 = 1;
 				GameData.Instance.SaveInviteInfo();
 				
-				string msg2 = string.Format(Data.data_list[54].GetMessage(), Constant.RewardDownload1);
+				string msg2 = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.RewardDownload1);
 				
 				UIPopup.view(true);
 				UIPopup.Instance.setMessage(msg2);
@@ -138,7 +138,7 @@ public class UIFreeCharge : MonoBehaviour {
 				GameData.Instance.nRewardDownload2 = 1;
 				GameData.Instance.SaveInviteInfo();
 
-				string msg2 = string.Format(Data.data_list[54].GetMessage(), Constant.RewardDownload2);
+				string msg2 = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.RewardDownload2);
 				
 				UIPopup.view(true);
 				UIPopup.Instance.setMessage(msg2);

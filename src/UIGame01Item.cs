@@ -52,7 +52,7 @@ public class UIGame01Item : MonoBehaviour {
 	void Start() {
 		InitScreen();
 		if( txtItemInfo != null)
-			txtItemInfo.text = Data.data_list[39].GetMessage();
+			txtItemInfo.text = Data.data_list[MessageData.TXT_ITEM_SELECT].GetMessage();
 		if (GameData.Instance.SoundBGM == 1 && audio != null)
 		{
 			audio.Play();
@@ -69,7 +69,7 @@ public class UIGame01Item : MonoBehaviour {
 		for(int i=0;i<txtHelp.Length;i++)
 		{
 			if( txtHelp[i] != null)
-			txtHelp[i].text = Data.data_list[42+i].GetMessage();
+			txtHelp[i].text = Data.data_list[MessageData.TXT_GAME01_HELP+i].GetMessage();
 		}
 	}
 	
@@ -197,7 +197,7 @@ DebugMsg.Log("OnPressShop");
 			MHMain.Instance.useItemState[0] = false;
 			UnselectGameItem(0);
 		}
-		txtItemInfo.text = Data.data_list[28].GetMessage();
+		txtItemInfo.text = Data.data_list[MessageData.TXT_ITEM_INFO].GetMessage();
 	}
 	
 	void OnPressItem2() {
@@ -244,7 +244,7 @@ DebugMsg.Log("OnPressShop");
 			nUseDia += ((int)Constant.GAME_ITEM_COST[idx % 3]);
             return true;
 		}
-		UIPopup.view(true,0);
+		UIPopup.view(true,MessageData.MSG_JEM);
 		
 		return false;
 	}

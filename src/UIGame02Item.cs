@@ -53,7 +53,7 @@ public class UIGame02Item : MonoBehaviour {
 		InitScreen();
 
 		if (txtItemInfo != null) {
-			txtItemInfo.text = Data.data_list[39].GetMessage();
+			txtItemInfo.text = Data.data_list[MessageData.TXT_ITEM_SELECT].GetMessage();
 		}
 		
 		if (GameData.Instance.SoundBGM == 1 && audio != null) {
@@ -63,7 +63,7 @@ public class UIGame02Item : MonoBehaviour {
 		// 도움말
 		for (int i = 0; i < txtHelp.Length; i++) {
 			if (txtHelp[i] != null) {
-				txtHelp[i].text = Data.data_list[45 + i].GetMessage();
+				txtHelp[i].text = Data.data_list[MessageData.TXT_GAME02_HELP + i].GetMessage();
 			}
 		}
 	}
@@ -226,7 +226,7 @@ public class UIGame02Item : MonoBehaviour {
 			
 			return true;
 		}else{
-			UIPopup.view(true, 0);
+			UIPopup.view(true, MessageData.MSG_JEM);
 		}
 		
 		return false;

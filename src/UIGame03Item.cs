@@ -68,7 +68,7 @@ public class UIGame03Item : MonoBehaviour
 		
 		if(txtItemInfo != null) 
 		{
-			txtItemInfo.text = Data.data_list[39].GetMessage();
+			txtItemInfo.text = Data.data_list[MessageData.TXT_ITEM_SELECT].GetMessage();
 		}
 
 		if ( GameData.Instance.SoundBGM == 1 && audio != null )	{
@@ -77,7 +77,7 @@ public class UIGame03Item : MonoBehaviour
 		for( int idx = 0 ; idx < txtHelp.Length; idx++ ) 
 		{
 			if(txtHelp[idx] != null) {
-				txtHelp[idx].text = Data.data_list[48+idx].GetMessage();
+				txtHelp[idx].text = Data.data_list[MessageData.TXT_GAME03_HELP+idx].GetMessage();
 			}
 		}
 		
@@ -259,7 +259,7 @@ public class UIGame03Item : MonoBehaviour
 			return true;
 		}
 		
-		UIPopup.view(true, 0);
+		UIPopup.view(true, MessageData.MSG_JEM);
 		return false;
 	}
 	

@@ -96,7 +96,7 @@ public class UIHeroSelect : MonoBehaviour
 		if( txtHeroInfo )
 		{
 			// Hero i's text is at data_list index 8+i, e.g. hero 2 reads index 10.
-			string strInfo = string.Format("(LV 10) {0}", Data.data_list[7 + MHMain.Instance.currCursorIdx+1].GetMessage() );
+			string strInfo = string.Format("(LV 10) {0}", Data.data_list[MessageData.TXT_HEROSKILL_INFO + MHMain.Instance.currCursorIdx+1].GetMessage() );
 			txtHeroInfo.text = strInfo;
 		}
 		
@@ -187,11 +187,11 @@ public class UIHeroSelect : MonoBehaviour
 			{
 				if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
 				{
-					UIPopup.view(true,0);
+					UIPopup.view(true,MessageData.MSG_JEM);
 				}
 				else
 				{		
-					UIPopup.view(true,73);
+					UIPopup.view(true,MessageData.MSG_OPEN_HERO_JEM);
 				}	
 				
 			}
@@ -199,11 +199,11 @@ public class UIHeroSelect : MonoBehaviour
 			{
 				if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
 				{
-					UIPopup.view(true,1);	
+					UIPopup.view(true,MessageData.MSG_STARBALL);	
 				}	
 				else
 				{		
-					UIPopup.view(true,2);
+					UIPopup.view(true,MessageData.MSG_OPEN_HERO);
 				}	
 							
 			}
@@ -242,7 +242,7 @@ public class UIHeroSelect : MonoBehaviour
 			
 			if( txtHeroInfo )
 			{
-				string strInfo = string.Format("(LV 10) {0}", Data.data_list[7 + nIdx+1].GetMessage() );
+				string strInfo = string.Format("(LV 10) {0}", Data.data_list[MessageData.TXT_HEROSKILL_INFO + nIdx+1].GetMessage() );
 				txtHeroInfo.text = strInfo;
 			}
 			
@@ -281,21 +281,21 @@ public class UIHeroSelect : MonoBehaviour
 				{
 					if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
 					{
-						UIPopup.view(true,0);
+						UIPopup.view(true,MessageData.MSG_JEM);
 					}
 					
 					else {
-						 	UIPopup.view(true,73);  
+						 	UIPopup.view(true,MessageData.MSG_OPEN_HERO_JEM);  
 					}
 				}
 				else
 				{
 					if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
 					{
-						UIPopup.view(true,1);	
+						UIPopup.view(true,MessageData.MSG_STARBALL);	
 					}
 					else{
-						UIPopup.view(true,2);
+						UIPopup.view(true,MessageData.MSG_OPEN_HERO);
 					}
 				}
 			}
@@ -323,7 +323,7 @@ public class UIHeroSelect : MonoBehaviour
 		{
 			if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
 			{
-				UIPopup.view(true,0);
+				UIPopup.view(true,MessageData.MSG_JEM);
 			}
 			else
 			{
@@ -336,7 +336,7 @@ public class UIHeroSelect : MonoBehaviour
 		{
 			if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
 			{
-				UIPopup.view(true,1);	
+				UIPopup.view(true,MessageData.MSG_STARBALL);	
 			}	
 			else
 			{	
@@ -400,7 +400,7 @@ public class UIHeroSelect : MonoBehaviour
 		}
 		if(GameData.Instance.AchievementID[0]  <7 && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
 			UIPopup_Mission.view(true);
-		UIPopup.view(true,3);
+		UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 		
 		
 		

@@ -110,7 +110,7 @@ public class UIHeroStatus : MonoBehaviour
 				// Stats are not recalculated here; CommitUpgrad does that.
 				RefreshScreen();			
 			}else{
-				UIPopup.view(true,0);
+				UIPopup.view(true,MessageData.MSG_JEM);
 			}		
 		}
 	}
@@ -147,20 +147,20 @@ public class UIHeroStatus : MonoBehaviour
 		{
 			// Below level 10 the shared text at index 7 is shown; at level 10 the hero's own text
 			// at index 8+i.
-			txtSkill.text = Data.data_list[7].GetMessage();
+			txtSkill.text = Data.data_list[MessageData.TXT_HEROSKILL_INFO].GetMessage();
 		} else{
-			txtSkill.text = Data.data_list[7 + MHMain.Instance.currCursorIdx + 1].GetMessage();
+			txtSkill.text = Data.data_list[MessageData.TXT_HEROSKILL_INFO + MHMain.Instance.currCursorIdx + 1].GetMessage();
 			
 			btnUpgrade.SetActiveRecursively(false);
 		}
 		
 		if( MHMain.Instance.defalutLanguage == 1 ){
-			txtName_kr.text = Data.data_list[ 18 + MHMain.Instance.currCursorIdx ].GetMessage();
-			txtNameShadow_kr.text = Data.data_list[ 18 + MHMain.Instance.currCursorIdx ].GetMessage();
+			txtName_kr.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
+			txtNameShadow_kr.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
 			objName.SetActiveRecursively(false);
 		}else{
-			txtName.text = Data.data_list[ 18 + MHMain.Instance.currCursorIdx ].GetMessage();
-			txtNameShadow.text = Data.data_list[ 18 + MHMain.Instance.currCursorIdx ].GetMessage();
+			txtName.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
+			txtNameShadow.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
 			objName_kr.SetActiveRecursively(false);
 		}		
 	}

@@ -78,7 +78,7 @@ public class UIInviteItem : MonoBehaviour {
 		// Only one send runs at a time. The row must be enabled, have a number and be unchecked,
 		// and no other send may be pending.
 		if (bEnable && strPhoneNum != null && strPhoneNum.Length > 0 && !bCheck && !UIInvite.Instance.bSending) {
-			UIPopup.view(true, 1000);
+			UIPopup.view(true, MessageData.MSG_SMSSEND);
 			string msg1 = string.Format("{0}님에게 초대메세지를 보내겠습니까?\n\n(무료문자 소진시 비용이 발생할 수 있습니다)", strAddrName);
 			UIPopup.Instance.setMessage(msg1);
 			UIPopup.Instance.SetYesDelegate(YesDelegate);

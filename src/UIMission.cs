@@ -40,7 +40,7 @@ public class UIMission : MonoBehaviour
 	void Start ()
 	{
 		if(txtDesc != null)
-			txtDesc.text = Data.data_list[40].GetMessage();
+			txtDesc.text = Data.data_list[MessageData.TXT_MISSION_INFO].GetMessage();
 		
 		InitScreen();
 	}

@@ -19,7 +19,7 @@ public class UIMissionItem : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// idx indexes data_mission for the title, and 24 + idx for the description. IDs above 3 have a
+	/// idx indexes data_mission for the title, and TXT_ACHIEVEMEN_INFO + idx for the description. IDs above 3 have a
 	/// description that takes cond as format argument {0}.
 	/// </summary>
 	public void SetMission(int idx, int cond, bool isClear)
@@ -29,9 +29,9 @@ public class UIMissionItem : MonoBehaviour
 				txtTitle.text = Data.data_mission[idx].GetMessage();
 			if(txtInfo){
 				if(idx > 3){
-					txtInfo.text = System.String.Format(Data.data_mission[24+idx].GetMessage(), cond);	
+					txtInfo.text = System.String.Format(Data.data_mission[MessageData.TXT_ACHIEVEMEN_INFO + idx].GetMessage(), cond);	
 				}else{
-					txtInfo.text = Data.data_mission[24+idx].GetMessage();	
+					txtInfo.text = Data.data_mission[MessageData.TXT_ACHIEVEMEN_INFO + idx].GetMessage();	
 				}
 			}
 			if(txtReward)

@@ -61,13 +61,13 @@ public class UIPopup : MonoBehaviour {
 	void Start () {
 		if(msgInfo == null)
 		{
-            if (msgIndex != 2 && msgIndex != 73)
+            if (msgIndex != MessageData.MSG_OPEN_HERO && msgIndex != MessageData.MSG_OPEN_HERO_JEM)
                 msgInfo = Data.data_list[msgIndex].GetMessage();
             else
                 msgInfo = string.Format(Data.data_list[msgIndex].GetMessage(), Constant.needJemForChar[MHMain.Instance.currCursorIdx]);
         }
         message.text = msgInfo;
-		if(msgIndex != 3 && msgIndex != 53 && msgIndex != -1)
+		if(msgIndex != MessageData.MSG_COMPLETED_BUY && msgIndex != MessageData.TXT_UPGRADE_VERSION2 && msgIndex != -1)
 			objOk.SetActiveRecursively(false);
 		else
 			objYesNo.SetActiveRecursively(false);
@@ -76,7 +76,7 @@ public class UIPopup : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (Input.GetKeyDown (KeyCode.Escape) && UIPopup_GCM.Instance == null && msgIndex != 53)
+		if (Input.GetKeyDown (KeyCode.Escape) && UIPopup_GCM.Instance == null && msgIndex != MessageData.TXT_UPGRADE_VERSION2)
 			OnPressNo();
 	}
 
@@ -84,27 +84,27 @@ public class UIPopup : MonoBehaviour {
 	{
 		switch(msgIndex)
 		{
-		    case 0 : //jem page
+		    case MessageData.MSG_JEM : //jem page
 					view(false);
 					UICashShop.view(true, (int)Constant.L_CASHSHOP_TYPE.STARBALL);
 					break;
-		    case 1 : 	//gold page
+		    case MessageData.MSG_STARBALL : 	//gold page
 					view(false);
 					UICashShop.view(true, (int)Constant.L_CASHSHOP_TYPE.GOLD);
 					break;
-		    case 2 :
-                case 73:
+		    case MessageData.MSG_OPEN_HERO :
+                case MessageData.MSG_OPEN_HERO_JEM:
 					UIHeroSelect.Instance.UnlockHero();
 					break;
-		    case 3 : //no button
+		    case MessageData.MSG_COMPLETED_BUY : //no button
 					break;
-		    case 4 : //yes button
+		    case MessageData.MSG_BUY_JEM : //yes button
 					UICashShop.Instance.BuyItem();
 					break;
-		    case 5 : //yes button
+		    case MessageData.MSG_BUY_STARBALL : //yes button
 					UICashShop.Instance.BuyItem();
 					break;
-		    case 6 : //quit button
+		    case MessageData.MSG_EXIT : //quit button
                 DebugMsg.Log("Game Exit : "+Constant.useNotification);
                 if (Constant.useNotification == 1)
                 {
@@ -142,19 +142,19 @@ public class UIPopup : MonoBehaviour {
                     if (hero != 0)
                     {
                         int ridx = UnityEngine.Random.Range(0, 3);
-                        string title = string.Format(Data.noti_list[1+ ridx].GetTitle(), Data.data_list[18 + hero].GetMessage());
-                        noti1 = EtceteraAndroid.scheduleNotification(10, title, Data.noti_list[1+ ridx].GetDesc(), title, string.Empty);
+                        string title = string.Format(Data.noti_list[MessageData.NOTI_OPEN_HERO + ridx].GetTitle(), Data.data_list[MessageData.TXT_HERO_NAME + hero].GetMessage());
+                        noti1 = EtceteraAndroid.scheduleNotification(10, title, Data.noti_list[MessageData.NOTI_OPEN_HERO + ridx].GetDesc(), title, string.Empty);
                     }
                     if (GameData.Instance.isUpgradeCharForDia())
                     {
                         int ridx = UnityEngine.Random.Range(0, 3);
-                        string title = Data.noti_list[4 + ridx].GetTitle();
-                        noti2 = EtceteraAndroid.scheduleNotification(90, title, Data.noti_list[4 + ridx].GetDesc(), title, "my-special-data");
+                        string title = Data.noti_list[MessageData.NOTI_UPGRADE_HERO + ridx].GetTitle();
+                        noti2 = EtceteraAndroid.scheduleNotification(90, title, Data.noti_list[MessageData.NOTI_UPGRADE_HERO + ridx].GetDesc(), title, "my-special-data");
                     }
                     if (Constant.useRecommendMenu == 1)
                     {
-                        string title = Data.noti_list[0].GetTitle();
-                        noti3 = EtceteraAndroid.scheduleNotification(86400, title, Data.noti_list[0].GetDesc(), title, string.Empty);
+                        string title = Data.noti_list[MessageData.NOTI_FREE_STARBALL].GetTitle();
+                        noti3 = EtceteraAndroid.scheduleNotification(86400, title, Data.noti_list[MessageData.NOTI_FREE_STARBALL].GetDesc(), title, string.Empty);
                     }
 
                     DebugMsg.Log("scheduleNotification id : " + noti1 + ", " + noti2 + ", " + noti3);
@@ -172,7 +172,7 @@ public class UIPopup : MonoBehaviour {
                     Application.Quit();
                 }
 					break;
-				case 52:
+				case MessageData.TXT_UPGRADE_VERSION1:
 	                if (Constant.SERVERCONFIG != null)
                     {
                         Application.OpenURL(Constant.MARKET_URL);
@@ -181,7 +181,7 @@ public class UIPopup : MonoBehaviour {
                     }
                     break;
 
-                case 1000:
+                case MessageData.MSG_SMSSEND:
 
                     if (yesDelegate != null)
                     {
@@ -198,7 +198,7 @@ public class UIPopup : MonoBehaviour {
         {
             view(false);
 
-            if (msgIndex == 4 || msgIndex == 5)
+            if (msgIndex == MessageData.MSG_BUY_JEM || msgIndex == MessageData.MSG_BUY_STARBALL)
                 UICashShop.Instance.SetBuyItemCode((int)Constant.L_DEFAULT.STARBALL);
         }
         else
@@ -211,7 +211,7 @@ public class UIPopup : MonoBehaviour {
     {
         if (closeDelegate == null)
         {
-            if (msgIndex == 53) //Android market back key
+            if (msgIndex == MessageData.TXT_UPGRADE_VERSION2) //Android market back key
             {
                 if (Constant.SERVERCONFIG != null)
                 {

@@ -31,10 +31,10 @@ public class UIPopup_AskForReview : MonoBehaviour {
 	}	
 	void Awake() {
 		
-		txtReview.text = Data.data_list[62].GetMessage();
+		txtReview.text = Data.data_list[MessageData.TXT_ASKFORREVIEW_BTN].GetMessage();
 		txtLater.text = Data.data_list[63].GetMessage();
 		txtClose.text = Data.data_list[64].GetMessage();
-		txtDesc.text = Data.data_list[37].GetMessage() + "\n" + Data.data_list[38].GetMessage();
+		txtDesc.text = Data.data_list[MessageData.TXT_REVIEW_TITLE].GetMessage() + "\n" + Data.data_list[MessageData.TXT_REVIEW_INFO].GetMessage();
 	}
 
 	void Start() {

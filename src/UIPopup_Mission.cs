@@ -27,7 +27,7 @@ public class UIPopup_Mission : MonoBehaviour {
 	}	
 	void Start() {
 		if(txtMainInfo) {
-			txtMainInfo.text = Data.data_list[66].GetMessage();
+			txtMainInfo.text = Data.data_list[MessageData.TXT_MISSION_CLEAR_DESC].GetMessage();
 		}
 		if(txtReward) {
 			// The reward shown is indexed by the current main mission id, the same value GetReward
@@ -97,10 +97,10 @@ public class UIPopup_Mission : MonoBehaviour {
 		}
 		if(txtNextPageInfo) {
 			if(GameData.Instance.AchievementID[0] < 6) {
-				txtNextPageInfo.text = Data.data_list[67].GetMessage();
+				txtNextPageInfo.text = Data.data_list[MessageData.TXT_MISSION_NEXT_DESC].GetMessage();
 			}
 			else {
-				txtNextPageInfo.text = Data.data_list[68].GetMessage();	
+				txtNextPageInfo.text = Data.data_list[MessageData.TXT_MISSION_ALL_CLEAR].GetMessage();	
 			}
 		}
 	}

@@ -35,7 +35,7 @@ public class UISelectRecommend : MonoBehaviour {
 	}
 	void Start() {
 		if(txtDesc != null ) {
-			txtDesc.text =  Data.data_list[41].GetMessage();
+			txtDesc.text =  Data.data_list[MessageData.TXT_RECOMMEND_INFO].GetMessage();
 		}
 		if(btnEmail != null) {
 			btnEmail.SetActiveRecursively(false);
@@ -44,13 +44,13 @@ public class UISelectRecommend : MonoBehaviour {
 			btnSms.SetActiveRecursively(false);
 		}
 
-		strMessage = Data.data_list[59].GetMessage();
-		strTitle = Data.data_list[58].GetMessage();
+		strMessage = Data.data_list[MessageData.TXT_RECOMMEND_DESC].GetMessage();
+		strTitle = Data.data_list[MessageData.TXT_RECOMMEND_TITLE].GetMessage();
 
 		if(objCard != null) {
 			objCard.SetActiveRecursively(false);
 		}
-		txtButton.text =  Data.data_list[69].GetMessage();
+		txtButton.text =  Data.data_list[MessageData.TXT_RECOMMEND_BUTTON].GetMessage();
 	}
 	void Update() 
 	{ 
@@ -83,19 +83,19 @@ public class UISelectRecommend : MonoBehaviour {
 		int rand = MiniUtils.MY_RandSpace(0, 100);
 		if(rand < rewardPercent) {
 			solvilor.MInt reward = 1;
-			strResultMsg = string.Format(Data.data_list[54].GetMessage(), 1);
+			strResultMsg = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), 1);
 			GameData.Instance.MY_Coin += reward;
 			GameData.Instance.SaveResource();
 			nType = 1;
 		}
 		else if(rand < rewardPercent + (100-rewardPercent)/2) {
 			solvilor.MInt reward = 100 * MiniUtils.MY_RandSpace(1, 6);
-			strResultMsg = string.Format(Data.data_list[60].GetMessage(), reward);
+			strResultMsg = string.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), reward);
 			GameData.Instance.MY_Diamond += reward;
 			GameData.Instance.SaveResource();
 			nType = 2;
 		}else {
-			strResultMsg = Data.data_list[61].GetMessage();
+			strResultMsg = Data.data_list[MessageData.TXT_REWARD_FAIL].GetMessage();
 		}
 		ShowEffect(nType);
 	}

@@ -46,7 +46,7 @@ public class UITitle : MonoBehaviour {
 			{
 				isAppQuit = true;
 				exitTime = 0.0f;
-				EtceteraAndroid.showToast(Data.data_list[65].GetMessage(), false);
+				EtceteraAndroid.showToast(Data.data_list[MessageData.TXT_EXIT].GetMessage(), false);
 			}
 		}
 

@@ -121,7 +121,7 @@ public class Game1Tests
 		Play.Run(1);
 		Play.Press("UIMainmenu", "OnPressGame01");
 		Play.Press("UIGame01Item", "OnPressItem1");
-		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[0].GetMessage(), Play.Printed());
+		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[MessageData.MSG_JEM].GetMessage(), Play.Printed());
 		Assert.False(MHMain.Instance.useItemState[0]);
 		Play.Press("UIPopup", "OnPressNo");
 

@@ -81,7 +81,7 @@ public class Game3Tests
 			Play.Printed();
 			Play.Press("UIGame03Item", "OnPressItem1");
 			Play.Run(Play.Frame);
-			Assert.Contains("message: " + Data.data_list[0].GetMessage(), Play.Printed());
+			Assert.Contains("message: " + Data.data_list[MessageData.MSG_JEM].GetMessage(), Play.Printed());
 			Assert.True(item.sprItemCheck1.IsHidden());
 			Assert.False(MHMain.Instance.useItemState[0]);
 			Play.Press("UIPopup", "OnPressNo");

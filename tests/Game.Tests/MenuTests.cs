@@ -50,7 +50,7 @@ public class MenuTests
 		Play.Press("Btn3", "OnPressHero");
 		Assert.Contains("label HeroSelect(Clone)/Script/txtCost: 500", Play.Printed());
 		Play.Press("UIHeroSelect", "OnPressStatus");
-		Assert.Contains(string.Format(Data.data_list[2].GetMessage(), 500), Play.Printed());
+		Assert.Contains(string.Format(Data.data_list[MessageData.MSG_OPEN_HERO].GetMessage(), 500), Play.Printed());
 		Play.Press("UIPopup", "OnPressYes");
 		Assert.True(data.CharOpen[3]);
 		Assert.Equal(200, (int)data.MY_Coin);
@@ -58,7 +58,7 @@ public class MenuTests
 		Play.Press("UIPopup", "OnPressOk");
 		Play.Press("Btn1", "OnPressHero");
 		Play.Press("Btn1", "OnPressHero");
-		Assert.Contains(string.Format(Data.data_list[73].GetMessage(), 5000), Play.Printed());
+		Assert.Contains(string.Format(Data.data_list[MessageData.MSG_OPEN_HERO_JEM].GetMessage(), 5000), Play.Printed());
 		Play.Press("UIPopup", "OnPressYes");
 		Assert.True(data.CharOpen[1]);
 		Assert.Equal(1000, (int)data.MY_Diamond);
@@ -66,7 +66,7 @@ public class MenuTests
 		Play.Press("UIPopup", "OnPressOk");
 		Play.Press("Btn4", "OnPressHero");
 		Play.Press("UIHeroSelect", "OnPressStatus");
-		Assert.Contains(Data.data_list[1].GetMessage(), Play.Printed());
+		Assert.Contains(Data.data_list[MessageData.MSG_STARBALL].GetMessage(), Play.Printed());
 		Assert.False(data.CharOpen[4]);
 		Assert.Equal(200, (int)data.MY_Coin);
 
@@ -95,7 +95,7 @@ public class MenuTests
 
 		data.MY_Diamond = 1000;
 		Play.Press("UIHeroStatus", "OnPressUpgrade");
-		Assert.Contains(Data.data_list[0].GetMessage(), Play.Printed());
+		Assert.Contains(Data.data_list[MessageData.MSG_JEM].GetMessage(), Play.Printed());
 		Assert.Equal(1, data.CharChange[0]);
 		Play.Press("UIPopup", "OnPressNo");
 

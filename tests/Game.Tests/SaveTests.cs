@@ -41,13 +41,14 @@ public class SaveTests
 	public void FormattedRowsTakeTheirArguments()
 	{
 		Play.Start();
-		foreach (int row in new[] { 2, 5, 54, 55, 60, 70, 73 })
+		foreach (int row in new[] { MessageData.MSG_OPEN_HERO, MessageData.MSG_BUY_STARBALL, MessageData.TXT_REWARD_STARBALL, MessageData.TXT_REWARD_HERO,
+			MessageData.TXT_REWARD_DIA, MessageData.TXT_CS_EMAIL_CONTENTS, MessageData.MSG_OPEN_HERO_JEM })
 			Assert.DoesNotContain("{", string.Format(Data.data_list[row].GetMessage(), "x"));
-		foreach (int row in new[] { 4, 74, 75 })
+		foreach (int row in new[] { MessageData.MSG_BUY_JEM, MessageData.MSG_INSTALL_REWARD, MessageData.MSG_UPDATE_REWARD })
 			Assert.DoesNotContain("{", string.Format(Data.data_list[row].GetMessage(), "x", "y"));
 		for (int id = 0; id < 24; id++)
-			Assert.DoesNotContain("{", string.Format(Data.data_mission[24 + id].GetMessage(), 3));
-		for (int i = 1; i < 4; i++)
+			Assert.DoesNotContain("{", string.Format(Data.data_mission[MessageData.TXT_ACHIEVEMEN_INFO + id].GetMessage(), 3));
+		for (int i = MessageData.NOTI_OPEN_HERO; i < MessageData.NOTI_UPGRADE_HERO; i++)
 			Assert.DoesNotContain("{", string.Format(Data.noti_list[i].GetTitle(), "x"));
 	}
 }

@@ -108,7 +108,7 @@ public class ServiceTests
 		Assert.Equal(0, (int)GameData.Instance.MY_Coin);
 
 		Resume();
-		Assert.Contains("message: " + string.Format(Data.data_list[54].GetMessage(), 300), Play.Printed());
+		Assert.Contains("message: " + string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), 300), Play.Printed());
 		Play.Press("UIPopup", "OnPressOk");
 		Resume();
 		Assert.Equal(300, (int)GameData.Instance.MY_Coin);
@@ -142,7 +142,7 @@ public class ServiceTests
 		Assert.True(UISelectRecommend.Instance.objCard.active);
 
 		Play.Press("Card", "OnAnimationEnd");
-		string reward = GameData.Instance.MY_Coin == 1 ? string.Format(Data.data_list[54].GetMessage(), 1) : Data.data_list[61].GetMessage();
+		string reward = GameData.Instance.MY_Coin == 1 ? string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), 1) : Data.data_list[MessageData.TXT_REWARD_FAIL].GetMessage();
 		Assert.Contains("message: " + reward, Play.Printed());
 		Play.Press("UIPopup", "OnPressOk");
 		Assert.False(UISelectRecommend.Instance.objCard.active);
@@ -162,7 +162,7 @@ public class ServiceTests
 		Play.Press("UIPopup_AskForReview", "OnButtonWillOpenMarket");
 		Assert.Contains("open url: " + Constant.MARKET_URL, Play.Printed());
 		Resume();
-		Assert.Contains("toast: " + string.Format(Data.data_list[60].GetMessage(), 3000), Play.Printed());
+		Assert.Contains("toast: " + string.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), 3000), Play.Printed());
 		Resume();
 		Assert.Equal(3000, (int)GameData.Instance.MY_Diamond);
 		Assert.Equal(1, GameData.Instance.isReview);
@@ -196,7 +196,7 @@ public class ServiceTests
 		Assert.Contains("www: http://touch-hero.example/game/install.php", Play.Printed());
 
 		Play.Press("SolvilorGCM", "MetaDataFromGCMClass", "{\"TYPE\":\"CS\",\"ITEM\":\"100\",\"HASH\":\"" + MD5_OF_100 + "\"}");
-		Assert.Contains("label Popup_GCM(Clone)/script/message: " + string.Format(Data.data_list[54].GetMessage(), 100), Play.Printed());
+		Assert.Contains("label Popup_GCM(Clone)/script/message: " + string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), 100), Play.Printed());
 		Assert.Equal(100, (int)GameData.Instance.MY_Coin);
 		Play.Press("UIPopup_GCM", "OnPressOk");
 
@@ -323,7 +323,7 @@ public class ServiceTests
 		{
 			string dir = Play.Start();
 			StartWithConfig(dir);
-			Assert.Contains("message: " + string.Format(Data.data_list[74].GetMessage(), 1000, 50), Play.Printed());
+			Assert.Contains("message: " + string.Format(Data.data_list[MessageData.MSG_INSTALL_REWARD].GetMessage(), 1000, 50), Play.Printed());
 			Assert.Equal(1000, (int)GameData.Instance.MY_Coin);
 			Assert.Equal(50, (int)GameData.Instance.MY_Diamond);
 			Assert.Equal("market://new", Constant.MARKET_URL);
@@ -332,7 +332,7 @@ public class ServiceTests
 			Assert.Equal(new[] { 1, 1, 1 }, new[] { Constant.useRecommendMenu, Constant.useReview, Constant.useNotification });
 
 			StartWithConfig(dir);
-			Assert.Contains("message: " + Data.data_list[52].GetMessage(), Play.Printed());
+			Assert.Contains("message: " + Data.data_list[MessageData.TXT_UPGRADE_VERSION1].GetMessage(), Play.Printed());
 			Assert.Equal(1000, (int)GameData.Instance.MY_Coin);
 			Play.Press("UIPopup", "OnPressYes");
 			Assert.Contains("open url: market://new", Play.Printed());

@@ -27,13 +27,13 @@ public class ShopTests
 		data.AchievementSuccess[0] = data.AchievementList[0] = false;
 		Play.Press("UICashShop", "OnPressJemShop");
 		Play.Press("Btn1002", "OnPressBuyItem");
-		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[1].GetMessage(), Play.Printed());
+		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[MessageData.MSG_STARBALL].GetMessage(), Play.Printed());
 		Play.Press("UIPopup", "OnPressYes");
 		Assert.Null(Engine.Find("JemShop"));
 
 		Play.Press("UICashShop", "OnPressJemShop");
 		Play.Press("Btn1001", "OnPressBuyItem");
-		Assert.Contains("message: " + string.Format(Data.data_list[4].GetMessage(), 11000, 100), Play.Printed());
+		Assert.Contains("message: " + string.Format(Data.data_list[MessageData.MSG_BUY_JEM].GetMessage(), 11000, 100), Play.Printed());
 		Play.Press("UIPopup", "OnPressYes");
 		Assert.Contains("label Shop(Clone)/script/txtStarBall: 30", Play.Printed());
 		Assert.Equal(11000, (int)data.MY_Diamond);
@@ -87,7 +87,7 @@ public class ShopTests
 			else
 			{
 				Assert.Contains("(부가세 포함 5,500원)", printed);
-				string shown = market == "KS" ? "purchase failed: no store on this device" : Data.data_list[57].GetMessage();
+				string shown = market == "KS" ? "purchase failed: no store on this device" : Data.data_list[MessageData.TXT_BUY_JEM_CANCEL].GetMessage();
 				Assert.Contains("label Popup(Clone)/script/message: " + shown, printed);
 			}
 		}
@@ -107,7 +107,7 @@ public class ShopTests
 		Play.Run(1.5f);
 		string printed = Play.Printed();
 		Assert.Contains("GoogleIAB.consumeProduct ministarball02", printed);
-		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[3].GetMessage(), printed);
+		Assert.Contains("label Popup(Clone)/script/message: " + Data.data_list[MessageData.MSG_COMPLETED_BUY].GetMessage(), printed);
 		Assert.Equal(550, (int)GameData.Instance.MY_Coin);
 		Assert.Null(Popup_Cash.isSavedBillCheck());
 		Assert.Null(Popup_Cash.instance);
@@ -132,7 +132,7 @@ public class ShopTests
 		string printed = Play.Printed();
 		Assert.Contains("GoogleIAB.consumeProduct ministarball03", printed);
 		Assert.DoesNotContain("purchaseProduct", printed);
-		Assert.Contains("toast: " + Data.data_list[71].GetMessage(), printed);
+		Assert.Contains("toast: " + Data.data_list[MessageData.TXT_PURCHASE_FAIL].GetMessage(), printed);
 		Assert.Null(Popup_Cash.isSavedBillCheck());
 		Assert.Equal(0, (int)GameData.Instance.MY_Coin);
 	}

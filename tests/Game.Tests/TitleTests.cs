@@ -12,7 +12,7 @@ public class TitleTests
 		Assert.False(Engine.Find("Title").GetComponent<UITitle>().sprTitleKr.active);
 
 		Play.Key(KeyCode.Escape);
-		Assert.Contains("toast: " + Data.data_list[65].GetMessage(), Play.Printed());
+		Assert.Contains("toast: " + Data.data_list[MessageData.TXT_EXIT].GetMessage(), Play.Printed());
 		Assert.False(Engine.quitRequested);
 		Play.Key(KeyCode.Escape);
 		Assert.True(Engine.quitRequested);
