@@ -15,7 +15,7 @@ public class BurningBackground : MonoBehaviour {
     public GameObject parent;
 
     /// <summary>
-    /// GAME_STATE 101 loads Burning_Back, and every other state loads the vertical prefab. The
+    /// Game 1 (GAME_01) loads Burning_Back, and every other state loads the vertical prefab. The
     /// prefab is instantiated only while Instance is null.
     /// </summary>
     public static void view(bool isflag)
@@ -25,7 +25,7 @@ public class BurningBackground : MonoBehaviour {
             if (Instance == null)
             {
                 GameObject obj;
-                if (MHMain.Instance.GAME_STATE != 101)
+                if (MHMain.Instance.GAME_STATE != Constant.GAME_01)
                 {
                     obj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Game02/Burning_Back_Vertical"));
                 }

@@ -16,7 +16,7 @@ public class Constant
     public const int CHAR_NUM = 10;
     public const int GAMESCORE_MAX = 99999999;
     /// <summary>
-    /// These caps match the 99999999 limit that CardGame applies with Mathf.Min.
+    /// Caps of GameData.MY_Diamond and MY_Coin.
     /// </summary>
     public const int DIAMOND_MAX = 99999999;
     public const int COIN_MAX = 99999999;

@@ -71,7 +71,7 @@ public class Game01Main : GameBase
 		
 		DebugMsg.Log(player);
 		
-		MHMain.Instance.GAME_STATE = 101;
+		MHMain.Instance.GAME_STATE = Constant.GAME_01;
 
 		InitBase();
 		
@@ -79,7 +79,7 @@ public class Game01Main : GameBase
 		
 		Game01UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
 		Game01UIControl.Instance.SetTotalScore((int)MHMain.Instance.GameNowScore);
-		Game01UIControl.Instance.SetBurnGauge(BurnGauge, 100);
+		Game01UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 		
 		GameData.Instance.isPlayGame[0] = true;
 		
@@ -190,8 +190,8 @@ public class Game01Main : GameBase
 		GameCharIndex = GameData.Instance.MY_CharIdex;
 		// Player.
 		player.init();
-		// GAME_STATE is set to 101 in StartInit, so GAME_STATE-101 indexes this game's entry (0).
-		player.Kind = GameData.Instance.Research_NowLevel[MHMain.Instance.GAME_STATE-101];
+		// GAME_STATE is set to GAME_01 in StartInit, so GAME_STATE-GAME_01 indexes this game's entry (0).
+		player.Kind = GameData.Instance.Research_NowLevel[MHMain.Instance.GAME_STATE-Constant.GAME_01];
 		
 		G01_GameFlyAniCount = false;
 		
@@ -460,7 +460,7 @@ public class Game01Main : GameBase
 				// GetCharGameCount.
 				if( ComboNum > 1 && (ComboNum-1) >= 10 )
 				{
-					GetCharGameCount[MHMain.Instance.GAME_STATE-101] = true;
+					GetCharGameCount[MHMain.Instance.GAME_STATE-Constant.GAME_01] = true;
 				}
 					
 				ComboNum = 0;
@@ -595,7 +595,7 @@ public class Game01Main : GameBase
 								}
 							}
 						
-						Game01UIControl.Instance.SetBurnGauge(BurnGauge, 100);
+						Game01UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 						
 						break;
 				}
@@ -797,7 +797,7 @@ public class Game01Main : GameBase
 			// 1.
 			if( enemy.AniCount_0 == 1 )	
 			{
-				MHMain.Instance.GameNowDiamond = (MInt)((int)MHMain.Instance.GameNowDiamond + 100);
+				MHMain.Instance.GameNowDiamond = (MInt)((int)MHMain.Instance.GameNowDiamond + Constant.PINK_DIA_NUM);
 				SetPinkDiaEffect( enemy.Xpos, enemy.Ypos );
 			}
 			else
@@ -1201,7 +1201,7 @@ public class Game01Main : GameBase
 		player.Kind = 0;
 		player.SetDie(false);
         player.SetHero();
-		player.Kind = GameData.Instance.Research_NowLevel[ MHMain.Instance.GAME_STATE-101 ];
+		player.Kind = GameData.Instance.Research_NowLevel[ MHMain.Instance.GAME_STATE-Constant.GAME_01 ];
 		
 		G01_GameFlyAniCount = false;
 		G01_MakeObjectCount_0 = 0;

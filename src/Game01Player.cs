@@ -162,7 +162,7 @@ public class Game01Player : MonoBehaviour
         JumpVelocity = Default_JumpVelocity;
 
         // jump power apply used item value
-        JumpVelocity += GameData.Instance.CharState[GameData.Instance.MY_CharIdex, 1] / 10 * 5;
+        JumpVelocity += GameData.Instance.CharState[GameData.Instance.MY_CharIdex, Constant.CHAR_SPEED] / 10 * 5;
 
         BurningVelocity = Default_BurningVelocity;
 
@@ -664,7 +664,7 @@ public class Game01Player : MonoBehaviour
 
 		// A CharChange level of 9 or more uses the second set of head frames (10 + index); body
 		// always uses index % 10.
-		if ( GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= 10 )
+		if ( GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= Constant.MAX_CHAR_LEVEL )
 		{
 			heroSpriteIndex = 10 + GameData.Instance.MY_CharIdex;
 			if ( fire )

@@ -196,7 +196,7 @@ public class Game02Main : GameBase {
 	 *****************************/    
     private void Init () {
 		InitBase();
-		MHMain.Instance.GAME_STATE = 102;
+		MHMain.Instance.GAME_STATE = Constant.GAME_02;
 
 		GameOverCheck = false;
 		
@@ -216,7 +216,7 @@ public class Game02Main : GameBase {
 		}
 		Game02UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond); 
 		Game02UIControl.Instance.SetTotalScore(MHMain.Instance.GameNowScore);
-		Game02UIControl.Instance.SetBurnGauge( BurnGauge, 100 ); 
+		Game02UIControl.Instance.SetBurnGauge( BurnGauge, Constant.MAX_BURNGAUGE ); 
 
 		
 		GameOverViewState = false;	
@@ -438,7 +438,7 @@ public class Game02Main : GameBase {
 				{
 					if((ComboNum - 1) >= 9)
 					{
-						GetCharGameCount[(MHMain.Instance.GAME_STATE-102)] = true;
+						GetCharGameCount[(MHMain.Instance.GAME_STATE-Constant.GAME_02)] = true;
 					}
 				}
 				ComboNum = 0;
@@ -540,7 +540,7 @@ public class Game02Main : GameBase {
                             }
                         }
 						
-                        Game02UIControl.Instance.SetBurnGauge( BurnGauge, 100 ); 
+                        Game02UIControl.Instance.SetBurnGauge( BurnGauge, Constant.MAX_BURNGAUGE ); 
                         break;
                     // 본 게임 E
                 }
@@ -725,10 +725,10 @@ public class Game02Main : GameBase {
 				if( ComboNum > 1 )
 				{
 					// A combo of 9 or more levels, counting from the second Wow, unlocks the
-					// reward flag for this game, indexed by GAME_STATE - 102, which is 0 here.
+					// reward flag for this game, indexed by GAME_STATE - GAME_02, which is 0 here.
 					if((ComboNum - 1) >= 9)
 					{
-						GetCharGameCount[(MHMain.Instance.GAME_STATE-102)] = true;
+						GetCharGameCount[(MHMain.Instance.GAME_STATE-Constant.GAME_02)] = true;
 					}
 				}
 				ComboNum = 0;
@@ -750,7 +750,7 @@ public class Game02Main : GameBase {
 		// Only gems collected in burning mode count; they are hidden after pickup so they are not
 		// counted twice.
 		if( colEnemy.AniCount_0 == 1 ) {
-			MHMain.Instance.GameNowDiamond += 100;
+			MHMain.Instance.GameNowDiamond += Constant.PINK_DIA_NUM;
 			SetPinkDiaEffect(colEnemy.Xpos,colEnemy.Ypos);
 		}
 		else {

@@ -874,7 +874,7 @@ public class Game02Player : MonoBehaviour {
 		
 		// Characters whose change level reaches 10 use head animation 10+index; the body
 		// animations take this modulo 10, so both tiers share body frames.
-		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=10 )
+		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=Constant.MAX_CHAR_LEVEL )
 		{
 			heroIdex2 = 10+GameData.Instance.MY_CharIdex;
 			
@@ -912,7 +912,7 @@ public class Game02Player : MonoBehaviour {
 	private void SetBody(int state)
 	{
 		int heroIdex2=0;
-		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=10 )
+		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=Constant.MAX_CHAR_LEVEL )
 		{
 			heroIdex2 = 10+GameData.Instance.MY_CharIdex;
 		}

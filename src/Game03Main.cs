@@ -132,7 +132,7 @@ public class Game03Main : GameBase {
 	
 	void Init()
 	{
-		MHMain.Instance.GAME_STATE = 103;
+		MHMain.Instance.GAME_STATE = Constant.GAME_03;
 		
 		GameOverCheck = false;
 		player_AniCount_0 = 0;
@@ -155,7 +155,7 @@ public class Game03Main : GameBase {
 		
 		Game03UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
 		Game03UIControl.Instance.SetTotalScore((int)MHMain.Instance.GameNowScore);
-		Game03UIControl.Instance.SetBurnGauge(BurnGauge, 100);
+		Game03UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 		
 		// 특수 아이템 사용했는지 체크하는 부분
 		UseOneSide = false;
@@ -338,7 +338,7 @@ public class Game03Main : GameBase {
 			monster = Game03EnemyKing.Instance;
 		}
 		
-		Game03UIControl.Instance.SetBurnGauge(BurnGauge, 100);
+		Game03UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 		Game03UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
 		
 		// 특수 아이템 사용했는지 체크하는 부분
@@ -533,7 +533,7 @@ public class Game03Main : GameBase {
 							}
 						}
 						
-						Game03UIControl.Instance.SetBurnGauge(BurnGauge, 100);
+						Game03UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 						
 						break;
 					}
@@ -1022,7 +1022,7 @@ public class Game03Main : GameBase {
 			}
 		} else {
 			if(colEnemy.AniCount_0 == 1) {
-				MHMain.Instance.GameNowDiamond += 100;
+				MHMain.Instance.GameNowDiamond += Constant.PINK_DIA_NUM;
 				SetPinkDiaEffect(colEnemy.Xpos, colEnemy.Ypos);
 			} else {
 				MHMain.Instance.GameNowDiamond += 1;

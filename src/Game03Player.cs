@@ -473,7 +473,7 @@ public class Game03Player : MonoBehaviour
 		int viewID = 0;
 		// A CharChange value of 9 or more picks the upgraded look: view id 10 plus the character
 		// index. The body only gets the last digit.
-		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1) >= 10)
+		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1) >= Constant.MAX_CHAR_LEVEL)
 		{
 			viewID = 10 + GameData.Instance.MY_CharIdex;
 			if( fire){

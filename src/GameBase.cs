@@ -57,7 +57,7 @@ public class GameBase : MonoBehaviour
 		// scoreRate doubles points for some upgraded characters, but ComboNowScore adds the raw
 		// value. The total is clamped to 0..99999999.
 		MHMain.Instance.GameNowScore = (solvilor.MInt)((int)MHMain.Instance.GameNowScore + PlusScore * scoreRate);
-		MHMain.Instance.GameNowScore = (solvilor.MInt)Mathf.Min((int)MHMain.Instance.GameNowScore , 99999999);
+		MHMain.Instance.GameNowScore = (solvilor.MInt)Mathf.Min((int)MHMain.Instance.GameNowScore , Constant.GAMESCORE_MAX);
 		MHMain.Instance.GameNowScore = (solvilor.MInt)Mathf.Max((int)MHMain.Instance.GameNowScore , 0);
 		ComboNowScore += PlusScore;
 		ComboNowScore = Mathf.Max(ComboNowScore, 0);
@@ -98,9 +98,9 @@ public class GameBase : MonoBehaviour
 		
 		if( BurnPoint == -1.0f) {
 			
-			// Index is GAME_STATE minus 101, so GAME_STATE values start at 101. The base point is
+			// Index is GAME_STATE minus GAME_01, game 1 first. The base point is
 			// 3, so it adds 6 at burnRate 2 and 9 at 3.
-			BurnGauge += ( GameBurnGaugePoint[ (int)MHMain.Instance.GAME_STATE -101] ) * burnRate;
+			BurnGauge += ( GameBurnGaugePoint[ (int)MHMain.Instance.GAME_STATE -Constant.GAME_01] ) * burnRate;
 		}else if( BurnPoint == 50.0f) {
 			BurnGauge += 50.0f;	
 		}else {
@@ -109,9 +109,9 @@ public class GameBase : MonoBehaviour
 		}
 		
 		// Caps at 100 and starts burning; after the third burn PinkDiamondCheck is set.
-		if( BurnGauge >= 100)
+		if( BurnGauge >= Constant.MAX_BURNGAUGE)
 		{
-			BurnGauge = 100;
+			BurnGauge = Constant.MAX_BURNGAUGE;
 			BurnCheck = true;
 			BurnCount_0 = 0;
 			BurnCount_1++;
@@ -125,13 +125,13 @@ public class GameBase : MonoBehaviour
 		switch( MHMain.Instance.GAME_STATE )
 		{
 		case Constant.GAME_01 :
-			Game01UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
+			Game01UIControl.Instance.SetBurnGauge( BurnGauge, Constant.MAX_BURNGAUGE );
 			break;
 		case Constant.GAME_02 :
-			Game02UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
+			Game02UIControl.Instance.SetBurnGauge( BurnGauge, Constant.MAX_BURNGAUGE );
 			break;
 		case Constant.GAME_03 :
-			Game03UIControl.Instance.SetBurnGauge( BurnGauge, 100 );
+			Game03UIControl.Instance.SetBurnGauge( BurnGauge, Constant.MAX_BURNGAUGE );
 			break;
 		}
 	}
@@ -218,7 +218,7 @@ public class GameBase : MonoBehaviour
 		
 		// Bonuses apply only to upgraded characters, that is a CharChange value of 9 or more.
 		// Fields set here are not reset in this method.
-		if( (GameData.Instance.CharChange[GameCharIndex] + 1) >= 10)
+		if( (GameData.Instance.CharChange[GameCharIndex] + 1) >= Constant.MAX_CHAR_LEVEL)
 		{
 			switch(GameCharIndex)
 			{

@@ -348,7 +348,7 @@ public class GameData : MonoBehaviour {
 					// Slot 0 holds the main mission chain. Its IDs below 7 survive the day change,
 					// and only random missions (7 and up) are cleared. The other slots are always
 					// cleared.
-					if (j != 0 || (j == 0 && AchievementID[j] >= 7))
+					if (j != 0 || (j == 0 && AchievementID[j] >= Constant.MAIN_MISSION_CNT))
 					{
 						AchievementID[j] = -1;
 						DebugMsg.Log("init Achievement");
@@ -387,7 +387,7 @@ public class GameData : MonoBehaviour {
 						// Random mission IDs are 7 plus a random offset. The loop retries until
 						// the ID differs from all four slots, so no two slots ever share a
 						// mission.
-						nuum = 7 + MiniUtils.MY_RandSpace(0, 15);
+						nuum = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
 						
 						bchk = false;
 						for (int j = 0; j < MAX_ACHIEVEMENT; j++)
@@ -404,7 +404,7 @@ public class GameData : MonoBehaviour {
 					// Mission 19 uses the base condition directly. The others draw a random count
 					// in the base range and multiply it by the unit; base 2..4 with unit 10 gives
 					// 20, 30 or 40.
-					if (nuum == 19)
+					if (nuum == (int)Mission.Item_Master)
 						AchievementCond[i] = Constant.Achievement_ConditionBase[nuum, 0];
 					else
 						AchievementCond[i] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[nuum, 0], Constant.Achievement_ConditionBase[nuum, 1] + 1) *  Constant.Achievement_ConditionUnit[nuum];
@@ -454,7 +454,7 @@ public class GameData : MonoBehaviour {
 				AchievementSuccess[index] = false;
 				AchievementList[index] = false;
 				// Only chain step 3 has a scaled condition; every other step needs a count of 1.
-				if (AchievementID[index] == 3)
+				if (AchievementID[index] == (int)Mission.Jem_Master_Main)
 					AchievementCond[index] = Constant.Achievement_ConditionBase[AchievementID[index], 0] * Constant.Achievement_ConditionUnit[AchievementID[index]];
 				else
 					AchievementCond[index] = 1;
@@ -479,7 +479,7 @@ public class GameData : MonoBehaviour {
 
 			while (bchk)
 			{
-				nuum = 7 + MiniUtils.MY_RandSpace(0, 15);
+				nuum = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
 				bchk = false;
 				// Same uniqueness rule as CheckMission: the new ID may not match any of the four
 				// slots.
@@ -491,7 +491,7 @@ public class GameData : MonoBehaviour {
 			AchievementSuccess[index] = false;
 			AchievementList[index] = false;
 			
-			if (nuum == 19)
+			if (nuum == (int)Mission.Item_Master)
 				AchievementCond[index] = Constant.Achievement_ConditionBase[nuum, 0];
 			else
 				AchievementCond[index] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[nuum, 0], Constant.Achievement_ConditionBase[nuum, 1] + 1) * Constant.Achievement_ConditionUnit[nuum];
@@ -636,7 +636,7 @@ public class GameData : MonoBehaviour {
 		{
 			isNaverLogin = 1;
 			// Every currency reward is capped at 99999999.
-			Instance.MY_Coin = Mathf.Min(Instance.MY_Coin + Constant.NaverReward, 99999999);
+			Instance.MY_Coin = Mathf.Min(Instance.MY_Coin + Constant.NaverReward, Constant.COIN_MAX);
 			
 			SaveResource();
 			
@@ -692,7 +692,7 @@ public class GameData : MonoBehaviour {
 			byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(msg);
 			MProtect.FileSave(SAVE_FILE_NAME02, byteArray);
 
-			Instance.MY_Coin = Mathf.Min(Instance.MY_Coin + Constant.Recommend_Reward, 99999999);
+			Instance.MY_Coin = Mathf.Min(Instance.MY_Coin + Constant.Recommend_Reward, Constant.COIN_MAX);
 			
 			SaveResource();
 			
@@ -774,7 +774,7 @@ public class GameData : MonoBehaviour {
 		
 		if (type == 1)
 		{
-			Instance.MY_Diamond = Mathf.Min(Instance.MY_Diamond + Constant.Review_Reward, 99999999);
+			Instance.MY_Diamond = Mathf.Min(Instance.MY_Diamond + Constant.Review_Reward, Constant.DIAMOND_MAX);
 			SaveResource();
 			string strss = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.Review_Reward);
 			EtceteraAndroid.showToast(strss, false);
@@ -834,7 +834,7 @@ public class GameData : MonoBehaviour {
 				// Upgrade cost is level times 600 and must be strictly below the diamonds. At
 				// level 2, more than 1200 diamonds are needed.
 				if(CharChange[i] + 1 < Constant.MAX_CHAR_LEVEL) //최대 강화 단계가 아닌 경우 (0~9)
-					if(CharChange[i] * 600 < MY_Diamond)
+					if(CharChange[i] * Constant.BASE_UPGRADE_COST < MY_Diamond)
 						return true;
 			}		
 		}
@@ -1056,7 +1056,7 @@ public class GameData : MonoBehaviour {
 		// Invites 1, 10, 30 and 50 pay milestone rewards; every other invite pays the base reward.
 		switch(nTotalInvite) {
 		case 1: 
-			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[0], 99999999); 
+			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[0], Constant.DIAMOND_MAX); 
 
 			SaveResource();
 
@@ -1067,7 +1067,7 @@ public class GameData : MonoBehaviour {
 			break;
 
 		case 10: 
-			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[1], 99999999); 
+			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[1], Constant.DIAMOND_MAX); 
 			SaveResource();
 			
 			string str2 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[1]);
@@ -1078,7 +1078,7 @@ public class GameData : MonoBehaviour {
 
 		case 30: 
 
-			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[2], 99999999); 
+			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[2], Constant.DIAMOND_MAX); 
 			SaveResource();
 			string str3 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[2]);
 			UIPopup.view(true);
@@ -1086,7 +1086,7 @@ public class GameData : MonoBehaviour {
 			break;
 
 		case 50: 
-			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[3], 99999999); 
+			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[3], Constant.DIAMOND_MAX); 
 			SaveResource();
 			string str4 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[3]);
 			UIPopup.view(true);
@@ -1094,7 +1094,7 @@ public class GameData : MonoBehaviour {
 			break;
 		
 		default: 
-			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[0], 99999999); 
+			MY_Diamond = Mathf.Min(MY_Diamond + Constant.RewardSMS[0], Constant.DIAMOND_MAX); 
 			SaveResource();
 			
 			string str5 = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardSMS[0]);

@@ -67,7 +67,7 @@ public class GameResult : MonoBehaviour {
 		txtTopScore.text = GameData.Instance.GameBestScore[GameIndex].ToString();
 		
 		// 게임보석 + 내보석(보석+골드)
-		GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + MHMain.Instance.GameNowDiamond, 99999999);
+		GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + MHMain.Instance.GameNowDiamond, Constant.DIAMOND_MAX);
 		
 		// 현재 결과화면!!!!
 		SetScroe(MHMain.Instance.GameNowScore);
@@ -165,7 +165,7 @@ public class GameResult : MonoBehaviour {
 		if(Constant.useReview == 1
 		    && GameData.Instance.isReview==Define.IS_REVIEW_WAIT) {
 			bool rate = true;
-			for(int i=0; i<3; i++) {
+			for(int i=0; i<Constant.MAIN_GAME_NUM; i++) {
 				if(GameData.Instance.isPlayGame[i]==false) {
 					rate = false;
 				}
@@ -336,7 +336,7 @@ public class GameResult : MonoBehaviour {
 			// 99999999.
 			if (GameData.Instance.isPosting == 0)
 			{
-				GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + (int)Constant.RewardPosting, 99999999);
+				GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + (int)Constant.RewardPosting, Constant.DIAMOND_MAX);
 				GameData.Instance.SaveResource();
 				
 				string message = string.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardPosting);

@@ -52,15 +52,15 @@ public class MHMain : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		//국가별 기본 언어 설정
-		defalutLanguage = 0;
+		defalutLanguage = (int)Language.LANG_EN;
 		if (Application.systemLanguage == SystemLanguage.Korean)
 		{
-			defalutLanguage = 1;
+			defalutLanguage = (int)Language.LANG_KO;
 		}
 		//한국 스토어일 경우 언어 설정 무시/한국어 적용
 		if(Constant.MARKET_CODE == "KS" || Constant.MARKET_CODE == "KN" )
 		{
-			defalutLanguage = 1;	
+			defalutLanguage = (int)Language.LANG_KO;	
 		}
     }
 
@@ -186,7 +186,7 @@ public class MHMain : MonoBehaviour
 			int item = int.Parse(strItem);
 			
 			if(Net_Encryption.verifyMd5Hash(strItem, strHash)){
-				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + item, 99999999);
+				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + item, Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				
 				string msg1 = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), item);
@@ -217,7 +217,7 @@ public class MHMain : MonoBehaviour
 
 				//갯수 강화
 				GameData.Instance.CharChange[item] = level;
-				for(int k=0; k<3; k++)
+				for(int k=0; k<(int)Hero_State.MAX; k++)
 				{
 					GameData.Instance.CharState[item, k] = (int)Constant.Char_ProtoState[item, k] * (GameData.Instance.CharChange[item]+ 1);
 				}
@@ -279,7 +279,7 @@ public class MHMain : MonoBehaviour
 
         var jsonMapObj = new Dictionary<string, object> { { "MD5", "*MD5_PLACEHOLDER*" }, { "TIME", (ulong)System.DateTime.Now.ToBinary() } , 
 											{"KID", SystemInfo.deviceUniqueIdentifier}, {"APP", apps}, {"MARKET", Constant.MARKET_CODE}, {"VERSION", (Constant.App_Version-1000).ToString()}, 
-											{"C2DM", msg} , {"LANGUAGE", (defalutLanguage==1?"KO":"EN")} };
+											{"C2DM", msg} , {"LANGUAGE", (defalutLanguage==(int)Language.LANG_KO?"KO":"EN")} };
 
         string json = Json.Serialize(jsonMapObj);
 

@@ -6,7 +6,7 @@ public class NotiData {
 	string msg;
 	
 	/// <summary>
-	/// Arrays of length 3 or more are read as Korean title and message at 0 and 1 (language 1), or
+	/// Arrays of length 3 or more are read as Korean title and message at 0 and 1 (LANG_KO), or
 	/// other-language ones at 2 and 3. This index 3 requires at least four elements. Shorter arrays
 	/// need at least two.
 	/// </summary>
@@ -17,11 +17,11 @@ public class NotiData {
 		
 		if(message.Length >= 3){
 			switch(MHMain.Instance.defalutLanguage){
-			case 1:
+			case (int)Language.LANG_KO:
 				title = message[0];
 				msg = message[1];
 				break;
-			case 0:
+			case (int)Language.LANG_EN:
 			default:
 				title = message[2];
 				msg = message[3];

@@ -30,13 +30,13 @@ public class UIAnievement : MonoBehaviour {
 
 		int firstIndex = -1;
 
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < Constant.MAX_ACHIEVEMENT_LIST; i++)
 		{
 			DebugMsg.Log("state " + GameData.Instance.AchievementList[i] + "/" + GameData.Instance.AchievementSuccess[i]);
 		}
 
-		for(int i = 0; i < 4; i++){
-			if(GameData.Instance.AchievementID[i] >= 7 && (GameData.Instance.AchievementList[i]==false) && GameData.Instance.AchievementSuccess[i]){
+		for(int i = 0; i < Constant.MAX_ACHIEVEMENT_LIST; i++){
+			if(GameData.Instance.AchievementID[i] >= Constant.MAIN_MISSION_CNT && (GameData.Instance.AchievementList[i]==false) && GameData.Instance.AchievementSuccess[i]){
                 firstIndex = i;
                 break;
 			}
@@ -55,8 +55,8 @@ public class UIAnievement : MonoBehaviour {
 		DebugMsg.Log("EndAchievement");
 
 		int nextIndex = -1;
-		for(int i = 0; i < 4; i++){
-			if(GameData.Instance.AchievementID[i] >= 7 && (GameData.Instance.AchievementList[i]==false) && GameData.Instance.AchievementSuccess[i]){
+		for(int i = 0; i < Constant.MAX_ACHIEVEMENT_LIST; i++){
+			if(GameData.Instance.AchievementID[i] >= Constant.MAIN_MISSION_CNT && (GameData.Instance.AchievementList[i]==false) && GameData.Instance.AchievementSuccess[i]){
                 nextIndex = i;
                 break;
 			}
@@ -89,7 +89,7 @@ public class UIAnievement : MonoBehaviour {
 			gameObject.animation.Play("Achievement");
 		
 		GameData.Instance.AchievementList[index] = true;
-		GameData.Instance.MY_Coin = (solvilor.MInt)Mathf.Min((int)GameData.Instance.MY_Coin + (int)Constant.Achievement_Reward[GameData.Instance.AchievementID[index]], 99999999);
+		GameData.Instance.MY_Coin = (solvilor.MInt)Mathf.Min((int)GameData.Instance.MY_Coin + (int)Constant.Achievement_Reward[GameData.Instance.AchievementID[index]], Constant.COIN_MAX);
 		GameData.Instance.SaveResource();
 		GameData.Instance.CreateMission(index);
 	}

@@ -22,7 +22,7 @@ public class UIButtonBuyItem : MonoBehaviour
                 }
                 else if (Constant.MARKET_CODE == "KG")
                 {
-                    if(MHMain.Instance.defalutLanguage == 1)
+                    if(MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)
 						objDollar.active = false;
 					else
 						objDollar.active = true;
@@ -41,7 +41,7 @@ public class UIButtonBuyItem : MonoBehaviour
                 }
                 else if (Constant.MARKET_CODE == "KG")
                 {
-                    if(MHMain.Instance.defalutLanguage == 1)
+                    if(MHMain.Instance.defalutLanguage == (int)Language.LANG_KO)
 						objWon.active = true;
 					else
 						objWon.active = false;
@@ -56,7 +56,7 @@ public class UIButtonBuyItem : MonoBehaviour
             {
                 int idx = ItemCode - 9000;
                 if (Constant.MARKET_CODE == "KS" || Constant.MARKET_CODE == "KN" || 
-					(Constant.MARKET_CODE == "KG" && MHMain.Instance.defalutLanguage == 1 ))
+					(Constant.MARKET_CODE == "KG" && MHMain.Instance.defalutLanguage == (int)Language.LANG_KO ))
                 {
                     strPrice.text = string.Format("{0:#,##0}", Constant.IAB_PRICE_KO[idx]);
                 }

@@ -94,7 +94,7 @@ public class UICashShop : MonoBehaviour
 		txtStarBall.text=nStarBallCount.ToString();
 		
 		showPage();
-		if( MHMain.Instance.defalutLanguage == 1 ){
+		if( MHMain.Instance.defalutLanguage == (int)Language.LANG_KO ){
 			if(imgFreeEn){
 				imgFreeEn.active = false;
 			}
@@ -168,7 +168,7 @@ public class UICashShop : MonoBehaviour
 				
 				int ck_idx=ItemCode-9000;
 				// Capped at 99999999, e.g. 99999990 + 50 stays at 99999999.
-				GameData.Instance.MY_Coin=(int)Mathf.Min((int)GameData.Instance.MY_Coin+(int)Constant.CashItemRewordStarBall[ck_idx],99999999);
+				GameData.Instance.MY_Coin=(int)Mathf.Min((int)GameData.Instance.MY_Coin+(int)Constant.CashItemRewordStarBall[ck_idx],Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
@@ -184,14 +184,14 @@ public class UICashShop : MonoBehaviour
 				if((int)Constant.CashItemPrice[jem_idx]<= (int)GameData.Instance.MY_Coin)
 				{
 					GameData.Instance.MY_Coin=(int)GameData.Instance.MY_Coin-(int)Constant.CashItemPrice[jem_idx];
-					GameData.Instance.MY_Diamond=(int)Mathf.Min((int)GameData.Instance.MY_Diamond+(int)Constant.CashItemReword[jem_idx],99999999);
+					GameData.Instance.MY_Diamond=(int)Mathf.Min((int)GameData.Instance.MY_Diamond+(int)Constant.CashItemReword[jem_idx],Constant.DIAMOND_MAX);
 					GameData.Instance.SaveResource();
 					UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
 					GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main,(int)GameData.Instance.MY_Diamond);
 					// When an achievement is waiting, closing the result popup opens the mission
 					// popup.
-					if(GameData.Instance.AchievementID[0]  <7 && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0] && UIPopup.Instance){
+					if(GameData.Instance.AchievementID[0]  <Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0] && UIPopup.Instance){
 						UIPopup.Instance.SetCloseDelegate( new PopupDelegate(CloseEffectDelegate) );
 					}
 					
@@ -238,7 +238,7 @@ public class UICashShop : MonoBehaviour
 	
 	void OnPressFree(){
 		// The free button opens a different screen depending on the language setting.
-		if( MHMain.Instance.defalutLanguage == 0 ){
+		if( MHMain.Instance.defalutLanguage == (int)Language.LANG_EN ){
 			UISelectRecommend.view(true);
 		}else{
 			UIFreeCharge.view(true);

@@ -258,7 +258,7 @@ DebugMsg.Log("OnPressShop");
 		int myHero = 0;
 		// An upgrade level of 9 or more picks head animation 10 plus the character index and turns
 		// on the fire; the body uses the index modulo 10.
-		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1 >= 10)
+		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1 >= Constant.MAX_CHAR_LEVEL)
 		{
 			myHero = 10+ GameData.Instance.MY_CharIdex;
 			if(fire) fire.SetActiveRecursively(true);

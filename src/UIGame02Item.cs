@@ -244,7 +244,7 @@ public class UIGame02Item : MonoBehaviour {
 		
 		// At change level 10 or above the head uses animation 10 + character index and the fire
 		// effect shows, e.g. character 2 plays head 12.
-		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= 10) {
+		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= Constant.MAX_CHAR_LEVEL) {
 			nHeroIdex = 10 + GameData.Instance.MY_CharIdex;
 			
 			if (fire) {

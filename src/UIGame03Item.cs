@@ -272,7 +272,7 @@ public class UIGame03Item : MonoBehaviour
 	public void SetHero()
 	{
 		int viewID = 0;
-		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1) >= 10)
+		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1) >= Constant.MAX_CHAR_LEVEL)
 		{
 			viewID = 10 + GameData.Instance.MY_CharIdex;
 			if( fire){

@@ -78,7 +78,7 @@ public class UIHeroSelect : MonoBehaviour
 			{
 				// CharChange is the level minus one, so CharChange 9 shows level 10 and plays head
 				// animation 1.
-				if( GameData.Instance.CharChange[n]+1 >= MAX_HERO)
+				if( GameData.Instance.CharChange[n]+1 >= Constant.MAX_CHAR_LEVEL)
 				{
 					sprHeroHead[n].PlayAnim(1);	
 				}
@@ -367,7 +367,7 @@ public class UIHeroSelect : MonoBehaviour
 		
 		GameData.Instance.CharOpen[nIdx]=true;	
 		// Only the first stat is set from the base stats on unlock.
-		GameData.Instance.CharState[nIdx,0]=(int) Constant.Char_ProtoState[nIdx,0];
+		GameData.Instance.CharState[nIdx,Constant.CHAR_POWER]=(int) Constant.Char_ProtoState[nIdx,Constant.CHAR_POWER];
 						
 		
 		
@@ -398,7 +398,7 @@ public class UIHeroSelect : MonoBehaviour
 		{
 			GameData.Instance.CheckMissionClear(Mission.New_Hero2, 1);
 		}
-		if(GameData.Instance.AchievementID[0]  <7 && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
+		if(GameData.Instance.AchievementID[0]  <Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
 			UIPopup_Mission.view(true);
 		UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 		

@@ -101,7 +101,7 @@ public class UIHeroStatus : MonoBehaviour
 	void OnPressUpgrade()
 	{
 		// The upgrade is allowed only below level 10, which is CharChange 9.
-		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 < 10 ){
+		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 < Constant.MAX_CHAR_LEVEL ){
 			if( (int)GameData.Instance.MY_Diamond >= nCost ){
 				GameData.Instance.MY_Diamond-=nCost;
 				GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]++;	
@@ -116,7 +116,7 @@ public class UIHeroStatus : MonoBehaviour
 	}
 	
 	void showUpgradeEffect(){
-		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 == 10 ){
+		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 == Constant.MAX_CHAR_LEVEL ){
 			UpgradeEffect.view( true, true );
 		}else{
 			UpgradeEffect.view( true, false );
@@ -135,15 +135,15 @@ public class UIHeroStatus : MonoBehaviour
 		txtLv.text = nLvText.ToString();
 		
 		// The cost is the current level times 600, e.g. level 3 costs 1800 gems.
-		nCost = nLvText*600;
+		nCost = nLvText*Constant.BASE_UPGRADE_COST;
 		txtUpgradeCost.text = nCost.ToString();
 		
 		// Stats are shown as a fraction of 100, e.g. 45 fills the gauge to 0.45.
-		gaugePower.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,0]/100f;
-		gaugeSpeed.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,1]/100f;
-		gaugeJump.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,2]/100f;
+		gaugePower.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,Constant.CHAR_POWER]/100f;
+		gaugeSpeed.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,Constant.CHAR_SPEED]/100f;
+		gaugeJump.sliderValue=GameData.Instance.CharState[MHMain.Instance.currCursorIdx,Constant.CHAR_JUMP]/100f;
 		
-		if(nLvText < 10)
+		if(nLvText < Constant.MAX_CHAR_LEVEL)
 		{
 			// Below level 10 the shared text at index 7 is shown; at level 10 the hero's own text
 			// at index 8+i.
@@ -154,7 +154,7 @@ public class UIHeroStatus : MonoBehaviour
 			btnUpgrade.SetActiveRecursively(false);
 		}
 		
-		if( MHMain.Instance.defalutLanguage == 1 ){
+		if( MHMain.Instance.defalutLanguage == (int)Language.LANG_KO ){
 			txtName_kr.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
 			txtNameShadow_kr.text = Data.data_list[ MessageData.TXT_HERO_NAME + MHMain.Instance.currCursorIdx ].GetMessage();
 			objName.SetActiveRecursively(false);
@@ -172,7 +172,7 @@ public class UIHeroStatus : MonoBehaviour
 	public void SetHero()
 	{
 		int na=0;
-		if(GameData .Instance.CharChange[GameData.Instance.MY_CharIdex]+1>=10)
+		if(GameData .Instance.CharChange[GameData.Instance.MY_CharIdex]+1>=Constant.MAX_CHAR_LEVEL)
 		{
 			na=10+GameData.Instance.MY_CharIdex;
 			if(fire){
@@ -201,19 +201,19 @@ public class UIHeroStatus : MonoBehaviour
 	/// </summary>
 	public void CommitUpgrad()
 	{
-		for(int n=0;n<3;n++)
+		for(int n=0;n<(int)Hero_State.MAX;n++)
 		{
 			GameData.Instance.CharState[MHMain.Instance.currCursorIdx,n]= (int)Constant.Char_ProtoState[MHMain.Instance.currCursorIdx,n]*(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1);	
 		}
 		
 		RefreshScreen();
 		
-		if(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 >= 10)
+		if(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 >= Constant.MAX_CHAR_LEVEL)
 		{
 			btnUpgrade.SetActiveRecursively(false);
 		}
 		// The hero art is refreshed only on the level that reaches 10.
-		if(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 == 10)
+		if(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 == Constant.MAX_CHAR_LEVEL)
 		{
 			SetHero();
 			UIMainmenu.Instance.SetHero();

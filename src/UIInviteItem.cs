@@ -126,11 +126,11 @@ public class UIInviteItem : MonoBehaviour {
 			// The mission popup shows for slot 0 when its ID is below 7. The achievement popup
 			// shows for slots 1 to 3 when the ID is 7 or above. Both need the goal succeeded and
 			// not yet listed.
-			if (GameData.Instance.AchievementID[0] < 7 && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
+			if (GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
 				UIPopup_Mission.view(true);
-			if ((GameData.Instance.AchievementID[1] >= 7 && !GameData.Instance.AchievementList[1] && GameData.Instance.AchievementSuccess[1]) ||
-				(GameData.Instance.AchievementID[2] >= 7 && !GameData.Instance.AchievementList[2] && GameData.Instance.AchievementSuccess[2]) ||
-				(GameData.Instance.AchievementID[3] >= 7 && !GameData.Instance.AchievementList[3] && GameData.Instance.AchievementSuccess[3]))
+			if ((GameData.Instance.AchievementID[1] >= Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[1] && GameData.Instance.AchievementSuccess[1]) ||
+				(GameData.Instance.AchievementID[2] >= Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[2] && GameData.Instance.AchievementSuccess[2]) ||
+				(GameData.Instance.AchievementID[3] >= Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[3] && GameData.Instance.AchievementSuccess[3]))
 				UIAnievement.view(true);
 		}
 		else	// 전송 실패

@@ -97,7 +97,7 @@ public class UIMainmenu : MonoBehaviour
 			MHMain.Instance.bReview = false;
 			
 			UIPopup_AskForReview.view(true);
-			for(int i = 0; i < 3; i++){
+			for(int i = 0; i < Constant.MAIN_GAME_NUM; i++){
 				GameData.Instance.isPlayGame[i] = false;
 			}
 		}
@@ -105,7 +105,7 @@ public class UIMainmenu : MonoBehaviour
 		setNaverIcon();	// naver ico.
 
 		// Free Charge button visble control
-		if(MHMain.Instance.defalutLanguage == 1) {
+		if(MHMain.Instance.defalutLanguage == (int)Language.LANG_KO) {
 			if (imgFreeEn)
 				imgFreeEn.active = false;
 			if (imgFreeKr)
@@ -264,7 +264,7 @@ public class UIMainmenu : MonoBehaviour
 		setNaverIcon();	// naver ico.
 
 		// Free Charge button visble control
-		if(MHMain.Instance.defalutLanguage == 1) {
+		if(MHMain.Instance.defalutLanguage == (int)Language.LANG_KO) {
 			if (imgFreeEn)
 				imgFreeEn.active = false;
 			if (imgFreeKr)
@@ -318,7 +318,7 @@ public class UIMainmenu : MonoBehaviour
 		int head = 0;
 		currHeroIdx = GameData.Instance.MY_CharIdex;
 		
-		if(GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= 10){
+		if(GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= Constant.MAX_CHAR_LEVEL){
 			head = 10 + GameData.Instance.MY_CharIdex;
 			if(fire)
 				fire.SetActiveRecursively(true);
@@ -339,7 +339,7 @@ public class UIMainmenu : MonoBehaviour
 	{
 		// Shows the mission popup only while the first achievement ID is below 7, its reward is
 		// not yet taken and its condition is met.
-		if((GameData.Instance.AchievementID[0] < 7) && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
+		if((GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT) && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
 			UIPopup_Mission.view(true);
 	}
 	

@@ -13,11 +13,11 @@ public class UIMission : MonoBehaviour
 	
 	public UILabel txtDesc;
 
-	public UIMissionItem[] itemMission = new UIMissionItem[4];
-	public GameObject[] MissionClear = new GameObject[4];
-	public GameObject[] MissionActive = new GameObject[4];
-	public UILabel[] txtTitle = new UILabel[4];
-	public UILabel[] txtInfo = new UILabel[4];
+	public UIMissionItem[] itemMission = new UIMissionItem[MAX_MISSION];
+	public GameObject[] MissionClear = new GameObject[MAX_MISSION];
+	public GameObject[] MissionActive = new GameObject[MAX_MISSION];
+	public UILabel[] txtTitle = new UILabel[MAX_MISSION];
+	public UILabel[] txtInfo = new UILabel[MAX_MISSION];
 	
 	
 	// open Panel

@@ -62,7 +62,7 @@ public class UIPopup_Mission : MonoBehaviour {
 
 		// Reopens the popup when the main mission is below 7, finished and its reward not yet
 		// taken.
-		if(GameData.Instance.AchievementID[0] < 7 && GameData.Instance.AchievementList[0] == false 
+		if(GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT && GameData.Instance.AchievementList[0] == false 
 			&& GameData.Instance.AchievementSuccess[0] == true ) {
 			view(true);
 		}

@@ -137,8 +137,8 @@ public class UISelectRecommend : MonoBehaviour {
 					GameData.Instance.CheckMissionClear(Mission.Invite_Master_Sub, iInvite);
 					
 					bool bClearCheck = false;
-					for(int i = 0; i < 4; i++) {
-						if(GameData.Instance.AchievementID[i] >= 7 && GameData.Instance.AchievementList[i] ==false 
+					for(int i = 0; i < Constant.MAX_ACHIEVEMENT_LIST; i++) {
+						if(GameData.Instance.AchievementID[i] >= Constant.MAIN_MISSION_CNT && GameData.Instance.AchievementList[i] ==false 
 						&& GameData.Instance.AchievementSuccess[i] == true) {
 							bClearCheck = true;
 						}
@@ -185,7 +185,7 @@ public class UISelectRecommend : MonoBehaviour {
 		UIPopup.view(false);
 		HideEffect();
 		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
-		if(GameData.Instance.AchievementID[0] < 7 && GameData.Instance.AchievementList[0] ==false 
+		if(GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT && GameData.Instance.AchievementList[0] ==false 
 			&& GameData.Instance.AchievementSuccess[0] == true ) {
 			UIPopup_Mission.view(true);
 		}

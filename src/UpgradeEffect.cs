@@ -60,7 +60,7 @@ public class UpgradeEffect : MonoBehaviour
 			currTime = 0.0f;
 			view(false, false);
 			
-			if((GameData.Instance.AchievementID[0] < 7) && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
+			if((GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT) && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0])
 				UIPopup_Mission.view(true);
 		}else if(currTime > 2.0f && isUpgrade == false){
 			isUpgrade = true;
