@@ -80,14 +80,14 @@ public class CardGame : MonoBehaviour {
 			}
 		}
 	}
-	const int RESULT_CARD_DATANUM_0 = 50;
+	const int MAX_CARD_GAMBLE_COUNT = 50;
 	const int RESULT_CARD_DATANUM_1 = 8;
 	/// <summary>
 	/// Weights for outcomes 1 and up sit at index 1+j. For example, the normal cumulative sums are
 	/// 20, 35, 46, 50, 78, 100.
 	/// </summary>
 	int[] ResultCardData	= {90,20,15,11,4,28,22};
-	int[] ResultCardData_new	= {90,20,15,11,4,22,20,6,2};
+	int[] ResultCardDataHighRate	= {90,20,15,11,4,22,20,6,2};
 	bool bHighRate = false;
 	bool bPerfectRate = false;
 	public void showCard()
@@ -122,7 +122,7 @@ public class CardGame : MonoBehaviour {
 			{
 				if(bHighRate)
 				{
-					temp += ResultCardData_new[1+j];
+					temp += ResultCardDataHighRate[1+j];
 				}
 				else				
 					temp += ResultCardData[1+j];
@@ -221,7 +221,7 @@ public class CardGame : MonoBehaviour {
 		}
 		// The play counter wraps to 0 at 50.
 		GameData.Instance.CardGambleCount++;
-		if(GameData.Instance.CardGambleCount >= RESULT_CARD_DATANUM_0)
+		if(GameData.Instance.CardGambleCount >= MAX_CARD_GAMBLE_COUNT)
 		{
 			GameData.Instance.CardGambleCount=0;
 		}
@@ -268,7 +268,7 @@ public class CardGame : MonoBehaviour {
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 5)
 			{
-				MHMain.Instance.GameNowDiamond += RESULT_CARD_DATANUM_0;
+				MHMain.Instance.GameNowDiamond += 50;
 				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 6)

@@ -907,7 +907,7 @@ public class Game01Main : GameBase
 		if (BurnCheck == false) {
 			// Hooks start after distance 200. The number of spawns required since the last hook
 			// drops as the distance grows: 20, 15, 12, 10.
-			if( player.AniCount_1 >= G1_ENEMY_DO_POS_2 )
+			if( player.AniCount_1 >= 200 )
 			{
 				if( player.AniCount_1 <= 2000 )
 				{

@@ -3,21 +3,8 @@ using UnityEngine;
 public class Game03Main : GameBase {
 	
 	// Define Constant
-	private const int G03_BURNINGPLUS = 12;
 	private const int G03_BOX_NUM = 20; // 생성할 블럭의 수
-	private const int G03_BOX_SETUP_COUNT = 8; // 초기 세팅해줄 블럭 수
-	private const int G03_BOX_SETUP_COUNT_1 = 8; // 블럭 소환 간격
-	private const int G03_BOX_W = 60;
-	private const int G03_BOX_H = 30;
-	
-	private const int G03_EFFECT_NUM = 10;
-	
-	private const int G3_E_INDEX_0 = 20;
-	private const int G3_E_INDEX_1 = 21;
-	private const int G3_E_INDEX_2 = 22;
-	private const int G3_E_INDEX_3 = 23;
-	private const int G3_E_INDEX_4 = 24;
-	private const int G3_E_INDEX_5 = 25;
+	private const int G03_BOX_SPAWN_INTERVAL = 8; // 블럭 소환 간격
 	
 	
 	// Game Object
@@ -198,7 +185,7 @@ public class Game03Main : GameBase {
 			enemy[i].InitBottomBlock();
 		}
 		
-		enemyCreateCount = G03_BOX_SETUP_COUNT;
+		enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
 		
 		// 기본 발판 세팅
 		player.bottomBlock = enemy[0];
@@ -362,13 +349,13 @@ public class Game03Main : GameBase {
 			enemy[i].InitBottomBlock();
 		}
 		
-		enemyCreateCount = G03_BOX_SETUP_COUNT;
+		enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
 		
 		// 기본 발판 세팅
 		player.bottomBlock = enemy[0];
 		
 		RevivalCount_0 = 1;
-		RevivalCount_1 = G03_BOX_H;
+		RevivalCount_1 = 30;
 		
 		Operations_Run = true;
 		GameOverCheck = false;
@@ -384,7 +371,7 @@ public class Game03Main : GameBase {
 		GameData.Instance.MY_Coin -= Constant.needForRevival;
 		GameData.Instance.SaveResource();
 
-		if ( GameData.Instance.CoinUseCount < G03_EFFECT_NUM )
+		if ( GameData.Instance.CoinUseCount < 10 )
 			GameData.Instance.CoinUseCount++;
 
 		// 게임 시작시 BGM on
@@ -409,7 +396,7 @@ public class Game03Main : GameBase {
 			if( BurnCheck == false ) {
 				if( enemyCreateCount > 0 ) {
 					// The pre-decrement means a value of 1 spawns on the very next tick and
-					// G03_BOX_SETUP_COUNT (8) waits eight ticks; zero or negative never spawns, so
+					// G03_BOX_SPAWN_INTERVAL (8) waits eight ticks; zero or negative never spawns, so
 					// a new countdown must be set after each spawn elsewhere.
 					if ( --enemyCreateCount <= 0 ) {
 						G03_MakeObject_0(0);
@@ -451,9 +438,9 @@ public class Game03Main : GameBase {
 						{
 							PinkDiamondAniCount = -1;
 							// About half the time a pink diamond is scheduled to be the Nth gem, N
-							// drawn from 20 to G03_BOX_H.
+							// drawn from 20 to 30.
 							if( MiniUtils.MY_RandSpace(0, 100) <= 50 ) {
-								PinkDiamondAniCount = MiniUtils.MY_RandSpace(20, G03_BOX_H);
+								PinkDiamondAniCount = MiniUtils.MY_RandSpace(20, 30);
 							}
 						}
 						
@@ -518,7 +505,7 @@ public class Game03Main : GameBase {
 									enemy[i].InitBottomBlock();
 								}
 								
-								enemyCreateCount = G03_BOX_SETUP_COUNT;
+								enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
 								
 								// 기본 발판 세팅
 								player.bottomBlock = enemy[0];
@@ -556,7 +543,7 @@ public class Game03Main : GameBase {
 								if(enemy[ct0].result >= 1) { // 점핑에 의한 파괴인 경우
 									enemyCreateCount = 1;
 								} else { // 일반적인 파괴인 경우
-									enemyCreateCount = G03_BOX_SETUP_COUNT;
+									enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
 								}
 
 							}
@@ -569,7 +556,7 @@ public class Game03Main : GameBase {
 							if(enemy[ct0].result >= 1) { // 점핑에 의한 파괴인 경우
 								enemyCreateCount = 1;
 							} else { // 일반적인 파괴인 경우
-								enemyCreateCount = G03_BOX_SETUP_COUNT;
+								enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
 							}
 						}
 						
@@ -696,9 +683,7 @@ public class Game03Main : GameBase {
 							// rule; for example spawn 10 falls in row 5 (limit 17), speed 0–6 from
 							// either side.
 							if( player_AniCount_0 <= 140 ) {
-								// Only the first G3_E_INDEX_2 (22) rows are scanned, which matches
-								// the table lengths.
-								for( int ct0 = 0; ct0 < G3_E_INDEX_2; ct0++ ) {
+								for( int ct0 = 0; ct0 < G03_EnemyNum_Check.Length; ct0++ ) {
 									if( player_AniCount_0 <= G03_EnemyNum_Check[ct0] ) {
 										enemy[t0].Speed = MiniUtils.MY_RandSpace(G03_EnemyLevel[ct0, 0], G03_EnemyLevel[ct0, 1]);
 										if( G03_EnemyDir[ct0] == 0 )
@@ -757,7 +742,7 @@ public class Game03Main : GameBase {
 								enemy[t0].Xpos -= 410 * t2;
 							}
 							else if(enemy[t0].Speed == 4) {
-								enemy[t0].Move_Xpos = G03_BURNINGPLUS * t2;
+								enemy[t0].Move_Xpos = 12 * t2;
 								enemy[t0].Xpos -= 410 * t2;
 							}
 							else if(enemy[t0].Speed == 5) {
@@ -768,7 +753,7 @@ public class Game03Main : GameBase {
 							enemy[t0].AniCount_0 = 0;
 							
 							// 특수 블럭 출현
-							if( MiniUtils.MY_RandSpace(0, 100) >= G03_BOX_W + burningItemCount ) {
+							if( MiniUtils.MY_RandSpace(0, 100) >= 60 + burningItemCount ) {
 								enemy[t0].AniCount_1 = 0;
 								enemy[t0].Kind = 4;
 							} else if( UseHeavyBlock == true ) {
@@ -845,7 +830,7 @@ public class Game03Main : GameBase {
 								enemy[t0].Xpos -= 520 * t2;
 							}
 							else if(enemy[t0].Speed == 4) {
-								enemy[t0].Move_Xpos = G03_BURNINGPLUS * t2;
+								enemy[t0].Move_Xpos = 12 * t2;
 								enemy[t0].Xpos -= 520 * t2;
 							}
 							else if(enemy[t0].Speed == 5) {
@@ -917,7 +902,7 @@ public class Game03Main : GameBase {
 		if(G03_JumpKind == 1) {
 			enemyCreateCount = 1;
 		} else {
-			enemyCreateCount = MiniUtils.MY_RandSpace(2, G03_BOX_SETUP_COUNT);
+			enemyCreateCount = MiniUtils.MY_RandSpace(2, G03_BOX_SPAWN_INTERVAL);
 		}
 	}
 	
@@ -949,7 +934,7 @@ public class Game03Main : GameBase {
 			int _burningPlus = 0;
 			// The character's burning stat adds to how far each good or great landing pushes the
 			// monster down; with a stat of 30 the extra is 3.
-			_burningPlus = ( GameData.Instance.CharState[ GameData.Instance.MY_CharIdex, ( int )CAI.CAI_PlusBurning ] / G03_EFFECT_NUM ); 
+			_burningPlus = ( GameData.Instance.CharState[ GameData.Instance.MY_CharIdex, ( int )CAI.CAI_PlusBurning ] / 10 ); 
 			
 			switch( result )
 			{
@@ -964,7 +949,7 @@ public class Game03Main : GameBase {
 			// 굿
 			case 2 :
 				ComboNum = 0;
-				GameScoreSum(G03_EFFECT_NUM);
+				GameScoreSum(10);
 				
 				if(colEnemy.Kind != 4) {
 					BurnPointSum(1.0f);
