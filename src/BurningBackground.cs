@@ -66,16 +66,16 @@ public class BurningBackground : MonoBehaviour {
     {
         // Offsets scale with frame time, so scrolling runs at _bgSpeed pixels per second at any
         // frame rate. At 700 and 60 fps that is about 11.7 pixels per frame.
-        float t1 = Time.deltaTime * _bgSpeed1;
+        float scroll1 = Time.deltaTime * _bgSpeed1;
 
-        Vector2 v1 = speedSprite1.lowerLeftPixel;
+        Vector2 lowerLeft1 = speedSprite1.lowerLeftPixel;
         
-        float t2 = Time.deltaTime * _bgSpeed2;
+        float scroll2 = Time.deltaTime * _bgSpeed2;
 
-        Vector2 v2 = speedSprite2.lowerLeftPixel;
+        Vector2 lowerLeft2 = speedSprite2.lowerLeftPixel;
         
-        speedSprite1.SetLowerLeftPixel(new Vector2(v1.x + t1, v1.y));
-        speedSprite2.SetLowerLeftPixel(new Vector2(v2.x + t2, v2.y));
+        speedSprite1.SetLowerLeftPixel(new Vector2(lowerLeft1.x + scroll1, lowerLeft1.y));
+        speedSprite2.SetLowerLeftPixel(new Vector2(lowerLeft2.x + scroll2, lowerLeft2.y));
     }
 
     public void Pause(){

@@ -37,11 +37,11 @@ public class Game01Background : MonoBehaviour
     void Start () 
     {        
         
-        Camera temp = Camera.mainCamera;
+        Camera cam = Camera.mainCamera;
         // Logs the world positions of the viewport's bottom-right and bottom-left corners.
-        Vector3 rightEdgePos = temp.ViewportToWorldPoint( new Vector3( 1, 0, 0 ) );
+        Vector3 rightEdgePos = cam.ViewportToWorldPoint( new Vector3( 1, 0, 0 ) );
         DebugMsg.Log( "Pos (" + rightEdgePos.x + ", " + rightEdgePos.y + ", " + rightEdgePos.z + ") " );
-        Vector3 posreset = temp.ViewportToWorldPoint( new Vector3( 0, 0, 0 ) );
+        Vector3 posreset = cam.ViewportToWorldPoint( new Vector3( 0, 0, 0 ) );
         DebugMsg.Log( "posreset (" + posreset.x + ", " + posreset.y + ", " + posreset.z + ") " );
         
     }
@@ -51,13 +51,13 @@ public class Game01Background : MonoBehaviour
         // Scrolling shifts each texture's lower-left pixel rather than the object. Layer 2 moves
         // 100 pixels per second against 80 for layer 1, so the two layers drift at different
         // rates.
-        float tempL = Time.deltaTime * _bgSpeed1;
-        Vector2 templowerL = backgroundLayer1.lowerLeftPixel;
-        backgroundLayer1.SetLowerLeftPixel( new Vector2( templowerL.x + tempL, templowerL.y ) );
+        float scroll1 = Time.deltaTime * _bgSpeed1;
+        Vector2 lowerLeft1 = backgroundLayer1.lowerLeftPixel;
+        backgroundLayer1.SetLowerLeftPixel( new Vector2( lowerLeft1.x + scroll1, lowerLeft1.y ) );
 		
-		float tempR = Time.deltaTime * _bgSpeed2;
-        Vector2 templowerR = backgroundLayer2.lowerLeftPixel;
-        backgroundLayer2.SetLowerLeftPixel( new Vector2( templowerR.x + tempR, templowerR.y ) );
+		float scroll2 = Time.deltaTime * _bgSpeed2;
+        Vector2 lowerLeft2 = backgroundLayer2.lowerLeftPixel;
+        backgroundLayer2.SetLowerLeftPixel( new Vector2( lowerLeft2.x + scroll2, lowerLeft2.y ) );
     }
 	
 	public void resetLeftPixcel()

@@ -18,7 +18,7 @@ public class Game01UIControl : MonoBehaviour
 
 	float tiltPositiveYAxis = 0.6f;
 	float tiltNegativeYAxis = 0.4f;
-	float tiltXAxisMinimum = 0.1f;
+	float tiltYAxisMinimum = 0.1f;
 
     const float DEFAULT_DELAY = 0.0f;
     float currTime = 0.0f;
@@ -72,12 +72,12 @@ public class Game01UIControl : MonoBehaviour
                 Vector3 data = Input.acceleration;
 
                 float value = 0.0f;
-                if (Mathf.Abs(data.y) >= tiltXAxisMinimum)
+                if (Mathf.Abs(data.y) >= tiltYAxisMinimum)
                 {
 							// Maps tilt y above the dead zone to about 0 to 1 with the sign
 							// flipped. For example, with y = -0.55 and a minimum of 0.1 the value
 							// is 0.5, so the hero faces right.
-							value = -(data.y - Mathf.Sign(data.y) * tiltXAxisMinimum) / (1.0f - tiltXAxisMinimum);
+							value = -(data.y - Mathf.Sign(data.y) * tiltYAxisMinimum) / (1.0f - tiltYAxisMinimum);
                 }
                 if (value != 0.0f)
                 {
@@ -227,16 +227,16 @@ public class Game01UIControl : MonoBehaviour
 
     public void OnTiltP()
     {
-        tiltXAxisMinimum += 0.1f;
+        tiltYAxisMinimum += 0.1f;
     }
 
     public void OnTiltM()
     {
-        tiltXAxisMinimum -= 0.1f;
+        tiltYAxisMinimum -= 0.1f;
         // The dead zone never goes below 0.1, but it has no upper limit; at 1.0 or more the
         // scaling in Update breaks.
-        if (tiltXAxisMinimum < 0.1f)
-            tiltXAxisMinimum = 0.1f;
+        if (tiltYAxisMinimum < 0.1f)
+            tiltYAxisMinimum = 0.1f;
     }
 
     public float GetDelay()
@@ -246,7 +246,7 @@ public class Game01UIControl : MonoBehaviour
 
 	public float GetTilt()
 	{
-		return tiltXAxisMinimum;
+		return tiltYAxisMinimum;
 	}
 
 	public void SyncTilt()

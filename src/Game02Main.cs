@@ -525,8 +525,8 @@ public class Game02Main : GameBase {
                                     {
                                         if ( enemyObject[loop] != null)
                                         {
-                                            GameObject playerObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-                                            playerObj.transform.position = enemyObject[loop].transform.position;
+                                            GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+                                            fxObj.transform.position = enemyObject[loop].transform.position;
                                             Destroy(enemyObject[loop]);
                                         }
                                     }

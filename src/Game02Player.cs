@@ -301,8 +301,8 @@ public class Game02Player : MonoBehaviour {
 
                 if (!Game02Main.Instance.BurnCheck)
                 {
-                    GameObject instance = Instantiate(Resources.Load("Prefabs/Game02/RockHit")) as GameObject;
-                    instance.transform.position = transform.position;
+                    GameObject fxObj = Instantiate(Resources.Load("Prefabs/Game02/RockHit")) as GameObject;
+                    fxObj.transform.position = transform.position;
                 }
 
             }
@@ -328,8 +328,8 @@ public class Game02Player : MonoBehaviour {
         {
             Game02Enemy TgEnemy01 = other.transform.Find("script").GetComponent<Game02Enemy>();
 
-            GameObject instance = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-            instance.transform.position = other.transform.position;
+            GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+            fxObj.transform.position = other.transform.position;
 
             // A full-charge jump passes through the pot without harm; otherwise the shield absorbs
             // one hit, and without it the hero starts falling (CheckPoint 3).
@@ -365,8 +365,8 @@ public class Game02Player : MonoBehaviour {
         else if (other.tag == "Enemy_Sign")
         {
             Game02Enemy TgEnemy01 = other.transform.Find("script").GetComponent<Game02Enemy>();
-            GameObject instance = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-            instance.transform.position = other.transform.position;
+            GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+            fxObj.transform.position = other.transform.position;
 
             // The sign's animation frame picks the bounce direction and the new motion; an
             // unlisted frame keeps the current Dir and motion values.
@@ -413,8 +413,8 @@ public class Game02Player : MonoBehaviour {
             DebugMsg.Log("Enemy_Item");
             Game02Enemy TgEnemy01 = other.transform.Find("script").GetComponent<Game02Enemy>();
 
-            GameObject instance = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-            instance.transform.position = other.transform.position;
+            GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+            fxObj.transform.position = other.transform.position;
 
             Game02Main.Instance.BurningballNum ++;
             // Each burning ball also lowers the burn point by one.
@@ -425,8 +425,8 @@ public class Game02Player : MonoBehaviour {
         {
             Game02Enemy TgEnemy01 = other.transform.Find("script").GetComponent<Game02Enemy>();
 
-            GameObject instance = Instantiate(Resources.Load("Prefabs/Effect_hitSmall")) as GameObject;
-            instance.transform.position = other.transform.position;
+            GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hitSmall")) as GameObject;
+            fxObj.transform.position = other.transform.position;
 
 
             if (Game02Main.Instance != null)
@@ -458,8 +458,8 @@ public class Game02Player : MonoBehaviour {
 				}
                 // After a shield hit the king is pushed 320 units below the screen origin so it
                 // does not hit again at once.
-                Transform parent = other.transform.parent;
-                Game02EnemyKing EnemyKing = parent.Find("script").GetComponent<Game02EnemyKing>();
+                Transform kingRoot = other.transform.parent;
+                Game02EnemyKing EnemyKing = kingRoot.Find("script").GetComponent<Game02EnemyKing>();
                 EnemyKing.Ypos = SC_Y-320;
                 EnemyKing.SetPosition(EnemyKing.Xpos, EnemyKing.Ypos);
 			}
@@ -870,13 +870,13 @@ public class Game02Player : MonoBehaviour {
 	
 	public void SetHero()
 	{
-		int heroIdex2 =0;
+		int viewID =0;
 		
 		// Characters whose change level reaches 10 use head animation 10+index; the body
 		// animations take this modulo 10, so both tiers share body frames.
 		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=Constant.MAX_CHAR_LEVEL )
 		{
-			heroIdex2 = 10+GameData.Instance.MY_CharIdex;
+			viewID = 10+GameData.Instance.MY_CharIdex;
 			
 			if(fire)
 			{
@@ -885,7 +885,7 @@ public class Game02Player : MonoBehaviour {
 		}
 		else
 		{
-			heroIdex2 = GameData.Instance.MY_CharIdex;
+			viewID = GameData.Instance.MY_CharIdex;
 			
 			if(fire)
 			{
@@ -895,7 +895,7 @@ public class Game02Player : MonoBehaviour {
 		
 		if(head)
 		{
-			head.PlayAnim(heroIdex2);  	
+			head.PlayAnim(viewID);  	
 		}
 		
 		SetBody(STATE_BODY_DEFAULT);
@@ -911,14 +911,14 @@ public class Game02Player : MonoBehaviour {
 	}
 	private void SetBody(int state)
 	{
-		int heroIdex2=0;
+		int viewID=0;
 		if( (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1) >=Constant.MAX_CHAR_LEVEL )
 		{
-			heroIdex2 = 10+GameData.Instance.MY_CharIdex;
+			viewID = 10+GameData.Instance.MY_CharIdex;
 		}
 		else
 		{
-			heroIdex2 = GameData.Instance.MY_CharIdex;
+			viewID = GameData.Instance.MY_CharIdex;
 		}
 		
 		if (state ==STATE_BODY_DEFAULT)
@@ -926,7 +926,7 @@ public class Game02Player : MonoBehaviour {
 			if (body)
 			{
 				body.Hide(false);
-				body.PlayAnim(heroIdex2%10);
+				body.PlayAnim(viewID%10);
 			}
 			if (bodyFly)
 			{
@@ -942,7 +942,7 @@ public class Game02Player : MonoBehaviour {
 			if (bodyFly)
 			{
 				bodyFly.gameObject.SetActiveRecursively(true);
-				bodyFly.PlayAnim(heroIdex2%10);
+				bodyFly.PlayAnim(viewID%10);
 			}
 		}
 		

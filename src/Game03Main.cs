@@ -293,8 +293,8 @@ public class Game03Main : GameBase {
 		{
 			if( enemyObject[i] != null )
 			{
-				GameObject test = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-				test.transform.position = enemyObject[i].transform.position;
+				GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+				fxObj.transform.position = enemyObject[i].transform.position;
 			}
 			
 			Destroy(enemyObject[i]);
@@ -304,8 +304,8 @@ public class Game03Main : GameBase {
 		
 		if (monster != null)
 		{
-			GameObject test = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-			test.transform.position = monster.GetPosition();
+			GameObject fxObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
+			fxObj.transform.position = monster.GetPosition();
 			
 			Game03EnemyKing.view( false );
 			monster = null;
@@ -410,13 +410,13 @@ public class Game03Main : GameBase {
 			if(BurnCheck != false) {
 				// During the bonus phase gems mark themselves hidden when collected; their slots
 				// are freed here so new gems can spawn.
-				for(int ct0 = 0; ct0 < G03_BOX_NUM; ct0++)
+				for(int i = 0; i < G03_BOX_NUM; i++)
 				{
-					if( enemy[ct0] != null && enemy[ct0].ViewCheck == false )
+					if( enemy[i] != null && enemy[i].ViewCheck == false )
 					{
-						Destroy(enemyObject[ct0]);
-						enemyObject[ct0] = null;
-						enemy[ct0] = null;
+						Destroy(enemyObject[i]);
+						enemyObject[i] = null;
+						enemy[i] = null;
 					}
 				}
 				
@@ -444,16 +444,16 @@ public class Game03Main : GameBase {
 							}
 						}
 						
-						for(int ct0 = 0; ct0 < G03_BOX_NUM; ct0++)
+						for(int i = 0; i < G03_BOX_NUM; i++)
 						{
-							if( enemyObject[ct0] != null )
+							if( enemyObject[i] != null )
 							{
 								GameObject tempObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-								tempObj.transform.position = enemyObject[ct0].transform.position;
+								tempObj.transform.position = enemyObject[i].transform.position;
 								// Only the GameObjects are destroyed; the enemy array keeps the
 								// stale references, which Unity's overloaded null test then treats
 								// as null.
-								Destroy(enemyObject[ct0]);
+								Destroy(enemyObject[i]);
 							}
 						}
 						GameOverCheck = false;
@@ -477,13 +477,13 @@ public class Game03Main : GameBase {
 							
 								BurnCheck = false;
 								BurnCount_0 = 0;
-								for(int ct0 = 0; ct0 < G03_BOX_NUM; ct0++)
+								for(int i = 0; i < G03_BOX_NUM; i++)
 								{
-									if( enemyObject[ct0] != null )
+									if( enemyObject[i] != null )
 									{
 										GameObject tempObj = Instantiate(Resources.Load("Prefabs/Effect_hit")) as GameObject;
-										tempObj.transform.position = enemyObject[ct0].transform.position;
-										Destroy(enemyObject[ct0]);
+										tempObj.transform.position = enemyObject[i].transform.position;
+										Destroy(enemyObject[i]);
 									}
 								}
 								
@@ -527,20 +527,20 @@ public class Game03Main : GameBase {
 					break;
 				}
 			} else { // 그냥 진행
-				for(int ct0 = 0; ct0 < G03_BOX_NUM; ct0++)
+				for(int i = 0; i < G03_BOX_NUM; i++)
 				{
-					if( enemy[ct0] != null && enemy[ct0].ViewCheck == true )
+					if( enemy[i] != null && enemy[i].ViewCheck == true )
 					{
-						if(enemy[ct0].Move_Xpos > 0)
+						if(enemy[i].Move_Xpos > 0)
 						{
 							// Blocks leave 150 units beyond either screen edge; the direction of
 							// travel decides which edge is checked.
-							if(enemy[ct0].Xpos > SC_X + SC_W + 150)
+							if(enemy[i].Xpos > SC_X + SC_W + 150)
 							{
-								enemy[ct0].ViewCheck = false;
+								enemy[i].ViewCheck = false;
 
 								// 적 생성 딜레이 설정(리펙토링)
-								if(enemy[ct0].result >= 1) { // 점핑에 의한 파괴인 경우
+								if(enemy[i].result >= 1) { // 점핑에 의한 파괴인 경우
 									enemyCreateCount = 1;
 								} else { // 일반적인 파괴인 경우
 									enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
@@ -548,12 +548,12 @@ public class Game03Main : GameBase {
 
 							}
 						}
-						else if(enemy[ct0].Xpos < SC_X - 150)
+						else if(enemy[i].Xpos < SC_X - 150)
 						{
-							enemy[ct0].ViewCheck = false;
+							enemy[i].ViewCheck = false;
 							
 							// 적 생성 딜레이 설정(리펙토링)
-							if(enemy[ct0].result >= 1) { // 점핑에 의한 파괴인 경우
+							if(enemy[i].result >= 1) { // 점핑에 의한 파괴인 경우
 								enemyCreateCount = 1;
 							} else { // 일반적인 파괴인 경우
 								enemyCreateCount = G03_BOX_SPAWN_INTERVAL;
@@ -562,9 +562,9 @@ public class Game03Main : GameBase {
 						
 						// A block pushed down to the 18th stacked position is retired; with 19
 						// stacked at start this keeps the stack from growing past the array.
-						if(enemy[ct0].Ypos <= SC_Y + 324 - 18 * enemy[ct0].GetHeight() - enemy[ct0].GetHeight() / 2)
+						if(enemy[i].Ypos <= SC_Y + 324 - 18 * enemy[i].GetHeight() - enemy[i].GetHeight() / 2)
 						{
-							enemy[ct0].ViewCheck = false;
+							enemy[i].ViewCheck = false;
 						}
 						
 					}
@@ -572,13 +572,13 @@ public class Game03Main : GameBase {
 
 				// Retiring and destroying happen in separate passes so no slot is nulled while the
 				// first pass still reads it.
-				for(int ct0 = 0; ct0 < G03_BOX_NUM; ct0++)
+				for(int i = 0; i < G03_BOX_NUM; i++)
 				{
-					if( enemy[ct0] != null && enemy[ct0].ViewCheck == false )
+					if( enemy[i] != null && enemy[i].ViewCheck == false )
 					{
-						Destroy(enemyObject[ct0]);
-						enemyObject[ct0] = null;
-						enemy[ct0] = null;
+						Destroy(enemyObject[i]);
+						enemyObject[i] = null;
+						enemy[i] = null;
 					}
 				}
 			}
@@ -645,56 +645,56 @@ public class Game03Main : GameBase {
 	
 	//--------------------------------
 	void G03_MakeObject_0( int Kind ) {
-		int t0 = 0;
+		int slot = 0;
 		
-		int t2 = 0;
+		int dir = 0;
 		
-		for( t0 = 0 ; t0 < G03_BOX_NUM ; t0++ ) {
+		for( slot = 0 ; slot < G03_BOX_NUM ; slot++ ) {
 			
 			// 비활성화되어있는 block객체를 찾아냄
-			if( enemyObject[t0] == null ) {
+			if( enemyObject[slot] == null ) {
 				if( Kind == 0 ) {
 					// Outside the first combo the chance of a block is 100 percent; once
 					// BurnCount_1 is at least 1 it drops to 80, leaving 20 percent for birds.
-					int t1_check = 80;
+					int blockChance = 80;
 					
 					if(BurnCount_1 >= 1) {
-						t1_check = 80;
+						blockChance = 80;
 					} else {
-						t1_check = 100;
+						blockChance = 100;
 					}
 					
-					if( MiniUtils.MY_RandSpace(0, 100) < t1_check ) {
-						enemyObject[t0] = Instantiate(Resources.Load("Prefabs/Game03/Block")) as GameObject;
-						enemy[t0] = enemyObject[t0].GetComponent<Game03Enemy>();
+					if( MiniUtils.MY_RandSpace(0, 100) < blockChance ) {
+						enemyObject[slot] = Instantiate(Resources.Load("Prefabs/Game03/Block")) as GameObject;
+						enemy[slot] = enemyObject[slot].GetComponent<Game03Enemy>();
 						
-						if( enemyObject[t0] != null ) {
+						if( enemyObject[slot] != null ) {
 							player_AniCount_0++;
 							
-							enemy[t0].ViewCheck = true;
-							enemy[t0].AniCheck = false;
-							enemy[t0].Xpos = SC_C;
+							enemy[slot].ViewCheck = true;
+							enemy[slot].AniCheck = false;
+							enemy[slot].Xpos = SC_C;
 							// A new block enters just above the floor line, one unit overlapping
 							// it, so it lines up with the top of the stack.
-							enemy[t0].Ypos = SC_Y + 324 + enemy[t0].GetHeight() / 2 - 1;
+							enemy[slot].Ypos = SC_Y + 324 + enemy[slot].GetHeight() / 2 - 1;
 							
 							// For the first 140 spawns, difficulty follows G03_EnemyNum_Check: the
 							// first threshold the spawn count reaches picks a speed range and side
 							// rule; for example spawn 10 falls in row 5 (limit 17), speed 0–6 from
 							// either side.
 							if( player_AniCount_0 <= 140 ) {
-								for( int ct0 = 0; ct0 < G03_EnemyNum_Check.Length; ct0++ ) {
-									if( player_AniCount_0 <= G03_EnemyNum_Check[ct0] ) {
-										enemy[t0].Speed = MiniUtils.MY_RandSpace(G03_EnemyLevel[ct0, 0], G03_EnemyLevel[ct0, 1]);
-										if( G03_EnemyDir[ct0] == 0 )
-											t2 = -1;
-										else if( G03_EnemyDir[ct0] == 1 )
-											t2 = 1;
-										else if( G03_EnemyDir[ct0] == 2 ) {
+								for( int row = 0; row < G03_EnemyNum_Check.Length; row++ ) {
+									if( player_AniCount_0 <= G03_EnemyNum_Check[row] ) {
+										enemy[slot].Speed = MiniUtils.MY_RandSpace(G03_EnemyLevel[row, 0], G03_EnemyLevel[row, 1]);
+										if( G03_EnemyDir[row] == 0 )
+											dir = -1;
+										else if( G03_EnemyDir[row] == 1 )
+											dir = 1;
+										else if( G03_EnemyDir[row] == 2 ) {
 											if( MiniUtils.MY_RandSpace(0, 2) == 0 )
-												t2 = 1;
+												dir = 1;
 											else
-												t2 = -1;
+												dir = -1;
 										}
 										
 										break;
@@ -703,146 +703,146 @@ public class Game03Main : GameBase {
 							} else {
 								// After 140 spawns speeds are limited to 1, 3 or 5, from a random
 								// side.
-								enemy[t0].Speed = MiniUtils.MY_RandSpace(0, 3);
+								enemy[slot].Speed = MiniUtils.MY_RandSpace(0, 3);
 								
-								if(enemy[t0].Speed == 0)
-									enemy[t0].Speed = 1;
-								else if(enemy[t0].Speed == 1)
-									enemy[t0].Speed = 3;
+								if(enemy[slot].Speed == 0)
+									enemy[slot].Speed = 1;
+								else if(enemy[slot].Speed == 1)
+									enemy[slot].Speed = 3;
 								else
-									enemy[t0].Speed = 5;
+									enemy[slot].Speed = 5;
 								
 								if( MiniUtils.MY_RandSpace(0, 2) == 0 )
-									t2 = 1;
+									dir = 1;
 								else
-									t2 = -1;
+									dir = -1;
 							}
 							
 							// The one-side item makes every block and bird come from the same
 							// side.
 							if( UseOneSide == true )
-								t2 = -1;
+								dir = -1;
 							
-							if(enemy[t0].Speed == 0) {
-								enemy[t0].Move_Xpos = 8 * t2;
+							if(enemy[slot].Speed == 0) {
+								enemy[slot].Move_Xpos = 8 * dir;
 								// The object starts 410 units off centre on the side opposite its
-								// travel, so t2 = 1 starts at SC_C - 410 moving right.
-								enemy[t0].Xpos -= 410 * t2;
+								// travel, so dir = 1 starts at SC_C - 410 moving right.
+								enemy[slot].Xpos -= 410 * dir;
 							}
-							else if(enemy[t0].Speed == 1) {
-								enemy[t0].Move_Xpos = 9 * t2;
-								enemy[t0].Xpos -= 410 * t2;
+							else if(enemy[slot].Speed == 1) {
+								enemy[slot].Move_Xpos = 9 * dir;
+								enemy[slot].Xpos -= 410 * dir;
 							}
-							else if(enemy[t0].Speed == 2) {
-								enemy[t0].Move_Xpos = 10 * t2;
-								enemy[t0].Xpos -= 410 * t2;
+							else if(enemy[slot].Speed == 2) {
+								enemy[slot].Move_Xpos = 10 * dir;
+								enemy[slot].Xpos -= 410 * dir;
 							}
-							else if(enemy[t0].Speed == 3) {
-								enemy[t0].Move_Xpos = 11 * t2;
-								enemy[t0].Xpos -= 410 * t2;
+							else if(enemy[slot].Speed == 3) {
+								enemy[slot].Move_Xpos = 11 * dir;
+								enemy[slot].Xpos -= 410 * dir;
 							}
-							else if(enemy[t0].Speed == 4) {
-								enemy[t0].Move_Xpos = 12 * t2;
-								enemy[t0].Xpos -= 410 * t2;
+							else if(enemy[slot].Speed == 4) {
+								enemy[slot].Move_Xpos = 12 * dir;
+								enemy[slot].Xpos -= 410 * dir;
 							}
-							else if(enemy[t0].Speed == 5) {
-								enemy[t0].Move_Xpos = 13 * t2;
-								enemy[t0].Xpos -= 410 * t2;
+							else if(enemy[slot].Speed == 5) {
+								enemy[slot].Move_Xpos = 13 * dir;
+								enemy[slot].Xpos -= 410 * dir;
 							}
 							
-							enemy[t0].AniCount_0 = 0;
+							enemy[slot].AniCount_0 = 0;
 							
 							// 특수 블럭 출현
 							if( MiniUtils.MY_RandSpace(0, 100) >= 60 + burningItemCount ) {
-								enemy[t0].AniCount_1 = 0;
-								enemy[t0].Kind = 4;
+								enemy[slot].AniCount_1 = 0;
+								enemy[slot].Kind = 4;
 							} else if( UseHeavyBlock == true ) {
 								// With the heavy-block item, half of the ordinary blocks become
 								// Kind 3 with AniCount_1 set, which pushes the monster down 5 more
 								// on landing.
 								if( MiniUtils.MY_RandSpace(0, 100) >= 50 ) {
-									enemy[t0].AniCount_1 = 1;
-									enemy[t0].Kind = 3;
+									enemy[slot].AniCount_1 = 1;
+									enemy[slot].Kind = 3;
 								} else {
-									enemy[t0].AniCount_1 = 0;
-									enemy[t0].Kind = MiniUtils.MY_RandSpace(0, 3);
+									enemy[slot].AniCount_1 = 0;
+									enemy[slot].Kind = MiniUtils.MY_RandSpace(0, 3);
 								}
 							} else {
-								enemy[t0].AniCount_1 = 0;
-								enemy[t0].Kind = MiniUtils.MY_RandSpace(0, 3);
+								enemy[slot].AniCount_1 = 0;
+								enemy[slot].Kind = MiniUtils.MY_RandSpace(0, 3);
 							}
 							
-							enemy[t0].SetPositionSync();
+							enemy[slot].SetPositionSync();
 							
 							// The player turns to face whichever side the new object comes from.
-							player.ChangeDirection(t2);
+							player.ChangeDirection(dir);
 							break;
 						}
 					} else {
-						DebugMsg.Log("Bird (" + t0 + ")");
+						DebugMsg.Log("Bird (" + slot + ")");
 						
-						enemyObject[t0] = Instantiate(Resources.Load("Prefabs/Game03/Bird")) as GameObject;
-						enemy[t0] = enemyObject[t0].GetComponent<Game03Enemy>();
+						enemyObject[slot] = Instantiate(Resources.Load("Prefabs/Game03/Bird")) as GameObject;
+						enemy[slot] = enemyObject[slot].GetComponent<Game03Enemy>();
 						
-						if( enemyObject[t0] != null ) {
+						if( enemyObject[slot] != null ) {
 							player_AniCount_0++;
 							
-							enemy[t0].AniCount_0 = 0;
-							enemy[t0].Kind = 5;
+							enemy[slot].AniCount_0 = 0;
+							enemy[slot].Kind = 5;
 						
-							enemy[t0].ViewCheck = true;
-							enemy[t0].AniCheck = false;
-							enemy[t0].Xpos = SC_C;
+							enemy[slot].ViewCheck = true;
+							enemy[slot].AniCheck = false;
+							enemy[slot].Xpos = SC_C;
 							// Birds fly at a random height up to 200 above the floor line and
 							// start 520 off centre, further out than blocks.
-							enemy[t0].Ypos = SC_Y + 324 + enemy[t0].GetHeight() / 2 - 1 + MiniUtils.MY_RandSpace(0, 200);
-							enemy[t0].Speed = MiniUtils.MY_RandSpace(0, 3);
+							enemy[slot].Ypos = SC_Y + 324 + enemy[slot].GetHeight() / 2 - 1 + MiniUtils.MY_RandSpace(0, 200);
+							enemy[slot].Speed = MiniUtils.MY_RandSpace(0, 3);
 							
-							if(enemy[t0].Speed == 0)
-								enemy[t0].Speed = 1;
-							else if(enemy[t0].Speed == 1)
-								enemy[t0].Speed = 3;
+							if(enemy[slot].Speed == 0)
+								enemy[slot].Speed = 1;
+							else if(enemy[slot].Speed == 1)
+								enemy[slot].Speed = 3;
 							else
-								enemy[t0].Speed = 5;
+								enemy[slot].Speed = 5;
 
 							if( MiniUtils.MY_RandSpace(0, 2) == 0 )
-								t2 = 1;
+								dir = 1;
 							else
-								t2 = -1;
+								dir = -1;
 
 							if( UseOneSide == true )
-								t2 = -1;
+								dir = -1;
 							
-							if(enemy[t0].Speed == 0) {
-								enemy[t0].Move_Xpos = 8 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							if(enemy[slot].Speed == 0) {
+								enemy[slot].Move_Xpos = 8 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
-							else if(enemy[t0].Speed == 1) {
-								enemy[t0].Move_Xpos = 9 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							else if(enemy[slot].Speed == 1) {
+								enemy[slot].Move_Xpos = 9 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
-							else if(enemy[t0].Speed == 2) {
-								enemy[t0].Move_Xpos = 10 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							else if(enemy[slot].Speed == 2) {
+								enemy[slot].Move_Xpos = 10 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
-							else if(enemy[t0].Speed == 3) {
-								enemy[t0].Move_Xpos = 11 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							else if(enemy[slot].Speed == 3) {
+								enemy[slot].Move_Xpos = 11 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
-							else if(enemy[t0].Speed == 4) {
-								enemy[t0].Move_Xpos = 12 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							else if(enemy[slot].Speed == 4) {
+								enemy[slot].Move_Xpos = 12 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
-							else if(enemy[t0].Speed == 5) {
-								enemy[t0].Move_Xpos = 13 * t2;
-								enemy[t0].Xpos -= 520 * t2;
+							else if(enemy[slot].Speed == 5) {
+								enemy[slot].Move_Xpos = 13 * dir;
+								enemy[slot].Xpos -= 520 * dir;
 							}
 							
-							enemy[t0].SetDir(t2);
+							enemy[slot].SetDir(dir);
 						
-							enemy[t0].SetPositionSync();							
+							enemy[slot].SetPositionSync();							
 							
-							player.ChangeDirection(t2);
+							player.ChangeDirection(dir);
 							
 							break;
 						}
@@ -850,31 +850,31 @@ public class Game03Main : GameBase {
 				} else if( Kind == 1 ) {
 					// In the bonus phase a gem is spawned every tick into the first free slot,
 					// falling diagonally from y = 480.
-					enemyObject[t0] = Instantiate(Resources.Load("Prefabs/Game03/Enemy03_Jem")) as GameObject;
-					enemy[t0] = enemyObject[t0].GetComponent<Game03Enemy>();
-					enemy[t0].ViewCheck = true;
-					enemy[t0].AniCheck = false;
-					enemy[t0].Kind = 100;
+					enemyObject[slot] = Instantiate(Resources.Load("Prefabs/Game03/Enemy03_Jem")) as GameObject;
+					enemy[slot] = enemyObject[slot].GetComponent<Game03Enemy>();
+					enemy[slot].ViewCheck = true;
+					enemy[slot].AniCheck = false;
+					enemy[slot].Kind = 100;
 
 					if( MiniUtils.MY_RandSpace(0, 2) == 0 )
-						t2 = 1;
+						dir = 1;
 					else
-						t2 = -1;
+						dir = -1;
 					
-					enemy[t0].Xpos -= 410 * t2;
-					enemy[t0].Ypos = 480.0f;
-					enemy[t0].Move_Xpos = MiniUtils.MY_RandSpace(6, 15) * t2;
-					enemy[t0].Move_Ypos = -MiniUtils.MY_RandSpace(6, 15);
+					enemy[slot].Xpos -= 410 * dir;
+					enemy[slot].Ypos = 480.0f;
+					enemy[slot].Move_Xpos = MiniUtils.MY_RandSpace(6, 15) * dir;
+					enemy[slot].Move_Ypos = -MiniUtils.MY_RandSpace(6, 15);
 					
-					enemy[t0].SetPositionSync();
+					enemy[slot].SetPositionSync();
 					
 					if( PinkDiamondCheck == true ) {
 						// The pink countdown reaches zero on exactly one gem; if none was
 						// scheduled it started at -1 and never hits zero.
 						if( (PinkDiamondAniCount -= 1) == 0 ) {
-							enemy[t0].AniCount_0 = 1;
+							enemy[slot].AniCount_0 = 1;
 							PinkDiamondCheck = false;
-							enemy[t0].ChangeDiaColor();
+							enemy[slot].ChangeDiaColor();
 						}
 					}
 					
@@ -885,15 +885,15 @@ public class Game03Main : GameBase {
 	}
 	
 	public void G3_JumpClashCheck(int G03_JumpKind) {
-		int t0 = 0;
+		int slot = 0;
 		
 		// Every landing except kind 3 pushes all visible objects down by 20, moving the stack as
 		// the hero climbs.
 		if( G03_JumpKind != 3 )
 		{
-			for(t0 = 0 ; t0 < G03_BOX_NUM; t0++) {
-				if(enemy[t0] != null && enemy[t0].ViewCheck == true) {
-					enemy[t0].Move_Ypos = -20.0f;
+			for(slot = 0 ; slot < G03_BOX_NUM; slot++) {
+				if(enemy[slot] != null && enemy[slot].ViewCheck == true) {
+					enemy[slot].Move_Ypos = -20.0f;
 				}
 			}
 		}

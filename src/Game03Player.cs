@@ -59,11 +59,11 @@ public class Game03Player : MonoBehaviour
 			{
 				// The prefab root is kept in parent; destroying it in view(false) removes the
 				// whole hero, not just this component.
-				GameObject a_Get = (GameObject)Instantiate( Resources.Load("Prefabs/Game03/Game03_Hero") ) ;
-				Instance = a_Get.GetComponent<Game03Player>();
-				Instance.parent = a_Get;
+				GameObject obj = (GameObject)Instantiate( Resources.Load("Prefabs/Game03/Game03_Hero") ) ;
+				Instance = obj.GetComponent<Game03Player>();
+				Instance.parent = obj;
 				if( Instance.useController) {	
-					Instance.controller = a_Get.GetComponent<CharacterController>(); 					
+					Instance.controller = obj.GetComponent<CharacterController>(); 					
 				}
 			}
 		}

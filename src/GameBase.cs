@@ -181,23 +181,21 @@ public class GameBase : MonoBehaviour
 	
 	public void InitBase()
 	{
-		Vector3 topLeft;
-		Vector3 bottomRight;
 		Vector3 bottomLeft;
+		Vector3 topRight;
+		Vector3 bottomRight;
 		
 		Camera camera = Camera.mainCamera;
 		
-		// Viewport (0,0) is the bottom-left in Unity, so topLeft holds the bottom-left world point
-		// despite its name.
-		bottomRight = camera.ViewportToWorldPoint(new Vector3(1.0f, 1.0f, 0.0f)); 
-		topLeft = camera.ViewportToWorldPoint(new Vector3(0.0f, 0.0f, 0.0f)); 
-		bottomLeft  = camera.ViewportToWorldPoint(new Vector3(1.0f, 0.0f, 0.0f)); 		
+		topRight = camera.ViewportToWorldPoint(new Vector3(1.0f, 1.0f, 0.0f)); 
+		bottomLeft = camera.ViewportToWorldPoint(new Vector3(0.0f, 0.0f, 0.0f)); 
+		bottomRight  = camera.ViewportToWorldPoint(new Vector3(1.0f, 0.0f, 0.0f)); 		
 		
-		SC_X = (int)topLeft.x;
-		SC_W = (int)(bottomRight.x-topLeft.x);
+		SC_X = (int)bottomLeft.x;
+		SC_W = (int)(topRight.x-bottomLeft.x);
 
-		SC_Y =(int)topLeft.y;
-		SC_H = (int)(bottomRight.y-bottomLeft.y);
+		SC_Y =(int)bottomLeft.y;
+		SC_H = (int)(topRight.y-bottomRight.y);
 		
 		SC_C = 0;
 		SC_M = 0;		

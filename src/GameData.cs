@@ -257,7 +257,7 @@ public class GameData : MonoBehaviour {
 					for (j = 0; j < (int)Hero_State.MAX; j++)
 					{
 						// CSTATE is stored as a flat row-major list, so hero i, state j sits at i
-						// * Hero_State.MAX + j. With 5 states, hero 2 state 3 is entry 13.
+						// * Hero_State.MAX + j. With 3 states, hero 2 state 1 is entry 7.
 						CharState[i,j] = int.Parse(list[i*(int)Hero_State.MAX+j].ToString());
 					}
 				}
@@ -379,35 +379,35 @@ public class GameData : MonoBehaviour {
 			{
 				if (AchievementID[i] == -1)
 				{
-					int nuum = 0;
-					bool bchk = true;
+					int missionId = 0;
+					bool bDuplicate = true;
 					
-					while (bchk)
+					while (bDuplicate)
 					{
 						// Random mission IDs are 7 plus a random offset. The loop retries until
 						// the ID differs from all four slots, so no two slots ever share a
 						// mission.
-						nuum = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
+						missionId = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
 						
-						bchk = false;
+						bDuplicate = false;
 						for (int j = 0; j < MAX_ACHIEVEMENT; j++)
 						{
-							if (nuum == AchievementID[j])
-								bchk = true;
+							if (missionId == AchievementID[j])
+								bDuplicate = true;
 						}
 					}
 					
-					AchievementID[i] = nuum;
+					AchievementID[i] = missionId;
 					AchievementSuccess[i] = false;
 					AchievementList[i] = false;
 
 					// Mission 19 uses the base condition directly. The others draw a random count
 					// in the base range and multiply it by the unit; base 2..4 with unit 10 gives
 					// 20, 30 or 40.
-					if (nuum == (int)Mission.Item_Master)
-						AchievementCond[i] = Constant.Achievement_ConditionBase[nuum, 0];
+					if (missionId == (int)Mission.Item_Master)
+						AchievementCond[i] = Constant.Achievement_ConditionBase[missionId, 0];
 					else
-						AchievementCond[i] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[nuum, 0], Constant.Achievement_ConditionBase[nuum, 1] + 1) *  Constant.Achievement_ConditionUnit[nuum];
+						AchievementCond[i] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[missionId, 0], Constant.Achievement_ConditionBase[missionId, 1] + 1) *  Constant.Achievement_ConditionUnit[missionId];
 
 					// Each mission handed out counts toward the daily limit, including the first
 					// ones of the day.
@@ -474,27 +474,27 @@ public class GameData : MonoBehaviour {
 			AchievementSuccess[index] = false;
 			AchievementList[index] = false;
 			
-			int nuum = 0;
-			bool bchk = true;
+			int missionId = 0;
+			bool bDuplicate = true;
 
-			while (bchk)
+			while (bDuplicate)
 			{
-				nuum = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
-				bchk = false;
+				missionId = Constant.MAIN_MISSION_CNT + MiniUtils.MY_RandSpace(0, Constant.SUB_MISSION_CNT);
+				bDuplicate = false;
 				// Same uniqueness rule as CheckMission: the new ID may not match any of the four
 				// slots.
-				if (nuum == AchievementID[0] || nuum == AchievementID[1] || nuum == AchievementID[2] || nuum == AchievementID[3])
-					bchk = true;
+				if (missionId == AchievementID[0] || missionId == AchievementID[1] || missionId == AchievementID[2] || missionId == AchievementID[3])
+					bDuplicate = true;
 			}
 			
-			AchievementID[index] = nuum;
+			AchievementID[index] = missionId;
 			AchievementSuccess[index] = false;
 			AchievementList[index] = false;
 			
-			if (nuum == (int)Mission.Item_Master)
-				AchievementCond[index] = Constant.Achievement_ConditionBase[nuum, 0];
+			if (missionId == (int)Mission.Item_Master)
+				AchievementCond[index] = Constant.Achievement_ConditionBase[missionId, 0];
 			else
-				AchievementCond[index] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[nuum, 0], Constant.Achievement_ConditionBase[nuum, 1] + 1) * Constant.Achievement_ConditionUnit[nuum];
+				AchievementCond[index] = MiniUtils.MY_RandSpace(Constant.Achievement_ConditionBase[missionId, 0], Constant.Achievement_ConditionBase[missionId, 1] + 1) * Constant.Achievement_ConditionUnit[missionId];
 			
 			AchievementClearCount++;
 			
@@ -594,15 +594,15 @@ public class GameData : MonoBehaviour {
 			{
 				DebugMsg.Log("msg :" + json); 
 				Dictionary<string,object>  dict = RMiniJSON.Json.Deserialize(json) as Dictionary<string,object>;
-				List<object> list = dict["Achievement"] as List<object>;
-				List<object> list1 = dict["AchievementID"] as List<object>;
-				List<object> list2 = dict["AchievementCond"] as List<object>;
+				List<object> flagList = dict["Achievement"] as List<object>;
+				List<object> idList = dict["AchievementID"] as List<object>;
+				List<object> condList = dict["AchievementCond"] as List<object>;
 				int i;
 				for (i = 0; i < MAX_ACHIEVEMENT; i++)
 				{
-					AchievementList[i] = ((list[i].ToString() == "False")?false:true);
-					AchievementID[i] = int.Parse(list1[i].ToString());
-					AchievementCond[i] = int.Parse(list2[i].ToString());
+					AchievementList[i] = ((flagList[i].ToString() == "False")?false:true);
+					AchievementID[i] = int.Parse(idList[i].ToString());
+					AchievementCond[i] = int.Parse(condList[i].ToString());
 				}
 				AchievementClearCount = int.Parse(dict["AchievementClearCount"].ToString());
 				// A missing or null date leaves AchievementDate null, which CheckMission treats as

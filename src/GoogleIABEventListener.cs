@@ -167,26 +167,22 @@ public class GoogleIABEventListener : MonoBehaviour
 			break;
 			
 		case SUCCESS_RECEIPTVALIDATIONSUCCESSFUL:
-			Dictionary<string,object> gameTestSettings = new Dictionary<string,object>();
+			Dictionary<string,object> successResult = new Dictionary<string,object>();
 			
-			gameTestSettings.Add("Result",string.Empty + type);
+			successResult.Add("Result",string.Empty + type);
 			
-			string success = RMiniJSON.Json.Serialize(gameTestSettings);
-			
-			return success;
+			return RMiniJSON.Json.Serialize(successResult);
 			
 		case FAIL_RECEIPTVALIDATIONFAILED:
 		case FAIL_PRODUCTLISTREQUESTFAILED:
 		case FAIL_PURCHASEFAILED:
 		case FAIL_PURCHASECANCELLED:
 		case FAIL_RESTORETRANSACTIONS:
-			Dictionary<string,object> gameTestSettings_2 = new Dictionary<string,object>();
+			Dictionary<string,object> failResult = new Dictionary<string,object>();
 			
-			gameTestSettings_2.Add("Result",string.Empty + type);
+			failResult.Add("Result",string.Empty + type);
 			
-			string fail = RMiniJSON.Json.Serialize(gameTestSettings_2);
-			
-			return fail;
+			return RMiniJSON.Json.Serialize(failResult);
 		}
 		
 		return response;

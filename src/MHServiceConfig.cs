@@ -51,8 +51,7 @@ public class MHServiceConfig {
 					ADMOB = (bool)(market["ADMOB"]);
 					Constant.USE_ADMOB = ADMOB;
 
-					long aatio = (long)(market["ADMOB_RATIO"]);
-					Constant.ADMOB_RATIO = aatio;
+					Constant.ADMOB_RATIO = (long)(market["ADMOB_RATIO"]);
 					RECOMMEND = (bool)(market["RECOMMEND"]);
 					REVIEW = (bool)(market["REVIEW"]);
 					BEGINNER_STAR = (long)(market["BEGINNER_STAR"]);

@@ -40,7 +40,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
 
     int[] itemPrice = { 1100, 5500, 11000, 33000, 55000 } ;
 
-    bool isPurchasing = true;
+    bool canPurchase = true;
     string strAddMsg = "(부가세 포함 {0:#,##0}원)";
 
     void Start()
@@ -60,7 +60,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
         message.text = msgInfo;
         objOk.SetActiveRecursively(false);
 
-        isPurchasing = true;
+        canPurchase = true;
         AndroidPRIVILIX.PrintDebug("PRIVILIX Unity Inapp Start");
     }
 
@@ -74,12 +74,12 @@ public class PopupCashPRIVILIX : MonoBehaviour
     {
         if (instance == null) return;
 
-        if (isPurchasing == false)
+        if (canPurchase == false)
         {
             return;
         }
 
-        isPurchasing = false;
+        canPurchase = false;
 
         string devPayload = PopupCashPRIVILIX.purchase_item_id + "_" + PopupCashPRIVILIX.purchase_item_idx + "_" + SystemInfo.deviceUniqueIdentifier;
 
@@ -105,7 +105,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
 
     public void PRIVILIXCallBack(string jsonString)
     {
-        isPurchasing = true;
+        canPurchase = true;
 
         AndroidPRIVILIX.PrintDebug("(PRIVILIX CallBack)" + jsonString);
 

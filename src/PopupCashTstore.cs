@@ -13,7 +13,7 @@ public class PopupCashTstore : MonoBehaviour
 
 	string resultMessage = string.Empty;
 	string price = string.Empty;
-	bool isPurchasing;
+	bool canPurchase;
 
 	string[] productName = { "스타볼 100개","스타볼 550개","스타볼 1150개","스타볼 3600개","스타볼 6500개" };
 
@@ -71,7 +71,7 @@ public class PopupCashTstore : MonoBehaviour
         message.text = msgInfo;
         objOk.SetActiveRecursively(false);
 
-		isPurchasing = true;
+		canPurchase = true;
     }
 
     void Update()
@@ -84,12 +84,12 @@ public class PopupCashTstore : MonoBehaviour
     {
         if (instance == null) return;
 
-		if (isPurchasing == false)
+		if (canPurchase == false)
 		{
 			return;
 		}
 
-		isPurchasing = false;
+		canPurchase = false;
 
 		string devPayload = PopupCashTstore.purchase_item_id + "_" + PopupCashTstore.purchase_item_idx + "_" + SystemInfo.deviceUniqueIdentifier;
 
@@ -107,7 +107,7 @@ public class PopupCashTstore : MonoBehaviour
 
     public void TstoreCallBack(string jsonString)
     {
-		isPurchasing = true;
+		canPurchase = true;
         Deserialize(jsonString);
 
     }

@@ -79,11 +79,11 @@ public class Popup_Cash : MonoBehaviour
 
         string pid = purchase_item_id;
 
-        string saveJson = isSavedBillCheck();
-        if (saveJson != null)
+        string pname = isSavedBillCheck();
+        if (pname != null)
         {
-            DebugMsg.Log("set_Charge ITEM = " + saveJson);
-            InAppResult(getSavedBillJson(saveJson));
+            DebugMsg.Log("set_Charge ITEM = " + pname);
+            InAppResult(getSavedBillJson(pname));
             return;
         }
 

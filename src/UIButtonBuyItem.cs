@@ -116,17 +116,17 @@ public class UIButtonBuyItem : MonoBehaviour
             case 1002:
             case 1003:
             case 1004:
-                int dix = ItemCode - 1000;
+                int jem_idx = ItemCode - 1000;
                 // 구매하기
 
-                if (Constant.CashItemPrice[dix] <= GameData.Instance.MY_Coin)
+                if (Constant.CashItemPrice[jem_idx] <= GameData.Instance.MY_Coin)
                 {
                     if (rootUI != null)
                     {
                         rootUI.SetBuyItemCode(ItemCode);
                     }
                     UIPopup.view(true, MessageData.MSG_BUY_JEM);
-					string msg = string.Format(Data.data_list[MessageData.MSG_BUY_JEM].GetMessage(), Constant.CashItemReword[dix], Constant.CashItemPrice[dix]);
+					string msg = string.Format(Data.data_list[MessageData.MSG_BUY_JEM].GetMessage(), Constant.CashItemReword[jem_idx], Constant.CashItemPrice[jem_idx]);
                     UIPopup.Instance.setMessage(msg);
                 }
                 else

@@ -255,23 +255,23 @@ DebugMsg.Log("OnPressShop");
 
 	public void SetHero()
 	{
-		int myHero = 0;
+		int viewID = 0;
 		// An upgrade level of 9 or more picks head animation 10 plus the character index and turns
 		// on the fire; the body uses the index modulo 10.
 		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex]+1 >= Constant.MAX_CHAR_LEVEL)
 		{
-			myHero = 10+ GameData.Instance.MY_CharIdex;
+			viewID = 10+ GameData.Instance.MY_CharIdex;
 			if(fire) fire.SetActiveRecursively(true);
 		}
 		else
 		{
 
-			myHero = GameData.Instance.MY_CharIdex;
+			viewID = GameData.Instance.MY_CharIdex;
 			if(fire) fire.SetActiveRecursively(false);
 		}
 		
-		if(head) head.PlayAnim(myHero);
-		if(body) body.PlayAnim(myHero%10);
+		if(head) head.PlayAnim(viewID);
+		if(body) body.PlayAnim(viewID%10);
 	}
 	
 	void GotoGame()

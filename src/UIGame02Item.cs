@@ -240,18 +240,18 @@ public class UIGame02Item : MonoBehaviour {
 	}
 	
 	public void SetHero(){
-		int nHeroIdex = 0;
+		int viewID = 0;
 		
 		// At change level 10 or above the head uses animation 10 + character index and the fire
 		// effect shows, e.g. character 2 plays head 12.
 		if (GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= Constant.MAX_CHAR_LEVEL) {
-			nHeroIdex = 10 + GameData.Instance.MY_CharIdex;
+			viewID = 10 + GameData.Instance.MY_CharIdex;
 			
 			if (fire) {
 				fire.SetActiveRecursively(true);
 			}
 		} else {
-			nHeroIdex = GameData.Instance.MY_CharIdex;
+			viewID = GameData.Instance.MY_CharIdex;
 			
 			if (fire) {
 				fire.SetActiveRecursively(false);
@@ -259,12 +259,12 @@ public class UIGame02Item : MonoBehaviour {
 		}
 
 		if (head) {
-			head.PlayAnim(nHeroIdex);
+			head.PlayAnim(viewID);
 		}
 		
 		if (body) {
 			// The body always uses the base animation, so 12 % 10 plays 2.
-			body.PlayAnim(nHeroIdex%10);
+			body.PlayAnim(viewID%10);
 		}
 	}
 	

@@ -171,26 +171,26 @@ public class UIHeroStatus : MonoBehaviour
 	/// </summary>
 	public void SetHero()
 	{
-		int na=0;
+		int viewID=0;
 		if(GameData .Instance.CharChange[GameData.Instance.MY_CharIdex]+1>=Constant.MAX_CHAR_LEVEL)
 		{
-			na=10+GameData.Instance.MY_CharIdex;
+			viewID=10+GameData.Instance.MY_CharIdex;
 			if(fire){
 				fire.SetActiveRecursively(true);
 			}
 		}
 		else
 		{	
-			na=GameData.Instance.MY_CharIdex;
+			viewID=GameData.Instance.MY_CharIdex;
 			if(fire){
 				fire.SetActiveRecursively(false);
 			}
 		}
 		if(head){
-			head.PlayAnim(na);
+			head.PlayAnim(viewID);
 		}
 		if(body){
-			body.PlayAnim(na%10);
+			body.PlayAnim(viewID%10);
 		}
 	}
 	

@@ -119,22 +119,20 @@ public class UIInvite : MonoBehaviour {
 			SetPage();
 		}
 		else {
-			const int nMaxPage = ITEM_PER_PAGE; 
 			// This is the index of the last page, ceil(count / 10) - 1. For example, 23 contacts
 			// give page 2. It is clamped to 0 for an empty list, and pressing up on the first page
 			// wraps to it.
-			int tmpPage = (nTotalAddrCount / nMaxPage) + ((nTotalAddrCount % nMaxPage) == 0 ? 0 : 1) - 1; 
-			nCurrPage = Mathf.Max(tmpPage, 0);
+			int lastPage = (nTotalAddrCount / ITEM_PER_PAGE) + ((nTotalAddrCount % ITEM_PER_PAGE) == 0 ? 0 : 1) - 1; 
+			nCurrPage = Mathf.Max(lastPage, 0);
 			SetPage();
 		}
 	}
 	
 	private void OnPressDownPage()	// ▼
 	{	
-		const int nMaxPage = ITEM_PER_PAGE; 
-		int tmpPage = (nTotalAddrCount / nMaxPage) + ((nTotalAddrCount % nMaxPage) == 0 ? 0 : 1) - 1; 
+		int lastPage = (nTotalAddrCount / ITEM_PER_PAGE) + ((nTotalAddrCount % ITEM_PER_PAGE) == 0 ? 0 : 1) - 1; 
 		
-		if (nCurrPage < tmpPage)  { 
+		if (nCurrPage < lastPage)  { 
 			nCurrPage++; 
 			SetPage();
 		}
@@ -155,9 +153,9 @@ public class UIInvite : MonoBehaviour {
 				nIndex = nCurrPage * ITEM_PER_PAGE + i;
 				if (nTotalAddrCount > nIndex) {
 						
-						Dictionary<string, System.Object> strItem = (Dictionary<string, System.Object>)ContactData[nIndex];
-						string strName = strItem["Name"].ToString();
-						string strNum = strItem["Number"].ToString();
+						Dictionary<string, System.Object> contact = (Dictionary<string, System.Object>)ContactData[nIndex];
+						string strName = contact["Name"].ToString();
+						string strNum = contact["Number"].ToString();
 						
 						itemAddr[i].SetPhoneInfo(strName, strNum, true);
 				}

@@ -315,23 +315,23 @@ public class UIMainmenu : MonoBehaviour
 	/// </summary>
 	public void SetHero()
 	{
-		int head = 0;
+		int viewID = 0;
 		currHeroIdx = GameData.Instance.MY_CharIdex;
 		
 		if(GameData.Instance.CharChange[GameData.Instance.MY_CharIdex] + 1 >= Constant.MAX_CHAR_LEVEL){
-			head = 10 + GameData.Instance.MY_CharIdex;
+			viewID = 10 + GameData.Instance.MY_CharIdex;
 			if(fire)
 				fire.SetActiveRecursively(true);
 		}else{
-			head = GameData.Instance.MY_CharIdex;
+			viewID = GameData.Instance.MY_CharIdex;
 			if(fire)
 				fire.SetActiveRecursively(false);
 		}
 
 		if(this.head)
-            this.head.PlayAnim(head);
+            this.head.PlayAnim(viewID);
 		if(this.body)
-            this.body.PlayAnim(head % 10);
+            this.body.PlayAnim(viewID % 10);
 	}
 	
 	// resume 시점에 미션 팝업 띄우기

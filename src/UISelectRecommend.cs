@@ -120,19 +120,19 @@ public class UISelectRecommend : MonoBehaviour {
 		if (message != null) {
 			// The result looks like key=value pairs joined by '&', so each part containing "to" is
 			// counted as one invited friend.
-			string[] strArr123 = message.Split(new string[] { "=", "&" }, StringSplitOptions.None);
+			string[] parts = message.Split(new string[] { "=", "&" }, StringSplitOptions.None);
 			int iInvite = 0;
-			if (strArr123.Length > 0) {
-				for (int i = 0; i < strArr123.Length; i++) {
-					if (strArr123[i].IndexOf("to") != -1) {
-						if (i + 1 < strArr123.Length) DebugMsg.Log("FB_CBsendMessage:" + strArr123[i + 1]);
+			if (parts.Length > 0) {
+				for (int i = 0; i < parts.Length; i++) {
+					if (parts[i].IndexOf("to") != -1) {
+						if (i + 1 < parts.Length) DebugMsg.Log("FB_CBsendMessage:" + parts[i + 1]);
 						iInvite++;
 					}
 				}
 				if (iInvite > 0) {
 					// The reward uses the number of split parts, not the invite count, so a longer
 					// result raises the coin chance.
-					SetReward(strArr123.Length);
+					SetReward(parts.Length);
 					GameData.Instance.CheckMissionClear(Mission.Invite_Master_Main, iInvite);
 					GameData.Instance.CheckMissionClear(Mission.Invite_Master_Sub, iInvite);
 					

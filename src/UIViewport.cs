@@ -24,21 +24,21 @@ public class UIViewport : MonoBehaviour
 	{
 		if (this.topLeft != null && this.bottomRight != null)
 		{
-			Vector3 vector = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
-			Vector3 vector2 = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
+			Vector3 topLeftScreen = this.sourceCamera.WorldToScreenPoint(this.topLeft.position);
+			Vector3 bottomRightScreen = this.sourceCamera.WorldToScreenPoint(this.bottomRight.position);
 			// Screen-space y grows upward, so bottomRight gives the bottom edge and top minus
 			// bottom gives the height. All four values are fractions of the screen.
-			Rect rect = new Rect(vector.x / (float)Screen.width, vector2.y / (float)Screen.height, (vector2.x - vector.x) / (float)Screen.width, (vector.y - vector2.y) / (float)Screen.height);
+			Rect rect = new Rect(topLeftScreen.x / Screen.width, bottomRightScreen.y / Screen.height, (bottomRightScreen.x - topLeftScreen.x) / Screen.width, (topLeftScreen.y - bottomRightScreen.y) / Screen.height);
 			// The orthographic size follows the viewport height fraction. A rect half the screen
 			// tall gets half of fullSize.
-			float num = this.fullSize * rect.height;
+			float orthoSize = this.fullSize * rect.height;
 			if (rect != this.mCam.rect)
 			{
 				this.mCam.rect = rect;
 			}
-			if (this.mCam.orthographicSize != num)
+			if (this.mCam.orthographicSize != orthoSize)
 			{
-				this.mCam.orthographicSize = num;
+				this.mCam.orthographicSize = orthoSize;
 			}
 		}
 	}

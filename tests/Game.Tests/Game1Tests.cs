@@ -15,9 +15,9 @@ public class Game1Tests
 	// The hero touches the first active object of that name or script, as the physics engine would report it.
 	internal static void Touch(string other)
 	{
-		GameObject target = Engine.Find(other);
-		if (target != null)
-			Engine.Contact(Engine.Find("Game01Player"), target);
+		GameObject touched = Engine.Find(other);
+		if (touched != null)
+			Engine.Contact(Engine.Find("Game01Player"), touched);
 		Play.Run(Play.Frame);
 	}
 

@@ -77,31 +77,31 @@ public class Game3Tests
 			Assert.True(UIGame03Item.Instance == null);
 			Assert.True(UIMainmenu.Instance.parent.active);
 			Play.Press("UIMainmenu", "OnPressGame03");
-			UIGame03Item item = UIGame03Item.Instance;
+			UIGame03Item select = UIGame03Item.Instance;
 			Play.Printed();
 			Play.Press("UIGame03Item", "OnPressItem1");
 			Play.Run(Play.Frame);
 			Assert.Contains("message: " + Data.data_list[MessageData.MSG_JEM].GetMessage(), Play.Printed());
-			Assert.True(item.sprItemCheck1.IsHidden());
+			Assert.True(select.sprItemCheck1.IsHidden());
 			Assert.False(MHMain.Instance.useItemState[0]);
 			Play.Press("UIPopup", "OnPressNo");
 
 			GameData.Instance.MY_Diamond = 2000;
 			Play.Press("UIGame03Item", "OnPressItem2");
 			Play.Press("UIGame03Item", "OnPressItem3");
-			Assert.True(item.sprItemCheck3.IsHidden());
+			Assert.True(select.sprItemCheck3.IsHidden());
 			Play.Press("UIPopup", "OnPressNo");
 			Play.Press("UIGame03Item", "OnPressItem2");
 			Play.Press("UIGame03Item", "OnPressItem1");
 			Assert.Contains("label Game03_ItemSelect(Clone)/Script/txtDia: 1400", Play.Printed());
-			Assert.False(item.sprItemCheck1.IsHidden());
+			Assert.False(select.sprItemCheck1.IsHidden());
 			Assert.Equal(2000, (int)GameData.Instance.MY_Diamond);
 
 			Play.Press("UIGame03Item", "OnPressStart");
 			Assert.Equal(1400, (int)GameData.Instance.MY_Diamond);
-			Assert.True(item.objHelp.active);
+			Assert.True(select.objHelp.active);
 			Play.Key(KeyCode.Escape);
-			Assert.False(item.objHelp.active);
+			Assert.False(select.objHelp.active);
 		});
 		Assert.Equal(1400, (int)GameData.Instance.MY_Diamond);
 		Assert.True(MHMain.Instance.useItemState[0]);
