@@ -22,7 +22,7 @@ public class Benner_Event : MonoBehaviour
 				GameObject obj = (GameObject)GameObject.Instantiate (Resources.Load ("Prefabs/Popup"));
 				// The component sits on a child named "script". The prefab root is kept in parent
 				// so closing removes the whole pop-up.
-				instance = (Benner_Event)obj.transform.Find ("script").GetComponent<Benner_Event> ();
+				instance = obj.transform.Find ("script").GetComponent<Benner_Event> ();
 				instance.parent = obj;
 			}
 			instance.set_WebView ();

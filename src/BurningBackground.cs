@@ -34,7 +34,7 @@ public class BurningBackground : MonoBehaviour {
                     obj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Burning_Back"));
                 }
 
-                Instance = (BurningBackground)obj.transform.Find("script").GetComponent<BurningBackground>();
+                Instance = obj.transform.Find("script").GetComponent<BurningBackground>();
                 Instance.parent = obj;
             }
         }

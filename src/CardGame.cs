@@ -237,7 +237,7 @@ public class CardGame : MonoBehaviour {
 			isSpecialCard = true;
 			CardGambleIndex[selectedCardIndex]=8;
 			MHMain.Instance.GameNowDiamond *= 100;
-			GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+			GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 		}
 		for(i=0;i<3;i++)
 		{
@@ -250,41 +250,41 @@ public class CardGame : MonoBehaviour {
 			if(CardGambleIndex[selectedCardIndex] == 0)
 				MHMain.Instance.GameNowDiamond = 0;
 			else if(CardGambleIndex[selectedCardIndex] == 1)
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			else if(CardGambleIndex[selectedCardIndex]== 2)
 			{
 				MHMain.Instance.GameNowDiamond *= 2;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 3)
 			{
 				MHMain.Instance.GameNowDiamond *= 5;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 4)
 			{
 				MHMain.Instance.GameNowDiamond *= 10;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 5)
 			{
 				MHMain.Instance.GameNowDiamond += 50;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 6)
 			{
 				MHMain.Instance.GameNowDiamond += 100;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 7)
 			{
 				MHMain.Instance.GameNowDiamond += 500;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 			else if(CardGambleIndex[selectedCardIndex]== 8)
 			{
 				MHMain.Instance.GameNowDiamond *= 100;
-				GameData.Instance.MY_Diamond = (int)Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond+MHMain.Instance.GameNowDiamond,Constant.DIAMOND_MAX);
 			}
 		}
 		txtDia.text = MHMain.Instance.GameNowDiamond.ToString();

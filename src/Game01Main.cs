@@ -77,8 +77,8 @@ public class Game01Main : GameBase
 		
 		init();
 		
-		Game01UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
-		Game01UIControl.Instance.SetTotalScore((int)MHMain.Instance.GameNowScore);
+		Game01UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond);
+		Game01UIControl.Instance.SetTotalScore(MHMain.Instance.GameNowScore);
 		Game01UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 		
 		GameData.Instance.isPlayGame[0] = true;
@@ -797,15 +797,15 @@ public class Game01Main : GameBase
 			// 1.
 			if( enemy.AniCount_0 == 1 )	
 			{
-				MHMain.Instance.GameNowDiamond = (MInt)((int)MHMain.Instance.GameNowDiamond + Constant.PINK_DIA_NUM);
+				MHMain.Instance.GameNowDiamond = MHMain.Instance.GameNowDiamond + Constant.PINK_DIA_NUM;
 				SetPinkDiaEffect( enemy.Xpos, enemy.Ypos );
 			}
 			else
 			{
-				MHMain.Instance.GameNowDiamond = (MInt)((int)MHMain.Instance.GameNowDiamond + 1);
+				MHMain.Instance.GameNowDiamond = MHMain.Instance.GameNowDiamond + 1;
 			}
 			
-			Game01UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
+			Game01UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond);
 			
 			MY_VibPlay( 50 );
 			
@@ -1164,8 +1164,8 @@ public class Game01Main : GameBase
 		
 		// Revival takes off the diamonds gained this run and the revival coin cost. It saves these
 		// before play resumes.
-		GameData.Instance.MY_Diamond = (MInt)((int)GameData.Instance.MY_Diamond - (int)MHMain.Instance.GameNowDiamond);
-		GameData.Instance.MY_Coin = (MInt)((int)GameData.Instance.MY_Coin - (int)Constant.needForRevival);
+		GameData.Instance.MY_Diamond = GameData.Instance.MY_Diamond - MHMain.Instance.GameNowDiamond;
+		GameData.Instance.MY_Coin = GameData.Instance.MY_Coin - Constant.needForRevival;
 		GameData.Instance.SaveResource();
 		// CoinUseCount is capped at 10.
 		if( GameData.Instance.CoinUseCount <  10 )

@@ -495,11 +495,11 @@ public class Game02Main : GameBase {
                             }
                             G4_KingKong.ScrollCheck = false;
                             if (player.CheckPoint == 2) {
-                                player.Move_Xpos = (float)50;
+                                player.Move_Xpos = 50;
                             }
                             GameOverCheck = false;
                             player.ViewCheck = true;
-                            G4_KingKong.Ypos -= (float)20;
+                            G4_KingKong.Ypos -= 20;
                             G4_KingKong.SetPosition(G4_KingKong.Xpos, G4_KingKong.Ypos);
                             ResetCamera();
                             Game02Background.Instance.resetLeftPixcel();
@@ -602,14 +602,14 @@ public class Game02Main : GameBase {
 	
 	
 	public void SetPlayerJump () {
-		if ((bool)player) {
+		if (player) {
 			player.ReJump0(); 
 		}
 	}
 	
 	public bool IsSlide() 
 	{
-		if ((bool)player) {
+		if (player) {
 			return player.IsSlide();
 		}
 		return false;
@@ -645,12 +645,12 @@ public class Game02Main : GameBase {
 			// Distance converts to score at 1 point per 30 units. The remainder below 10 is kept
 			// in G4_JumpScrollSum_0, so short hops still add up: distance 45 adds 15, scoring 1
 			// and keeping 5.
-			G4_JumpScrollSum_0 +=  (int)distance/3;
+			G4_JumpScrollSum_0 +=  distance/3;
 			GameScoreSum(G4_JumpScrollSum_0/10);
 			G4_JumpScrollSum_0 = G4_JumpScrollSum_0 % 10;
-			G4_EnemyMakeCount[1] += (int)distance/2;
-			G4_EnemyMakeCount[2] += (int)distance/2;
-			G4_EnemyMakeCount[3] += (int)distance/2;
+			G4_EnemyMakeCount[1] += distance/2;
+			G4_EnemyMakeCount[2] += distance/2;
+			G4_EnemyMakeCount[3] += distance/2;
 		}
 		else
 		{

@@ -41,7 +41,7 @@ public class Game03Enemy : MonoBehaviour {
 
 		// Kind 5 and 100 skip the kind-based animation; Kind 5 shows the warning effect instead.
 		if (body && Kind != 100 && Kind != 5) {
-            body.PlayAnim((int)Kind);
+            body.PlayAnim(Kind);
         }
 
 		if (effectShock) {

@@ -140,8 +140,8 @@ public class Game03Main : GameBase {
 			monster = Game03EnemyKing.Instance;
 		}
 		
-		Game03UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
-		Game03UIControl.Instance.SetTotalScore((int)MHMain.Instance.GameNowScore);
+		Game03UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond);
+		Game03UIControl.Instance.SetTotalScore(MHMain.Instance.GameNowScore);
 		Game03UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
 		
 		// 특수 아이템 사용했는지 체크하는 부분
@@ -326,7 +326,7 @@ public class Game03Main : GameBase {
 		}
 		
 		Game03UIControl.Instance.SetBurnGauge(BurnGauge, Constant.MAX_BURNGAUGE);
-		Game03UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
+		Game03UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond);
 		
 		// 특수 아이템 사용했는지 체크하는 부분
 		UseOneSide = false;
@@ -362,7 +362,7 @@ public class Game03Main : GameBase {
 		
 		// The diamonds earned this run are taken back out of the saved total before play
 		// continues.
-		GameData.Instance.MY_Diamond -= (int)MHMain.Instance.GameNowDiamond;
+		GameData.Instance.MY_Diamond -= MHMain.Instance.GameNowDiamond;
 
 		MHMain.Instance.CoinCheck = true;
 		
@@ -1013,7 +1013,7 @@ public class Game03Main : GameBase {
 				MHMain.Instance.GameNowDiamond += 1;
 			}
 			
-			Game03UIControl.Instance.SetDiaScore((int)MHMain.Instance.GameNowDiamond);
+			Game03UIControl.Instance.SetDiaScore(MHMain.Instance.GameNowDiamond);
 
 			colEnemy.ViewCheck = false;
 		}

@@ -56,21 +56,21 @@ public class GameBase : MonoBehaviour
 	{
 		// scoreRate doubles points for some upgraded characters, but ComboNowScore adds the raw
 		// value. The total is clamped to 0..99999999.
-		MHMain.Instance.GameNowScore = (solvilor.MInt)((int)MHMain.Instance.GameNowScore + PlusScore * scoreRate);
-		MHMain.Instance.GameNowScore = (solvilor.MInt)Mathf.Min((int)MHMain.Instance.GameNowScore , Constant.GAMESCORE_MAX);
-		MHMain.Instance.GameNowScore = (solvilor.MInt)Mathf.Max((int)MHMain.Instance.GameNowScore , 0);
+		MHMain.Instance.GameNowScore = MHMain.Instance.GameNowScore + PlusScore * scoreRate;
+		MHMain.Instance.GameNowScore = Mathf.Min(MHMain.Instance.GameNowScore , Constant.GAMESCORE_MAX);
+		MHMain.Instance.GameNowScore = Mathf.Max(MHMain.Instance.GameNowScore , 0);
 		ComboNowScore += PlusScore;
 		ComboNowScore = Mathf.Max(ComboNowScore, 0);
 		switch( MHMain.Instance.GAME_STATE )
 		{
 		case Constant.GAME_01 :
-			Game01UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
+			Game01UIControl.Instance.SetTotalScore( MHMain.Instance.GameNowScore );
 			break;
 		case Constant.GAME_02 :
-			Game02UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
+			Game02UIControl.Instance.SetTotalScore( MHMain.Instance.GameNowScore );
 			break;
 		case Constant.GAME_03 :
-			Game03UIControl.Instance.SetTotalScore( (int)MHMain.Instance.GameNowScore );
+			Game03UIControl.Instance.SetTotalScore( MHMain.Instance.GameNowScore );
 			break;
 		}
 	}	
@@ -100,7 +100,7 @@ public class GameBase : MonoBehaviour
 			
 			// Index is GAME_STATE minus GAME_01, game 1 first. The base point is
 			// 3, so it adds 6 at burnRate 2 and 9 at 3.
-			BurnGauge += ( GameBurnGaugePoint[ (int)MHMain.Instance.GAME_STATE -Constant.GAME_01] ) * burnRate;
+			BurnGauge += ( GameBurnGaugePoint[ MHMain.Instance.GAME_STATE -Constant.GAME_01] ) * burnRate;
 		}else if( BurnPoint == 50.0f) {
 			BurnGauge += 50.0f;	
 		}else {
@@ -139,9 +139,9 @@ public class GameBase : MonoBehaviour
 	public void MakeAniCombo(Vector3 position, int nCombo)
 	{
 		// Keeps the best combo of the round.
-		if( (int)MHMain.Instance.GameNowCombo <= nCombo ) 
+		if( MHMain.Instance.GameNowCombo <= nCombo ) 
 		{
-			MHMain.Instance.GameNowCombo = (solvilor.MInt)nCombo;
+			MHMain.Instance.GameNowCombo = nCombo;
 		}
 		
 		GameObject effect = Instantiate( Resources.Load("Prefabs/Combo") ) as GameObject;
@@ -205,9 +205,9 @@ public class GameBase : MonoBehaviour
 		
 		GameOverAni = false;		
 		
-		MHMain.Instance.GameNowCombo = (solvilor.MInt)0;
-		MHMain.Instance.GameNowDiamond = (solvilor.MInt)0;
-		MHMain.Instance.GameNowScore = (solvilor.MInt)0;
+		MHMain.Instance.GameNowCombo = 0;
+		MHMain.Instance.GameNowDiamond = 0;
+		MHMain.Instance.GameNowScore = 0;
 		MHMain.Instance.CardGambleCheck = false;
 		
 		BurnGauge = 0;

@@ -112,7 +112,7 @@ public class GameData : MonoBehaviour {
 		{
 			for (int j = 0; j < (int)Hero_State.MAX; j++)
 			{
-				CharState[i,j] = (int)Constant.Char_ProtoState[i,j] ;
+				CharState[i,j] = Constant.Char_ProtoState[i,j] ;
 
 			}
 		}

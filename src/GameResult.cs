@@ -55,7 +55,7 @@ public class GameResult : MonoBehaviour {
 		if( MHMain.Instance.defalutLanguage == (int)Language.LANG_KO ) {
 			if( bestScore < MHMain.Instance.GameNowScore ) {
 				sprTop.SetActiveRecursively(true);
-				GameData.Instance.GameBestScore[GameIndex] = (int)MHMain.Instance.GameNowScore;
+				GameData.Instance.GameBestScore[GameIndex] = MHMain.Instance.GameNowScore;
 			}else {
 				sprTop.SetActiveRecursively(false);
 			}
@@ -67,7 +67,7 @@ public class GameResult : MonoBehaviour {
 		txtTopScore.text = GameData.Instance.GameBestScore[GameIndex].ToString();
 		
 		// 게임보석 + 내보석(보석+골드)
-		GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + MHMain.Instance.GameNowDiamond, Constant.DIAMOND_MAX);
+		GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond + MHMain.Instance.GameNowDiamond, Constant.DIAMOND_MAX);
 		
 		// 현재 결과화면!!!!
 		SetScroe(MHMain.Instance.GameNowScore);
@@ -88,7 +88,7 @@ public class GameResult : MonoBehaviour {
 		DisableCardBtn();
 		
 		// 획득한 보석이 0 보다 작은 경우 카드게임 안할경우 Exit 버튼 비활성화
-		if( ((int)MHMain.Instance.GameNowDiamond <= 0) || (MHMain.Instance.CardGambleCheck == true) ) {
+		if( (MHMain.Instance.GameNowDiamond <= 0) || (MHMain.Instance.CardGambleCheck == true) ) {
 			// Exit is hidden when no gems were won or CardGambleCheck is set; EndAnimation hides
 			// it when it opens the card game.
 			btnBack.SetActiveRecursively(false);
@@ -115,18 +115,18 @@ public class GameResult : MonoBehaviour {
 		}
 		
 		// 업적 - 콤보 마스터
-		GameData.Instance.CheckMissionClear(Mission.Combo_Master, (int)MHMain.Instance.GameNowCombo);
+		GameData.Instance.CheckMissionClear(Mission.Combo_Master, MHMain.Instance.GameNowCombo);
 		// 업적 - 배드볼 콜렉터
-		GameData.Instance.CheckMissionClear(Mission.Burningball_Collector, (int)ball);
+		GameData.Instance.CheckMissionClear(Mission.Burningball_Collector, ball);
 		// 업적 - 불꽃 마스터
-		GameData.Instance.CheckMissionClear(Mission.Burning_Master, (int)burn);
+		GameData.Instance.CheckMissionClear(Mission.Burning_Master, burn);
 		// 업적 - 보석 마스터 (결과 보석)
-		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Sub, (int)MHMain.Instance.GameNowDiamond);
+		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Sub, MHMain.Instance.GameNowDiamond);
 		// The owned-gem mission is checked here only when no card game follows; otherwise SyncCard
 		// checks it.
 		if( MHMain.Instance.GameNowDiamond==0 || MHMain.Instance.CardGambleCheck==true ) {
 			// 업적 - 보석 마스터 (소유 보석)
-			GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
+			GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, GameData.Instance.MY_Diamond);
 		}
 		
 		// 클래식 어드밴쳐 미션달성 여부에 따라 UI update
@@ -271,13 +271,13 @@ public class GameResult : MonoBehaviour {
 	}
 	
 	public void	SyncCard() {
-		SetDia((int)MHMain.Instance.GameNowDiamond);	// 게임 획득보석
+		SetDia(MHMain.Instance.GameNowDiamond);	// 게임 획득보석
 		SetMyDia(GameData.Instance.MY_Diamond);
 		
 		DisableCardBtn();
 		
 		// 업적 - 보석 마스터(소유 보석)
-		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
+		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, GameData.Instance.MY_Diamond);
 		
 		// UI update
 		if(GameData.Instance.AchievementID[0]<(int)Mission.Aqua_Master
@@ -291,7 +291,7 @@ public class GameResult : MonoBehaviour {
 	/// Gems won and CardGambleCheck unset open the card game, with Exit hidden.
 	/// </summary>
 	public void	EndAnimation() {
-		if( (int)MHMain.Instance.GameNowDiamond > 0 && MHMain.Instance.CardGambleCheck == false ) {
+		if( MHMain.Instance.GameNowDiamond > 0 && MHMain.Instance.CardGambleCheck == false ) {
 			btnBack.SetActiveRecursively(false);
 			CardGame.view(true);			
 		}
@@ -336,7 +336,7 @@ public class GameResult : MonoBehaviour {
 			// 99999999.
 			if (GameData.Instance.isPosting == 0)
 			{
-				GameData.Instance.MY_Diamond = Mathf.Min((int)GameData.Instance.MY_Diamond + (int)Constant.RewardPosting, Constant.DIAMOND_MAX);
+				GameData.Instance.MY_Diamond = Mathf.Min(GameData.Instance.MY_Diamond + Constant.RewardPosting, Constant.DIAMOND_MAX);
 				GameData.Instance.SaveResource();
 				
 				string message = string.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.RewardPosting);
@@ -344,7 +344,7 @@ public class GameResult : MonoBehaviour {
 				UIPopup.Instance.setMessage(message);
 				
 				//화면
-				SetMyDia((int)GameData.Instance.MY_Diamond);
+				SetMyDia(GameData.Instance.MY_Diamond);
 				GameData.Instance.isPosting = 1;
 				GameData.Instance.SaveRecommend();
 			}

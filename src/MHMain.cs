@@ -186,7 +186,7 @@ public class MHMain : MonoBehaviour
 			int item = int.Parse(strItem);
 			
 			if(Net_Encryption.verifyMd5Hash(strItem, strHash)){
-				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + item, Constant.COIN_MAX);
+				GameData.Instance.MY_Coin = Mathf.Min(GameData.Instance.MY_Coin + item, Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				
 				string msg1 = string.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), item);
@@ -219,7 +219,7 @@ public class MHMain : MonoBehaviour
 				GameData.Instance.CharChange[item] = level;
 				for(int k=0; k<(int)Hero_State.MAX; k++)
 				{
-					GameData.Instance.CharState[item, k] = (int)Constant.Char_ProtoState[item, k] * (GameData.Instance.CharChange[item]+ 1);
+					GameData.Instance.CharState[item, k] = Constant.Char_ProtoState[item, k] * (GameData.Instance.CharChange[item]+ 1);
 				}
 				
 				GameData.Instance.SaveHeroInfo();			

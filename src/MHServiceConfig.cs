@@ -69,7 +69,7 @@ public class MHServiceConfig {
 					int serverVersion = int.Parse(APP_VERSION);
 					int localServerVersoin = serverVersion > 2000 ? serverVersion - 1000 : serverVersion;
 					
-					if( (prevVersion == 0 && (int)Constant.FirstRun == 1 && localServerVersoin == Constant.App_Version) || 
+					if( (prevVersion == 0 && Constant.FirstRun == 1 && localServerVersoin == Constant.App_Version) || 
 						(Constant.App_Version > prevVersion && localServerVersoin == Constant.App_Version) )
 					{
 						GameData.Instance.MY_Coin += (int)UPDATE_STAR;
@@ -85,7 +85,7 @@ public class MHServiceConfig {
 					}
 					
 					
-					if((int)Constant.FirstRun == 0)
+					if(Constant.FirstRun == 0)
 					{
 						GameData.Instance.MY_Coin += (int)BEGINNER_STAR;
 						GameData.Instance.MY_Diamond += (int)BEGINNER_JEM;

@@ -83,7 +83,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
 
         string devPayload = PopupCashPRIVILIX.purchase_item_id + "_" + PopupCashPRIVILIX.purchase_item_idx + "_" + SystemInfo.deviceUniqueIdentifier;
 
-        int buyPrice = (int)itemPrice[PopupCashPRIVILIX.purchase_item_idx];
+        int buyPrice = itemPrice[PopupCashPRIVILIX.purchase_item_idx];
         AndroidPRIVILIX.Purchase(Constant.STORE_APP_CODE, Constant.STORE_IAP_KEY, PopupCashPRIVILIX.purchase_item_id, buyPrice, devPayload, PRIVILIXCallBack, PRIVILIXCallBackPaymentSeq);
 
         ClearValue();
@@ -160,7 +160,7 @@ public class PopupCashPRIVILIX : MonoBehaviour
             if (AndroidPRIVILIX.Verify(Constant.STORE_PUBLIC_KEY, signedData, signature) )
             {
                     // Spend implementation
-                    int starBallCode = (int)Constant.CashItemStarBallCode[PopupCashPRIVILIX.purchase_item_idx];
+                    int starBallCode = Constant.CashItemStarBallCode[PopupCashPRIVILIX.purchase_item_idx];
                     UICashShop.Instance.BuyItem(starBallCode);
 
                     MHMain.Instance.sendBillLog(jsonString);

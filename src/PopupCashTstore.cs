@@ -162,7 +162,7 @@ public class PopupCashTstore : MonoBehaviour
 			DebugMsg.Log("product Json price : " + price );
 
 			// 별 구매 구현 부분
-			int starBallCode = (int)Constant.CashItemStarBallCode[purchase_item_idx];
+			int starBallCode = Constant.CashItemStarBallCode[purchase_item_idx];
 			UICashShop.Instance.BuyItem(starBallCode);
 
 			

@@ -295,7 +295,7 @@ public class Popup_Cash : MonoBehaviour
 	public static void addItem(string pname, string msg)
 	{
 	    EtceteraAndroid.hideProgressDialog();
-	    int starBallCode = (int)Constant.CashItemStarBallCode[getPnameAsPid(pname)];
+	    int starBallCode = Constant.CashItemStarBallCode[getPnameAsPid(pname)];
 	    UICashShop.Instance.BuyItem(starBallCode);
 	}
 }

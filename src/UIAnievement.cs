@@ -89,7 +89,7 @@ public class UIAnievement : MonoBehaviour {
 			gameObject.animation.Play("Achievement");
 		
 		GameData.Instance.AchievementList[index] = true;
-		GameData.Instance.MY_Coin = (solvilor.MInt)Mathf.Min((int)GameData.Instance.MY_Coin + (int)Constant.Achievement_Reward[GameData.Instance.AchievementID[index]], Constant.COIN_MAX);
+		GameData.Instance.MY_Coin = Mathf.Min(GameData.Instance.MY_Coin + Constant.Achievement_Reward[GameData.Instance.AchievementID[index]], Constant.COIN_MAX);
 		GameData.Instance.SaveResource();
 		GameData.Instance.CreateMission(index);
 	}

@@ -87,10 +87,10 @@ public class UICashShop : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{	
-		nDiaCount=(int)GameData.Instance.MY_Diamond;
+		nDiaCount=GameData.Instance.MY_Diamond;
 		txtDia.text=nDiaCount.ToString();
 		
-		nStarBallCount=(int)GameData.Instance.MY_Coin;
+		nStarBallCount=GameData.Instance.MY_Coin;
 		txtStarBall.text=nStarBallCount.ToString();
 		
 		showPage();
@@ -119,15 +119,15 @@ public class UICashShop : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(nDiaCount!=(int)GameData.Instance.MY_Diamond)
+		if(nDiaCount!=GameData.Instance.MY_Diamond)
 		{
-			nDiaCount=(int)GameData.Instance.MY_Diamond;
+			nDiaCount=GameData.Instance.MY_Diamond;
 			txtDia.text=nDiaCount.ToString();
 		}
 		
-		if(nStarBallCount!=(int)GameData.Instance.MY_Coin)
+		if(nStarBallCount!=GameData.Instance.MY_Coin)
 		{
-			nStarBallCount=(int)GameData.Instance.MY_Coin;
+			nStarBallCount=GameData.Instance.MY_Coin;
 			txtStarBall.text=nStarBallCount.ToString();
 		}		
 		
@@ -168,7 +168,7 @@ public class UICashShop : MonoBehaviour
 				
 				int ck_idx=ItemCode-9000;
 				// Capped at 99999999, e.g. 99999990 + 50 stays at 99999999.
-				GameData.Instance.MY_Coin=(int)Mathf.Min((int)GameData.Instance.MY_Coin+(int)Constant.CashItemRewordStarBall[ck_idx],Constant.COIN_MAX);
+				GameData.Instance.MY_Coin=Mathf.Min(GameData.Instance.MY_Coin+Constant.CashItemRewordStarBall[ck_idx],Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
@@ -181,14 +181,14 @@ public class UICashShop : MonoBehaviour
 				int jem_idx=ItemCode-1000;
 				// The price is checked before anything is taken, so the star ball count cannot go
 				// below zero here.
-				if((int)Constant.CashItemPrice[jem_idx]<= (int)GameData.Instance.MY_Coin)
+				if(Constant.CashItemPrice[jem_idx]<= GameData.Instance.MY_Coin)
 				{
-					GameData.Instance.MY_Coin=(int)GameData.Instance.MY_Coin-(int)Constant.CashItemPrice[jem_idx];
-					GameData.Instance.MY_Diamond=(int)Mathf.Min((int)GameData.Instance.MY_Diamond+(int)Constant.CashItemReword[jem_idx],Constant.DIAMOND_MAX);
+					GameData.Instance.MY_Coin=GameData.Instance.MY_Coin-Constant.CashItemPrice[jem_idx];
+					GameData.Instance.MY_Diamond=Mathf.Min(GameData.Instance.MY_Diamond+Constant.CashItemReword[jem_idx],Constant.DIAMOND_MAX);
 					GameData.Instance.SaveResource();
 					UIPopup.view(true,MessageData.MSG_COMPLETED_BUY);
 				
-					GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main,(int)GameData.Instance.MY_Diamond);
+					GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main,GameData.Instance.MY_Diamond);
 					// When an achievement is waiting, closing the result popup opens the mission
 					// popup.
 					if(GameData.Instance.AchievementID[0]  <Constant.MAIN_MISSION_CNT && !GameData.Instance.AchievementList[0] && GameData.Instance.AchievementSuccess[0] && UIPopup.Instance){

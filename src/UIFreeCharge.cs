@@ -121,7 +121,7 @@ public class UIFreeCharge : MonoBehaviour {
 			if (bDownloadReward1 && GameData.Instance.nRewardDownload1 == 0) {
 				// Coins are capped at 99999999. For example, 99999950 plus a reward of 100 stores
 				// 99999999.
-				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + Constant.RewardDownload1, Constant.COIN_MAX);
+				GameData.Instance.MY_Coin = Mathf.Min(GameData.Instance.MY_Coin + Constant.RewardDownload1, Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				GameData.Instance.nRewardDownload1 = 1;
 				GameData.Instance.SaveInviteInfo();
@@ -133,7 +133,7 @@ public class UIFreeCharge : MonoBehaviour {
 			}
 			
 			if (bDownloadReward2 && GameData.Instance.nRewardDownload2 == 0) {
-				GameData.Instance.MY_Coin = Mathf.Min((int)GameData.Instance.MY_Coin + Constant.RewardDownload2, Constant.COIN_MAX);
+				GameData.Instance.MY_Coin = Mathf.Min(GameData.Instance.MY_Coin + Constant.RewardDownload2, Constant.COIN_MAX);
 				GameData.Instance.SaveResource();
 				GameData.Instance.nRewardDownload2 = 1;
 				GameData.Instance.SaveInviteInfo();

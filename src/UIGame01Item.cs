@@ -241,7 +241,7 @@ DebugMsg.Log("OnPressShop");
         // The gems already reserved for other items count against the balance.
         if (GameData.Instance.MY_Diamond - nUseDia >= Constant.GAME_ITEM_COST[idx % 3])
 		{
-			nUseDia += ((int)Constant.GAME_ITEM_COST[idx % 3]);
+			nUseDia += Constant.GAME_ITEM_COST[idx % 3];
             return true;
 		}
 		UIPopup.view(true,MessageData.MSG_JEM);
@@ -250,7 +250,7 @@ DebugMsg.Log("OnPressShop");
 	}
 	void UnselectGameItem(int idx)
 	{
-		nUseDia -= ((int)Constant.GAME_ITEM_COST[idx % 3]);
+		nUseDia -= Constant.GAME_ITEM_COST[idx % 3];
 	}
 
 	public void SetHero()

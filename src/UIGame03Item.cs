@@ -44,7 +44,7 @@ public class UIGame03Item : MonoBehaviour
 			if ( Instance == null ) 
 			{
 				
-				GameObject target = (GameObject)(GameObject) Instantiate(Resources.Load("Prefabs/Game03/Game03_ItemSelect"));
+				GameObject target = (GameObject) Instantiate(Resources.Load("Prefabs/Game03/Game03_ItemSelect"));
 				
 				Instance = target.transform.Find("Script").GetComponent<UIGame03Item>();
 				Instance.parent = target;
@@ -87,16 +87,16 @@ public class UIGame03Item : MonoBehaviour
 	{
 		// Refreshes the labels only when the balance or pending spend changes, e.g. after a shop
 		// purchase.
-		if( nDiaCount !=  ( (int)GameData.Instance.MY_Diamond - nUseDia ))
+		if( nDiaCount !=  ( GameData.Instance.MY_Diamond - nUseDia ))
 		{
-			nDiaCount = (int)GameData.Instance.MY_Diamond - nUseDia;
+			nDiaCount = GameData.Instance.MY_Diamond - nUseDia;
 			txtDia.text = nDiaCount.ToString();			
 		}
 		
 		
-		if( nStarBallCount != ( (int)GameData.Instance.MY_Coin - nUseStarBall ))
+		if( nStarBallCount != ( GameData.Instance.MY_Coin - nUseStarBall ))
 		{
-			nStarBallCount = (int)GameData.Instance.MY_Coin - nUseStarBall;
+			nStarBallCount = GameData.Instance.MY_Coin - nUseStarBall;
 			txtStarBall.text = nStarBallCount.ToString();			
 		}
 		
@@ -125,10 +125,10 @@ public class UIGame03Item : MonoBehaviour
 			MHMain.Instance.useItemState[idx] = false;
 		}
 		
-		nDiaCount = (int)GameData.Instance.MY_Diamond - nUseDia;
+		nDiaCount = GameData.Instance.MY_Diamond - nUseDia;
 		txtDia.text = nDiaCount.ToString();
 		
-		nStarBallCount = (int)GameData.Instance.MY_Coin - nUseStarBall;
+		nStarBallCount = GameData.Instance.MY_Coin - nUseStarBall;
 		txtStarBall.text = nStarBallCount.ToString();
 		
 		int bestScore = GameData.Instance.GameBestScore[2];
@@ -161,13 +161,13 @@ public class UIGame03Item : MonoBehaviour
 		// the game.
 		if( nUseDia > 0 )
 		{
-			GameData.Instance.MY_Diamond = (solvilor.MInt)((int)GameData.Instance.MY_Diamond - nUseDia) ;
+			GameData.Instance.MY_Diamond = GameData.Instance.MY_Diamond - nUseDia ;
 			nUseDia = 0;
 			GameData.Instance.SaveResource();
 		}
 		if( nUseStarBall > 0 )
 		{
-			GameData.Instance.MY_Coin = (solvilor.MInt)((int)GameData.Instance.MY_Coin - nUseStarBall) ;
+			GameData.Instance.MY_Coin = GameData.Instance.MY_Coin - nUseStarBall ;
 			nUseStarBall = 0;
 			GameData.Instance.SaveResource();
 		}		
@@ -253,9 +253,9 @@ public class UIGame03Item : MonoBehaviour
 	private bool SelectGameItem( int idx ) 
 	{
 		// The gems already held back for other items count against the balance.
-		if( (int)GameData.Instance.MY_Diamond - nUseDia >= (int)Constant.GAME_ITEM_COST[ idx % 3] )
+		if( GameData.Instance.MY_Diamond - nUseDia >= Constant.GAME_ITEM_COST[ idx % 3] )
 		{
-			nUseDia += (int)Constant.GAME_ITEM_COST[ idx % 3];				
+			nUseDia += Constant.GAME_ITEM_COST[ idx % 3];				
 			return true;
 		}
 		
@@ -266,7 +266,7 @@ public class UIGame03Item : MonoBehaviour
 	private void UnselectGameItem( int idx )  
 	{
 		// Refunds the same slot cost that SelectGameItem added.
-		nUseDia -= (int)Constant.GAME_ITEM_COST[ idx % 3];
+		nUseDia -= Constant.GAME_ITEM_COST[ idx % 3];
 	}
 
 	public void SetHero()

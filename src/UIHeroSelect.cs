@@ -60,10 +60,10 @@ public class UIHeroSelect : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{	
-		nDiaCount=(int)GameData.Instance.MY_Diamond;
+		nDiaCount=GameData.Instance.MY_Diamond;
 		txtDia.text=nDiaCount.ToString();
 		
-		nStarBallCount=(int)GameData.Instance.MY_Coin;
+		nStarBallCount=GameData.Instance.MY_Coin;
 		txtStarBall.text=nStarBallCount.ToString();
 	
 		for(int n=0;n<MAX_HERO;n++)
@@ -133,15 +133,15 @@ public class UIHeroSelect : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		if(nDiaCount!=(int)GameData.Instance.MY_Diamond)
+		if(nDiaCount!=GameData.Instance.MY_Diamond)
 		{
-			nDiaCount=(int)GameData.Instance.MY_Diamond;
+			nDiaCount=GameData.Instance.MY_Diamond;
 			txtDia.text=nDiaCount.ToString();
 		}
 		
-		if(nStarBallCount!=(int)GameData.Instance.MY_Coin)
+		if(nStarBallCount!=GameData.Instance.MY_Coin)
 		{
-			nStarBallCount=(int)GameData.Instance.MY_Coin;
+			nStarBallCount=GameData.Instance.MY_Coin;
 			txtStarBall.text=nStarBallCount.ToString();
 		}
 		
@@ -185,7 +185,7 @@ public class UIHeroSelect : MonoBehaviour
 		{
 			if( Constant.charBuyType[nIdx]==eCURRENCY.JEM)
 			{
-				if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
+				if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Diamond )
 				{
 					UIPopup.view(true,MessageData.MSG_JEM);
 				}
@@ -197,7 +197,7 @@ public class UIHeroSelect : MonoBehaviour
 			}
 			else
 			{
-				if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
+				if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Coin )
 				{
 					UIPopup.view(true,MessageData.MSG_STARBALL);	
 				}	
@@ -279,7 +279,7 @@ public class UIHeroSelect : MonoBehaviour
 			{
 				if( Constant.charBuyType[nIdx] == eCURRENCY.JEM)
 				{
-					if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
+					if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Diamond )
 					{
 						UIPopup.view(true,MessageData.MSG_JEM);
 					}
@@ -290,7 +290,7 @@ public class UIHeroSelect : MonoBehaviour
 				}
 				else
 				{
-					if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
+					if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Coin )
 					{
 						UIPopup.view(true,MessageData.MSG_STARBALL);	
 					}
@@ -321,7 +321,7 @@ public class UIHeroSelect : MonoBehaviour
 		
 		if( Constant.charBuyType[nIdx]==eCURRENCY.JEM )
 		{
-			if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Diamond )
+			if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Diamond )
 			{
 				UIPopup.view(true,MessageData.MSG_JEM);
 			}
@@ -334,7 +334,7 @@ public class UIHeroSelect : MonoBehaviour
 		}
 		else
 		{
-			if( (int)Constant.needJemForChar[nIdx] > (int)GameData.Instance.MY_Coin )
+			if( Constant.needJemForChar[nIdx] > GameData.Instance.MY_Coin )
 			{
 				UIPopup.view(true,MessageData.MSG_STARBALL);	
 			}	
@@ -358,16 +358,16 @@ public class UIHeroSelect : MonoBehaviour
 		int nIdx=MHMain.Instance.currCursorIdx;	
 		if(Constant.charBuyType[nIdx]==eCURRENCY.JEM)
 		{
-			GameData.Instance.MY_Diamond-=(int)Constant.needJemForChar[nIdx];
+			GameData.Instance.MY_Diamond-=Constant.needJemForChar[nIdx];
 		}
 		else
 		{
-			GameData.Instance.MY_Coin-=(int)Constant.needJemForChar[nIdx];
+			GameData.Instance.MY_Coin-=Constant.needJemForChar[nIdx];
 		}
 		
 		GameData.Instance.CharOpen[nIdx]=true;	
 		// Only the first stat is set from the base stats on unlock.
-		GameData.Instance.CharState[nIdx,Constant.CHAR_POWER]=(int) Constant.Char_ProtoState[nIdx,Constant.CHAR_POWER];
+		GameData.Instance.CharState[nIdx,Constant.CHAR_POWER]=Constant.Char_ProtoState[nIdx,Constant.CHAR_POWER];
 						
 		
 		

@@ -71,15 +71,15 @@ public class UIHeroStatus : MonoBehaviour
 	{
 	
 		
-		if(nDiaCount!=(int)GameData.Instance.MY_Diamond)
+		if(nDiaCount!=GameData.Instance.MY_Diamond)
 		{
-			nDiaCount=(int)GameData.Instance.MY_Diamond;
+			nDiaCount=GameData.Instance.MY_Diamond;
 			txtDia.text=nDiaCount.ToString();
 		}
 		
-		if(nStarBallCount!=(int)GameData.Instance.MY_Coin)
+		if(nStarBallCount!=GameData.Instance.MY_Coin)
 		{
-			nStarBallCount=(int)GameData.Instance.MY_Coin;
+			nStarBallCount=GameData.Instance.MY_Coin;
 			txtStarBall.text=nStarBallCount.ToString();
 		}
 		
@@ -102,7 +102,7 @@ public class UIHeroStatus : MonoBehaviour
 	{
 		// The upgrade is allowed only below level 10, which is CharChange 9.
 		if( GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1 < Constant.MAX_CHAR_LEVEL ){
-			if( (int)GameData.Instance.MY_Diamond >= nCost ){
+			if( GameData.Instance.MY_Diamond >= nCost ){
 				GameData.Instance.MY_Diamond-=nCost;
 				GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]++;	
 				// Called after CharChange is raised, so reaching level 10 shows the evolution.
@@ -124,10 +124,10 @@ public class UIHeroStatus : MonoBehaviour
 	}
 	
 	void RefreshScreen(){		
-		nDiaCount=(int)GameData.Instance.MY_Diamond;
+		nDiaCount=GameData.Instance.MY_Diamond;
 		txtDia.text=nDiaCount.ToString();
 		
-		nStarBallCount=(int)GameData.Instance.MY_Coin;
+		nStarBallCount=GameData.Instance.MY_Coin;
 		txtStarBall.text=nStarBallCount.ToString();
 		
 		
@@ -203,7 +203,7 @@ public class UIHeroStatus : MonoBehaviour
 	{
 		for(int n=0;n<(int)Hero_State.MAX;n++)
 		{
-			GameData.Instance.CharState[MHMain.Instance.currCursorIdx,n]= (int)Constant.Char_ProtoState[MHMain.Instance.currCursorIdx,n]*(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1);	
+			GameData.Instance.CharState[MHMain.Instance.currCursorIdx,n]= Constant.Char_ProtoState[MHMain.Instance.currCursorIdx,n]*(GameData.Instance.CharChange[MHMain.Instance.currCursorIdx]+1);	
 		}
 		
 		RefreshScreen();

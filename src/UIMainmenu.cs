@@ -138,7 +138,7 @@ public class UIMainmenu : MonoBehaviour
 		// The cached count is compared each frame so that the label text is only rewritten when
 		// the balance changes.
 		if (nDiaCount != GameData.Instance.MY_Diamond) {
-			nDiaCount = (int)GameData.Instance.MY_Diamond;
+			nDiaCount = GameData.Instance.MY_Diamond;
 			txtDia.text = nDiaCount.ToString();
 		}
 
@@ -152,7 +152,7 @@ public class UIMainmenu : MonoBehaviour
 		}
 		
 		if (nStarBallCount != GameData.Instance.MY_Coin) {
-			nStarBallCount = (int)GameData.Instance.MY_Coin;
+			nStarBallCount = GameData.Instance.MY_Coin;
 			txtStarBall.text = nStarBallCount.ToString();
 		}
 		
@@ -170,10 +170,10 @@ public class UIMainmenu : MonoBehaviour
 	
 	void InitScreen()
 	{		
-		nDiaCount = (int)GameData.Instance.MY_Diamond;
+		nDiaCount = GameData.Instance.MY_Diamond;
 		txtDia.text = nDiaCount.ToString();
 		
-		nStarBallCount = (int)GameData.Instance.MY_Coin;
+		nStarBallCount = GameData.Instance.MY_Coin;
 		txtStarBall.text =  nStarBallCount.ToString();
 
 		MHMain.Instance.StateInit();

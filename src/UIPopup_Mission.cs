@@ -52,7 +52,7 @@ public class UIPopup_Mission : MonoBehaviour {
 	/// </summary>
 	public void OnPressBack() {
 		view(false);
-		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
+		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, GameData.Instance.MY_Diamond);
 		if(GameData.Instance.CharOpen[1] || GameData.Instance.CharOpen[2]) {
 			GameData.Instance.CheckMissionClear(Mission.New_Hero1, 1);	
 		}

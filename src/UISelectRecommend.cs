@@ -184,7 +184,7 @@ public class UISelectRecommend : MonoBehaviour {
 	public  void CloseEffectDelegate() {
 		UIPopup.view(false);
 		HideEffect();
-		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, (int)GameData.Instance.MY_Diamond);
+		GameData.Instance.CheckMissionClear(Mission.Jem_Master_Main, GameData.Instance.MY_Diamond);
 		if(GameData.Instance.AchievementID[0] < Constant.MAIN_MISSION_CNT && GameData.Instance.AchievementList[0] ==false 
 			&& GameData.Instance.AchievementSuccess[0] == true ) {
 			UIPopup_Mission.view(true);
