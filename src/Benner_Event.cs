@@ -98,8 +98,6 @@ public class Benner_Event : MonoBehaviour
 	
 	public static bool isShow ()
 	{
-		bool flag = true;
-		
-		return flag;
+		return true;
 	}
 }

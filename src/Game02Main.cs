@@ -48,8 +48,7 @@ public class Game02Main : GameBase {
 	
 	void Awake( )
 	{
-		Camera cam = Camera.mainCamera;
-		orgCamPosition = cam.transform.position;
+		orgCamPosition = Camera.mainCamera.transform.position;
 	}
 	
 	// Use this for initialization

@@ -69,8 +69,7 @@ public class Game03Main : GameBase {
 
 	void Awake()
 	{
-		Camera camera = Camera.mainCamera;
-		orgCamPosition = camera.transform.position;
+		orgCamPosition = Camera.mainCamera.transform.position;
 	}
 	
 	void Start()

@@ -120,8 +120,7 @@ public class Game03Player : MonoBehaviour
 			}
 			else {
 				
-				float m_Gravity = gravity;
-				rigidbody.AddForce( new Vector3(0, -m_Gravity, 0), ForceMode.Force);
+				rigidbody.AddForce( new Vector3(0, -gravity, 0), ForceMode.Force);
 			}
 		}
 		

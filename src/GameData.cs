@@ -696,8 +696,7 @@ public class GameData : MonoBehaviour {
 			
 			SaveResource();
 			
-			string strss = System.String.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.Recommend_Reward);
-			EtceteraAndroid.showToast(strss, false);
+			EtceteraAndroid.showToast(System.String.Format(Data.data_list[MessageData.TXT_REWARD_STARBALL].GetMessage(), Constant.Recommend_Reward), false);
 		}
 	}
 	
@@ -776,8 +775,7 @@ public class GameData : MonoBehaviour {
 		{
 			Instance.MY_Diamond = Mathf.Min(Instance.MY_Diamond + Constant.Review_Reward, Constant.DIAMOND_MAX);
 			SaveResource();
-			string strss = System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.Review_Reward);
-			EtceteraAndroid.showToast(strss, false);
+			EtceteraAndroid.showToast(System.String.Format(Data.data_list[MessageData.TXT_REWARD_DIA].GetMessage(), Constant.Review_Reward), false);
 		}
 	}
 	

@@ -35,8 +35,7 @@ public class MHServiceConfig {
 				Dictionary<string,object> market = null;
 			
 				if(type != null){
-					string key = Constant.MARKET_CODE;
-					market = dict[key] as Dictionary<string,object>;
+					market = dict[Constant.MARKET_CODE] as Dictionary<string,object>;
 			
 					DebugMsg.Log("======= "+Json.Serialize(market));
 
