@@ -42,7 +42,7 @@ public class Game02EnemyKing : MonoBehaviour {
 		else if (instance != null)
 		{
 			Destroy(instance.parent);
-			// Unlike the other views, this clears the instance so it can be created again.
+			// The instance is cleared so it can be created again.
 			instance = null;
 		}
 	}

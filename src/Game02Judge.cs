@@ -5,8 +5,8 @@ public class Game02Judge : MonoBehaviour {
 	public static Game02Judge instance = null;
 	
 	/// <summary>
-	/// The instance is not cleared on hide or on EndAnimation, so view(true) later will not load a
-	/// new prefab.
+	/// The instance is not cleared on hide; once its object is destroyed it compares equal to null,
+	/// so a later view(true) loads a new prefab.
 	/// </summary>
 	public static void view(bool isflag)
 	{

@@ -538,7 +538,7 @@ public class Game03Main : GameBase {
 							{
 								enemy[i].ViewCheck = false;
 
-								// 적 생성 딜레이 설정(리펙토링)
+								// 적 생성 딜레이 설정
 								if(enemy[i].result >= 1) { // 점핑에 의한 파괴인 경우
 									enemyCreateCount = 1;
 								} else { // 일반적인 파괴인 경우
@@ -551,7 +551,7 @@ public class Game03Main : GameBase {
 						{
 							enemy[i].ViewCheck = false;
 							
-							// 적 생성 딜레이 설정(리펙토링)
+							// 적 생성 딜레이 설정
 							if(enemy[i].result >= 1) { // 점핑에 의한 파괴인 경우
 								enemyCreateCount = 1;
 							} else { // 일반적인 파괴인 경우

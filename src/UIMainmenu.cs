@@ -122,7 +122,6 @@ public class UIMainmenu : MonoBehaviour
 			if (imgFreeKr)
 				imgFreeKr.active = false;
 
-			// objFree has no null check here, unlike the image fields.
 			objFree.SetActiveRecursively(false);
 		}
 	}

@@ -33,8 +33,7 @@ public class UpgradeEffect : MonoBehaviour
 			if (Instance != null)
 			{
 				Destroy (Instance.parent);
-				// Instance is cleared here, unlike other panels, so that view(true) can create a
-				// new effect later.
+				// Instance is cleared so that view(true) can create a new effect later.
 				Instance = null;
 			}
 		}
