@@ -47,7 +47,7 @@ public static class Play
 	public static void Press(string target, string method, object argument = null)
 	{
 		GameObject go = Engine.Find(target);
-		Assert.NotNull(go);
+		Xunit.Assert.NotNull(go);
 		go.SendMessage(method, argument);
 		Run(Frame);
 	}
@@ -79,10 +79,5 @@ public static class Play
 		string text = output.ToString();
 		output.GetStringBuilder().Clear();
 		return text;
-	}
-
-	static class Assert
-	{
-		public static void NotNull(object o) { Xunit.Assert.NotNull(o); }
 	}
 }
