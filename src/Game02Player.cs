@@ -814,7 +814,7 @@ public class Game02Player : MonoBehaviour {
             }
             if (MHMain.Instance.useItemState[1])
             {
-                speedGauge = 5;
+                speedGauge = SPEED_GAUGE_FAST;
                 easyGauge = true;
             }
             if (MHMain.Instance.useItemState[2])

@@ -4,7 +4,7 @@ using solvilor;
 
 public class GameData : MonoBehaviour {
 
-	private const int MAX_ACHIEVEMENT = 4;
+	private const int MAX_ACHIEVEMENT = Constant.MAX_ACHIEVEMENT_LIST;
 
 	private const string SAVE_FILE_NAME00 = "minihd00";
 	private const string SAVE_FILE_NAME01 = "minihd01";

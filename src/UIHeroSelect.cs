@@ -7,7 +7,7 @@ using UnityEngine;
 public class UIHeroSelect : MonoBehaviour 
 {
 
-	const int MAX_HERO=10;
+	const int MAX_HERO=Constant.CHAR_NUM;
 	public GameObject parent;
 	
 	

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UIMission : MonoBehaviour
 {
-	private const int MAX_MISSION = 4;
+	private const int MAX_MISSION = Constant.MAX_ACHIEVEMENT_LIST;
 	
 	public static UIMission Instance = null;
 

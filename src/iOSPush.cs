@@ -33,7 +33,7 @@ public class iOSPush : MonoBehaviour {
 	
 		
 		// initial position for the first layoutX[]
-		layoutX[0] = 20;
+		layoutX[0] = positionStartX;
 		// position that I need to get by myself
 		layoutX[1] = positionStartX + widthObj + distanceObj;
 	}
